@@ -1,0 +1,7 @@
+using DevComponents.DotNetBar;
+using System.Windows.Forms;
+
+namespace valnelia
+{
+    public delegate void BytesDownloadedEventHandler(ByteArgs e);
+}
