@@ -6,12 +6,9 @@ using Microsoft.Win32;
 using System.Reflection;
 using System.Threading;
 using System.IO;
-using Zayko.System.IO;
 using GalraNo.Password;
 using TokenLibrary;
 using DevComponents.DotNetBar;
-using Zayko.Threading;
-using Zayko.System;
 
 
 namespace GalraNo
@@ -52,7 +49,8 @@ namespace GalraNo
             
             if (passwordManager.UsePassword)
             {
-                LoginForm frmlogin = new LoginForm();
+                FormDummyPassword frmlogin = new FormDummyPassword();
+                frmlogin.PasswordCode = passwordManager.Password;
                 // Any result other than OK, including closing the dialog, ends the program without
                 // showing the main form.
                 if (frmlogin.ShowDialog() != DialogResult.OK)

@@ -1,8 +1,8 @@
 using System;
 
-namespace TokenLibrary.EventLog
+namespace GalraNo.EventLog
 {
-    class EventLogItem
+    public class EventLogItem
     {
         public enum LogType
         {

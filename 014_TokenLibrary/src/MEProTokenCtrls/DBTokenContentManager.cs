@@ -152,7 +152,7 @@ namespace TokenLibrary.MEProTokenCtrls
                     }
                     catch (Exception e)
                     {
-                        TokenLibrary.EventLog.EventLogManager.AddNewLog(new TokenLibrary.EventLog.EventLogItem(e.Message, TokenLibrary.EventLog.EventLogItem.LogType.Error, e.StackTrace, e.Source));
+                        GalraNo.EventLog.EventLogManager.AddNewLog(new GalraNo.EventLog.EventLogItem(e.Message, GalraNo.EventLog.EventLogItem.LogType.Error, e.StackTrace, e.Source));
                         continue; // coninue to process others!
                     }
                     

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using TokenLibrary.EventLog;
+using GalraNo.EventLog;
 
 namespace TokenLibrary.MEProTokenCtrls
 {

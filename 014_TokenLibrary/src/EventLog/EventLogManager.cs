@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using TokenLibrary;
 
 namespace GalraNo.EventLog
 {
-    class EventLogManager
+    public class EventLogManager
     {
         #region Data Memembers
         private static List<EventLogItem> eventLogs = new List<EventLogItem>();
@@ -12,7 +13,7 @@ namespace GalraNo.EventLog
         /// Fixed when the class is first used, from LogDirectory at that moment and today's month
         /// and day. A process running past midnight keeps the earlier day's name.
         /// </summary>
-        private static String LogPath = GalraNoSettings.LogDirectory + "EventLogs_" + DateTime.Now.Month + "_" + DateTime.Now.Day + ".log";
+        private static String LogPath = TokenLibrarySettings.LogDirectory + "EventLogs_" + DateTime.Now.Month + "_" + DateTime.Now.Day + ".log";
 
         private static readonly int MaxLogsInMemory = 300;
         private static int logsInMemCount = 0;
@@ -38,7 +39,7 @@ namespace GalraNo.EventLog
             int pid = System.Diagnostics.Process.GetCurrentProcess().Id;
             // The process id keeps concurrent instances out of each other's files. The year is not
             // part of the name, so the same day in another year maps to the same file.
-            LogPath = GalraNoSettings.LogDirectory + pid + "_Log_" + DateTime.Now.Month + "_" + DateTime.Now.Day + ".log";
+            LogPath = TokenLibrarySettings.LogDirectory + pid + "_Log_" + DateTime.Now.Month + "_" + DateTime.Now.Day + ".log";
         }
 
         /// <summary>
