@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using MediaEditor.Common;
-using MediaEditor.GalraNoControl;
 using System.IO;
 using System.Windows.Forms;
 

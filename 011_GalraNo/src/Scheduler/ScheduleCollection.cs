@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using GalraNo.Utilities;
-using System.Data.SQLite;
 using System.Data;
 using GalraNo.EventLog;
 using System.Linq;

@@ -6,7 +6,6 @@ using System.IO;
 using System.Security.Cryptography;
 using GalraNo.Utilities;
 using Crc16Ccitt=GalraNo.Utlilities.Crc16Ccitt;
-using GalraNo.ViewModels;
 using System.Windows.Forms;
 
 namespace GalraNo.VgaCommincation
@@ -168,12 +167,12 @@ namespace GalraNo.VgaCommincation
 
                 byte[] signal = new byte[1];
                 bool breaked = false;
-                while ((fstream.Length - 1 > fstream.Position)&&!breaked)
+                while ((fstream.Length > fstream.Position)&&!breaked)
                 {
                     byte temp = mBinReader.ReadByte();
 
-                    // Bytes that match no tag reset this flag in the default branch and are
-                    // skipped one by one.
+                    // A reply record ends the parse; the file records (create, write) and bytes
+                    // that match no tag reset this flag and parsing goes on.
                     breaked = true;
                     switch (temp)
                     {
@@ -184,6 +183,7 @@ namespace GalraNo.VgaCommincation
                             packageNum = (int)mBinReader.ReadByte();
                             fileName = new System.String(mBinReader.ReadChars(packageNum));
                             fileAccessTime = mBinReader.ReadInt32();
+                            breaked = false;
                             break;
                         case 0x02:
                             if (fileName.Length > 0)
@@ -199,6 +199,7 @@ namespace GalraNo.VgaCommincation
                                     WriteFStream.Write(fileData, 0, packageSize);
                                 }
                             }
+                            breaked = false;
                             break;
                         case 0x03:
                             if (WriteFStream != null)
@@ -416,16 +417,13 @@ namespace GalraNo.VgaCommincation
                         // The body is accumulated in m_rxBuffer at the count gathered so far.
                         // Return code 4 means more body bytes are still needed.
                         m_rxBuffer.Seek(curDecodePackageSubStep, SeekOrigin.Begin);
-                        if (mbuf.Length - mbuf.Position > 1)
                         {
-                            int readLength = mbuf.Read(curDecodePackageBufArray, 0, curDecodePackageLen);
-                            m_rxBuffer.Write(curDecodePackageBufArray,0, curDecodePackageLen);
+                            int readLength = mbuf.Read(curDecodePackageBufArray, 0, curDecodePackageLen - curDecodePackageSubStep);
+                            m_rxBuffer.Write(curDecodePackageBufArray,0, readLength);
                             curDecodePackageSubStep += readLength;
                             if (curDecodePackageSubStep < curDecodePackageLen)
                                 return 4;
                         }
-                        else
-                            return 4;
                         curDecodePackageSubStep = 0;
                         curDeocdePackageStep = DecodePackageSteps.dCRC;
                         break;
@@ -462,6 +460,7 @@ namespace GalraNo.VgaCommincation
                                     break;
                                 case 0:
                                     m_rxFileBuffer.SetLength(0);
+                                    expectedPackageNum = 0;
                                     break;
                                 default:
                                     break;
@@ -473,6 +472,7 @@ namespace GalraNo.VgaCommincation
                             {
                                 m_rxFileBuffer.Seek(0, SeekOrigin.End);
                                 m_rxFileBuffer.Write(calBuff, 0, curDecodePackageLen);
+                                expectedPackageNum++;
                             }
                             curDecodePackageSubStep = 0;
                             curDeocdePackageStep = DecodePackageSteps.dSYNC;

@@ -1,6 +1,4 @@
-using MediaEditorPro;
 using System;
-using System.Data.SQLite;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Text;
 using System.Threading;
 using System.Net.Sockets;
 using DevComponents.DotNetBar;
@@ -376,7 +377,7 @@ namespace GalraNo.VgaCommincation {
                 if (readByte > 0) {
                     timeout = DateTime.Now;
                     Got_Package = true;
-                    MemoryStream rxStream = new MemoryStream(buffer);
+                    MemoryStream rxStream = new MemoryStream(buffer, 0, readByte);
                     pkgMgr.processRxBuffer(rxStream);
                 }
 
@@ -509,7 +510,7 @@ namespace GalraNo.VgaCommincation {
                             tmpStream.Write(pkg.ToArray(), 0, (int)pkg.Length);
                             result = receiveStream(tmpStream, pkgMgr);
                         }
-                        if (!(n < MAX_RECEIVE_ATTEMPTS)) {
+                        if (result != CommunicationResult.cSuccess) {
                             m_trStatus.Status = "Maximum number of connection attempt reached...";
                             return CommunicationResult.cPkgNotSuccess;
                         }
@@ -546,7 +547,7 @@ namespace GalraNo.VgaCommincation {
                             output_wait_90--;
                         }
                     }
-                    if (!(n < MAX_RECEIVE_ATTEMPTS)) {
+                    if (result != CommunicationResult.cSuccess) {
                         m_trStatus.Status = "Maximum number of connection attempt reached...";
                         return CommunicationResult.cPkgNotSuccess;
                     }
@@ -669,9 +670,9 @@ namespace GalraNo.VgaCommincation {
                         ans = receivedPackage[0];
                         n++;
                     }
-                    // This fails if the last reply byte differs from Answer or if the retry cap
-                    // was used up.
-                    if (ans != Answer || n == MAX_RECEIVE_ATTEMPTS) {
+                    // This fails if the last reply byte differs from Answer or the last try did
+                    // not succeed.
+                    if (ans != Answer || result != CommunicationResult.cSuccess) {
                         result = CommunicationResult.cPkgNotSuccess;
                         m_trStatus.Status = "Failed...";
                     } else {

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using GalraNo.Scheduler;
 using GalraNo.VariableManager;
 using GalraNo.Utilities;
-using ZEUS_FRAMEWORK.Controls;
 
 namespace GalraNo.VgaCommincation
 {
@@ -885,7 +884,7 @@ namespace GalraNo.VgaCommincation
             memcmd.Seek(0, SeekOrigin.Begin);
 
             // Replies in this protocol are expected as the request code + 1. Here that is 14.
-            TransferModule.CommunicationResult ret = transfer.sendMultiPackagesWaitForAns(memcmd, FILECMD_GET_SIGN_INFO + 1);
+            TransferModule.CommunicationResult ret = transfer.sendMultiPackagesWaitForAns(memcmd, (byte)(FILECMD_GET_SIGN_INFO + 1));
             memcmd.Close();
             if( ret == TransferModule.CommunicationResult.cSuccess )
                 transfer.sendCommandFinishedCommand();            
@@ -983,7 +982,7 @@ namespace GalraNo.VgaCommincation
             outparam.Write((byte)FILECMD_EXECUTE_APP);
             memcmd.Seek(0, SeekOrigin.Begin);
 
-            TransferModule.CommunicationResult ret = transfer.sendMultiPackagesWaitForAns(memcmd, FILECMD_EXECUTE_APP + 1);
+            TransferModule.CommunicationResult ret = transfer.sendMultiPackagesWaitForAns(memcmd, (byte)(FILECMD_EXECUTE_APP + 1));
             memcmd.Close();
             transfer.sendACKPackage();
             VgaInfo = transfer.VgaInfo;
@@ -1055,7 +1054,7 @@ namespace GalraNo.VgaCommincation
             outparam.Write(buf, 0, buf.Length);
             
             outstream.Seek(0, SeekOrigin.Begin);
-            TransferModule.CommunicationResult ret = transfer.sendMultiPackagesWaitForAns(outstream, FILECMD_SET_PASSWORD + 5);
+            TransferModule.CommunicationResult ret = transfer.sendMultiPackagesWaitForAns(outstream, (byte)(FILECMD_SET_PASSWORD + 5));
             outstream.Close();
             transfer.TcpClose();
             VgaInfo = transfer.VgaInfo;
@@ -1099,7 +1098,7 @@ namespace GalraNo.VgaCommincation
             BinaryWriter outparam = new BinaryWriter(memcmd);
             outparam.Write((byte)FILECMD_GET_SIGN_INFO);
             memcmd.Seek(0, SeekOrigin.Begin);
-            TransferModule.CommunicationResult ret = transfer.sendMultiPackagesWaitForAns(memcmd, FILECMD_GET_SIGN_INFO + 1);
+            TransferModule.CommunicationResult ret = transfer.sendMultiPackagesWaitForAns(memcmd, (byte)(FILECMD_GET_SIGN_INFO + 1));
             memcmd.Close();
             if (ret == TransferModule.CommunicationResult.cSuccess)
             {
@@ -1601,7 +1600,7 @@ namespace GalraNo.VgaCommincation
                 outparam.Write((short)(i + 1));
             }
             memout.Seek(0, SeekOrigin.Begin);
-            TransferModule.CommunicationResult ret = transfer.sendMultiPackagesWaitForAns(memout, FILECMD_SET_VARIABLES);
+            TransferModule.CommunicationResult ret = transfer.sendMultiPackagesWaitForAns(memout, (byte)FILECMD_SET_VARIABLES);
             transfer.TcpClose();
             VgaInfo = transfer.VgaInfo;
             if (ret == TransferModule.CommunicationResult.cSuccess)
