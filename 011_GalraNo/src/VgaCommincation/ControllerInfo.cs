@@ -420,9 +420,9 @@ namespace GalraNo.VgaCommincation
             // Placeholder kept when the firmware is below the probe version, so such controllers
             // show dashes rather than a device type.
             Device = "--------";
-            int versionNumber = info.SoftSigninfo.versionMajor * 1000000 + info.SoftSigninfo.versionMinor * 10000 + info.SoftSigninfo.versionRelease * 100 + info.SoftSigninfo.versionBuild;
+            int versionNumber = info.SoftSigninfo.versionMajor * 100000000 + info.SoftSigninfo.versionMinor * 1000000 + info.SoftSigninfo.versionRelease * 1000 + info.SoftSigninfo.versionBuild;
             // firmware v3.2.238 is the first version support device probe
-            if (versionNumber >= 03020238)
+            if (versionNumber >= 302238000)
             {
                 switch (info.SoftSigninfo.sign_info)
                 {

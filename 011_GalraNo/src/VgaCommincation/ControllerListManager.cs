@@ -613,9 +613,9 @@ namespace GalraNo.VgaCommincation
             try
             {
                 int port;
-                // A present but unparsable value falls back to a default: port 8031, position 0,0,
+                // A present but unparsable value falls back to a default: port 8331, position 0,0,
                 // size 96x48.
-                if (!int.TryParse(xmlnode.Attributes["Port"].Value, out port)) port = 8031;
+                if (!int.TryParse(xmlnode.Attributes["Port"].Value, out port)) port = 8331;
                 int x;
                 if (!int.TryParse(xmlnode.Attributes["X"].Value, out x)) x = 0;
                 Int32 y;

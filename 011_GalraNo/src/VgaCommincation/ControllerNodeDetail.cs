@@ -39,7 +39,7 @@ namespace GalraNo.VgaCommincation
             Image = Properties.Resources.computer;
             Cells[1].Text = Info.IPAddr+":"+Info.Port;
             Cells[2].Text = Info.Address;
-            Cells[3].Text = Info.PhoneNum+"x"+Info.PhoneExt;
+            Cells[3].Text = Info.PhoneExt.Length != 3 ? Info.PhoneNum : Info.PhoneNum+"x"+Info.PhoneExt;
         }
     }
 }

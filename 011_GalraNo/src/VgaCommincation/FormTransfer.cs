@@ -9,7 +9,6 @@ namespace GalraNo.VgaCommincation
     using System.Drawing;
     using System.Threading;
     using System.Windows.Forms;
-    using VgaSignCommController;
 
     public class FormTransfer : Office2007Form
     {
@@ -37,9 +36,9 @@ namespace GalraNo.VgaCommincation
         private TextBoxX textBoxXSizeMB;
         private DateTime startDateTime;
         private Thread CommThread;
-        public ScheduleSendStatus ScheduleStatus;
+        public VgaSignCommController.ScheduleSendStatus ScheduleStatus;
         private int tranSpeedWatch = 10;
-        private VgaSignCommController.VgaSignCommController vgaCommCtrl;
+        private VgaSignCommController vgaCommCtrl;
         /// <summary>
         /// The ip and port go straight to the controller; no connection is made until one of the
         /// Send methods starts a worker.
@@ -47,7 +46,7 @@ namespace GalraNo.VgaCommincation
         public FormTransfer(string ip,int port)
         {
             this.InitializeComponent();
-            this.vgaCommCtrl = new VgaSignCommController.VgaSignCommController(ip,port);
+            this.vgaCommCtrl = new VgaSignCommController(ip,port);
             this.startDateTime = DateTime.Now;
 
             // Centers the dialog on the primary screen. FormTransfer_Load repeats this once the

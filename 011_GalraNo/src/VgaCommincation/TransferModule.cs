@@ -677,9 +677,9 @@ namespace GalraNo.VgaCommincation {
                         m_trStatus.Status = "Failed...";
                     } else {
                         m_trStatus.Status = "Successful.";
+                        // Only a reply that arrived is handed on.
+                        VgaInfo = pkgMgr.VgaInfo;
                     }
-
-                    VgaInfo = pkgMgr.VgaInfo;
                 }
             } catch (Exception ex) {
                 m_trStatus.Status = "Failed...";

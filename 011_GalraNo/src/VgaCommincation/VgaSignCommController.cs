@@ -476,16 +476,10 @@ namespace GalraNo.VgaCommincation
 
                     if (pSendFile(filePath) == TransferModule.CommunicationResult.cSuccess)
                     {
-                        // Gives the controller a second after the upload. The loop below then
-                        // keeps retrying the wake-up until the controller answers.
+                        // Gives the controller a second after the upload, then waits (one round of
+                        // wake-up retries) until the controller answers.
                         System.Threading.Thread.Sleep(1000);
-                        do
-                        { 
-                             //Wait For Sign Program is completed
-                        }
-                        while (!pWakeUpController());
-
-                        return true;
+                        return pWakeUpController();
                     }
                     else
                         return false;
@@ -513,7 +507,7 @@ namespace GalraNo.VgaCommincation
             {
                 foreach (MediaItem mdi in sche.contents)
                 {
-                    if (mdi.MediaType != MediaItem.ContentType.Token || mdi.MediaType != MediaItem.ContentType.GPC)
+                    if (mdi.MediaType != MediaItem.ContentType.Token && mdi.MediaType != MediaItem.ContentType.GPC)
                     {
                         if (File.Exists(mdi.strFilePath))
                         {
@@ -532,7 +526,7 @@ namespace GalraNo.VgaCommincation
             double dTotal = 50; //Header with padding
             foreach (MediaItem mdi in sche.contents)
             {
-                if (mdi.MediaType != MediaItem.ContentType.Token || mdi.MediaType != MediaItem.ContentType.GPC)
+                if (mdi.MediaType != MediaItem.ContentType.Token && mdi.MediaType != MediaItem.ContentType.GPC)
                 {
                     dTotal += mdi.strFilePath.Length * 2;
                     FileInfo fi = new FileInfo(mdi.strFilePath);
@@ -547,6 +541,7 @@ namespace GalraNo.VgaCommincation
             // Sets the progress total before connecting. TotalUploadBytesSent is not reset here,
             // so it accumulates across calls on the same instance.
             TotalUploadBytes = calculateTotalBytesSchedule(schelist);
+            TotalUploadBytesSent = 0;
 
             transfer = new TransferModule(myStatus);
             transfer.hostName = hostName;
@@ -589,7 +584,8 @@ namespace GalraNo.VgaCommincation
                             }
                         }
                         // Progress counts a file only after it has been confirmed on the sign.
-                        TotalUploadBytesSent += new FileInfo(mdi.strFilePath).Length;
+                        if (bFinished)
+                            TotalUploadBytesSent += new FileInfo(mdi.strFilePath).Length;
                     }
                 }
             }
@@ -598,7 +594,7 @@ namespace GalraNo.VgaCommincation
             {
                 System.Console.WriteLine("Unable to Wakeup Controller");
                 transfer.TcpClose();
-                return ScheduleSendStatus.ErrSendSchedule;
+                return Cancelled ? ScheduleSendStatus.Cancelled : ScheduleSendStatus.ErrSendSchedule;
             }
             
             if (Cancelled)
@@ -655,6 +651,7 @@ namespace GalraNo.VgaCommincation
         public ScheduleSendStatus SendAdditionalSchedule(ScheduleCollection schelist)
         {
             TotalUploadBytes = calculateTotalBytesSchedule(schelist);
+            TotalUploadBytesSent = 0;
 
             transfer = new TransferModule(myStatus);
             transfer.hostName = hostName;
@@ -692,7 +689,8 @@ namespace GalraNo.VgaCommincation
                                 return ScheduleSendStatus.ErrSendFile;
                             }
                         }
-                        TotalUploadBytesSent += new FileInfo(mdi.strFilePath).Length;
+                        if (bFinished)
+                            TotalUploadBytesSent += new FileInfo(mdi.strFilePath).Length;
                     }
                 }
             }
@@ -702,7 +700,7 @@ namespace GalraNo.VgaCommincation
             {
                 System.Console.WriteLine("Unable to Wakeup Controller");
                 transfer.TcpClose();
-                return ScheduleSendStatus.ErrSendSchedule;
+                return Cancelled ? ScheduleSendStatus.Cancelled : ScheduleSendStatus.ErrSendSchedule;
             }
             
             if (Cancelled)
@@ -722,10 +720,9 @@ namespace GalraNo.VgaCommincation
             {
                 outparam.Write((byte)FILECMD_SET_SCHE);
                 // Remaps the schedule's day mask before sending. The mask is shifted right by one,
-                // and bit 0 moves up to bit 6. The byte cast drops anything above bit 7. For
-                // example, DaysOfWeek 1 gives 64, and 4 gives 2 because 4 << 6 = 256 is truncated
-                // away.
-                outparam.Write((byte)((sche.DaysOfWeek>>1) | (sche.DaysOfWeek << 6)));
+                // and bit 0 moves up to bit 6; the & 0x7F drops what moves past bit 6. For
+                // example, DaysOfWeek 1 gives 64, and 4 gives 2.
+                outparam.Write((byte)(((sche.DaysOfWeek>>1) | (sche.DaysOfWeek << 6)) & 0x7F));
                 outparam.Write(GalraNoUtilities.DateTimeToTDateTime(sche.startDateTime.Date));
                 outparam.Write(GalraNoUtilities.DateTimeToTDateTime(sche.endDateTime.Date));
                 outparam.Write((byte)sche.startDateTime.Hour);
@@ -1154,14 +1151,14 @@ namespace GalraNo.VgaCommincation
 
                         string tempFileName = filename;
 
-                        // Up to five attempts per file. Only cCommFailure triggers a retry. Any
-                        // other result counts as sent.
+                        // Up to five attempts per file. Any result but success triggers a retry,
+                        // and the last attempt decides.
                         for (int n = 0; n < 5; n++)
                         {
-                            if (pSendFile(tempFileName) == TransferModule.CommunicationResult.cCommFailure)
+                            bOperationSuccess = pSendFile(tempFileName) == TransferModule.CommunicationResult.cSuccess;
+                            if (!bOperationSuccess)
                             {
                                 //Communication failed
-                                bOperationSuccess = false;
                             }
                             else
                             {
@@ -1379,9 +1376,9 @@ namespace GalraNo.VgaCommincation
         {
             try
             {
-                if (File.Exists(filepath))
+                if (File.Exists(destpath))
                 {
-                    File.Delete(filepath);
+                    File.Delete(destpath);
                 }
             }
             catch (Exception exp)
@@ -1403,9 +1400,9 @@ namespace GalraNo.VgaCommincation
             ASCIIEncoding encoding = new ASCIIEncoding();
             int nRetry = 0;
             // Each request (code 28, reply 29) asks for data from startpos onward. The loop runs
-            // until the offset reaches filesize - 1. A success resets the retry count, so five
-            // failures in a row are needed to give up.
-            while (startpos < filesize - 1 && nRetry < 5)
+            // until the offset reaches filesize. A success with data resets the retry count, so
+            // five failures (or empty chunks) in a row are needed to give up.
+            while (startpos < filesize && nRetry < 5)
             {
                 memcmd.SetLength(0);
                 outparam.Write((byte)28);
@@ -1417,10 +1414,9 @@ namespace GalraNo.VgaCommincation
                 memcmd.Seek(0, SeekOrigin.Begin);
 
                 TransferModule.CommunicationResult ret = transfer.sendMultiPackagesWaitForAns(memcmd, 29);
-                if (ret == TransferModule.CommunicationResult.cSuccess)
+                if (ret == TransferModule.CommunicationResult.cSuccess && transfer.VgaInfo.ReceivedBuf != null && transfer.VgaInfo.ReceivedBuf.Length > 0)
                 {
                     nRetry = 0;
-                    if (transfer.VgaInfo.ReceivedBuf != null)
                     {
                         fileout.Write(transfer.VgaInfo.ReceivedBuf, 0, transfer.VgaInfo.ReceivedBuf.Length);
                         startpos += transfer.VgaInfo.ReceivedBuf.Length;
@@ -1441,7 +1437,7 @@ namespace GalraNo.VgaCommincation
             VgaInfo = transfer.VgaInfo;
 
             // Reports failure if the last request failed or the expected size was not reached.
-            if (nRetry > 0 || startpos < filesize - 1)
+            if (nRetry > 0 || startpos < filesize)
             {
                 return false;
             }
