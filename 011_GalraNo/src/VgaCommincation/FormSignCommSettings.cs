@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using NS_TokenLib;
 using DevComponents.DotNetBar.Rendering;
