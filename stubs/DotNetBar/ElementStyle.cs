@@ -2,8 +2,6 @@
 // the style objects and enums hold what the designers set.
 namespace DevComponents.DotNetBar
 {
-    public enum eCornerType { Inherit, Square, Rounded, Diagonal }
-
     public class ElementStyle
     {
         public string Class { get; set; }

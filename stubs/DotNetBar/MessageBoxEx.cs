@@ -1,0 +1,14 @@
+// Stand-in for DevComponents DotNetBar (a commercial control suite that no registry serves):
+// the styled message box shows a plain WinForms MessageBox and returns its answer.
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar
+{
+    public static class MessageBoxEx
+    {
+        public static DialogResult Show(string text)
+        {
+            return MessageBox.Show(text);
+        }
+    }
+}
