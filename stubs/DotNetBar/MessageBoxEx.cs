@@ -10,5 +10,15 @@ namespace DevComponents.DotNetBar
         {
             return MessageBox.Show(text);
         }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons)
+        {
+            return MessageBox.Show(text, caption, buttons);
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(text, caption, buttons, icon);
+        }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for DevComponents DotNetBar (a commercial control suite that no registry serves):
 // PanelEx is a WinForms Panel that holds controls; its style is kept, and a style colour set as a colour
-// (not as a colour-scheme part) is painted.
+// (not as a colour-scheme part) is painted; DialogResult is kept as the designers set it.
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -13,6 +13,7 @@ namespace DevComponents.DotNetBar
 
         public Color CanvasColor { get; set; }
         public eDotNetBarStyle ColorSchemeStyle { get; set; }
+        public DialogResult DialogResult { get; set; }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public ItemStyle Style
@@ -22,16 +23,8 @@ namespace DevComponents.DotNetBar
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            if (!style.BackColor1.Color.IsEmpty)
-            {
-                using (SolidBrush brush = new SolidBrush(style.BackColor1.Color))
-                    e.Graphics.FillRectangle(brush, ClientRectangle);
-            }
-            else
+            if (!ItemStyle.Paint(style, e.Graphics, ClientRectangle))
                 base.OnPaintBackground(e);
-            if (style.Border != eBorderType.None)
-                ControlPaint.DrawBorder(e.Graphics, ClientRectangle,
-                    style.BorderColor.Color.IsEmpty ? SystemColors.ControlDark : style.BorderColor.Color, ButtonBorderStyle.Solid);
         }
     }
 }
