@@ -40,11 +40,6 @@ namespace DevComponents.DotNetBar
                         return item;
                 return null;
             }
-            set
-            {
-                if (value != null && value.AttachedControl is TabPage page && TabPages.Contains(page))
-                    base.SelectedTab = page;
-            }
         }
 
         public int SelectedTabIndex

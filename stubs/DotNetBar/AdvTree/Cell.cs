@@ -10,10 +10,6 @@ namespace DevComponents.AdvTree
         private readonly CellImages images;
         private string text;
 
-        public Cell() : this("")
-        {
-        }
-
         public Cell(string text)
         {
             this.text = text;

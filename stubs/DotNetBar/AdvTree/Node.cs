@@ -16,12 +16,7 @@ namespace DevComponents.AdvTree
         public Node()
         {
             cells = new CellCollection(this);
-            cells.Add(new Cell());
-        }
-
-        public Node(string text) : this()
-        {
-            Text = text;
+            cells.Add(new Cell(""));
         }
 
         /// <summary>The node's cells; Cells[0] is the node's own cell, the next ones follow in the columns.</summary>
