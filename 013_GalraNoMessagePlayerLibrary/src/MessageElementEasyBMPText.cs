@@ -15,6 +15,7 @@ namespace GalraNoMessagePlayerLibrary
 		private	Bitmap	CanvasBuf				= null;	//消息显示缓冲
 
 		// Message
+		private const int		UN_DISPLAY			= -1;			//未设置类型
 		private int				m_intType			= UN_DISPLAY;	//消息类型			
 		private	int				m_intMessageId		= -1;			//消息ID
 		private	int				m_X;								//位置

@@ -425,7 +425,7 @@ namespace GalraNoMessagePlayerLibrary
             CanvasBufList.Add(new Bitmap(m_W, m_H));
             m_colorContent = Color.White;
             m_colorBK = Color.FromArgb(0, 0, 0, 0);
-            m_intType = (int)ElementType.Image;
+            m_intType = Message_Image;
             m_strContent = "Image";
             m_intCurrFrame = 0;
             m_intFrameTime = GIF_INTERVAL;
@@ -447,7 +447,7 @@ namespace GalraNoMessagePlayerLibrary
             CanvasBufList.Add(new Bitmap(m_W, m_H));
             m_colorContent = Color.White;
             m_colorBK = Color.FromArgb(0, 0, 0, 0);
-            m_intType = (int)ElementType.Image;
+            m_intType = Message_Image;
             m_strContent = "Image";
             m_intCurrFrame = 0;
             m_intFrameTime = GIF_INTERVAL;
