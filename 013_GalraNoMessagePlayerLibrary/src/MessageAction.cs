@@ -128,7 +128,7 @@ namespace GalraNoMessagePlayerLibrary
             set
             {
                 // Negative durations are stored as 0; the constructors bypass this setter and
-                // store the argument unchanged.
+                // store at least 1.
                 if (value >= 0)
                     m_intDuration = value;
                 else
@@ -167,9 +167,9 @@ namespace GalraNoMessagePlayerLibrary
         public MessageAction(int action, int start, int duration, int direction, MessageElement msg)
         {
             m_intAction = action;
-            m_intDuration = duration;
             if (duration <= 0)
                 duration = 1;
+            m_intDuration = duration;
             m_intDirection = direction;
             m_intStartTime = start;
             if (msg != null)
@@ -179,9 +179,9 @@ namespace GalraNoMessagePlayerLibrary
         public MessageAction(int action, int start, int duration, int direction, int ID)
         {
             m_intAction = action;
-            m_intDuration = duration;
             if (duration <= 0)
                 duration = 1;
+            m_intDuration = duration;
             m_intDirection = direction;
             m_intStartTime = start;
             m_intElementID = ID;

@@ -8,7 +8,7 @@ namespace GalraNoMessagePlayerLibrary
     /// <summary>
     /// Ordered list of message frames with a shared sign size, saved as one binary stream.
     /// </summary>
-    class MessageCollection
+    public class MessageCollection
     {
         /// <summary>
         /// Written after the header; fromStream rejects any stream whose version differs.
@@ -92,7 +92,7 @@ namespace GalraNoMessagePlayerLibrary
         public float getDurationOfCurrentContent(int i)
         {
             if (i >= 0 && i < m_objMessageList.Count)
-                return m_objMessageList[i].Duration + m_objMessageList[i].Duration;
+                return m_objMessageList[i].Duration;
             return 0;
         }
 

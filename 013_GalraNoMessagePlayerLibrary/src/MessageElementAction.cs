@@ -36,14 +36,14 @@ namespace GalraNoMessagePlayerLibrary
             {
                 for (int i = ActionList.Count-1; i >=0; i--)
                 {
-                    if (ActionList[i].Action < 0)
+                    if (ActionList[i].Action / MessageAction.UnrepeatableActionOffset == 1)
                         m_ActionList.Insert(0, ActionList[i]);
                     else if (ActionList[i].Action < 20000)
                     {
                         int index = 0;
                         for ( index = 0; index < m_ActionList.Count; index++)
                         {
-                            if (m_ActionList[index].Action >= 0)
+                            if (m_ActionList[index].Action / MessageAction.UnrepeatableActionOffset != 1)
                                 break;
                         }
                         m_ActionList.Insert(index, ActionList[i]);
@@ -51,7 +51,6 @@ namespace GalraNoMessagePlayerLibrary
                     else
                         m_ActionList.Add(ActionList[i]);
                 }
-                m_ActionList = ActionList;
             }
             m_intActionStatus = MessageElementActionList.ActionStatusBeforeEnter;
             // With no actions given, the element gets one action starting at 0 that lasts 999999
@@ -105,9 +104,9 @@ namespace GalraNoMessagePlayerLibrary
                 if(m_ActionList[i].StartTime<=currTime)
                     if (currTime - m_ActionList[i].StartTime < m_ActionList[i].Duration)
                     {
-                        // The action code range decides the status: negative means Enter, 0 to
-                        // 19999 means Hold, and 20000 or more means Leave.
-                        if (m_ActionList[i].Action < 0)
+                        // The action code range decides the status: 10000 to 19999 means Enter,
+                        // 0 to 9999 means Hold, and 20000 or more means Leave.
+                        if (m_ActionList[i].Action / MessageAction.UnrepeatableActionOffset == 1)
                             m_intActionStatus = MessageElementActionList.ActionStatusEnter;
                         else if (m_ActionList[i].Action < 20000)
                             m_intActionStatus = MessageElementActionList.ActionStatusHold;
@@ -128,7 +127,7 @@ namespace GalraNoMessagePlayerLibrary
             {
                 // Relies on index 0 existing, which the constructor's default action makes sure
                 // of.
-                return new MessageAction(0, currTime - 100, 0, currTime + 100, m_ActionList[0].elementID);
+                return new MessageAction(0, currTime - 100, 200, MessageAction.DirectionNone, m_ActionList[0].elementID);
             }
         }
         #endregion
@@ -1146,7 +1145,7 @@ namespace GalraNoMessagePlayerLibrary
                         m_intTranX = 0;
                         m_intTranY = 0;
                         break;
-                    case ElementDisplayOption.VScroll:
+                    case ElementDisplayOption.HScroll:
                         // Moves m_intTranX left until the whole buffer has left the canvas, then
                         // starts again from the right edge at m_W.
                         if(m_intTranX > -CanvasBuf.Width)
@@ -1155,7 +1154,7 @@ namespace GalraNoMessagePlayerLibrary
                             m_intTranX=m_W;
                         m_intTranY = 0;
                         break;
-                    case ElementDisplayOption.HScroll:
+                    case ElementDisplayOption.VScroll:
                         // Moves m_intTranY up until the whole buffer has left the canvas, then
                         // starts again from the bottom edge at m_H.
                         if(m_intTranY > -CanvasBuf.Height)

@@ -505,6 +505,7 @@ namespace GalraNoMessagePlayerLibrary
         public override void updateCanvas()
         {
             updateContent();
+            ApplyTransformation();
 
             // The canvas bitmap is only rebuilt when Width or Height has changed since the last
             // update.
@@ -529,7 +530,7 @@ namespace GalraNoMessagePlayerLibrary
                 g.FillRectangle(new SolidBrush(m_colorBK), new Rectangle(0, 0, m_W, m_H));
                 // When stretched, the whole current frame is scaled to fill the element's
                 // rectangle. Otherwise the frame is drawn at its own size from the top-left corner
-                // and clipped by the canvas.
+                // and clipped by the canvas. Both are moved by the scroll offset.
                 if (m_blStretched)
                 {
                     // m_intCurrFrame must be a valid index into CanvasBufList. If the list is
@@ -537,14 +538,14 @@ namespace GalraNoMessagePlayerLibrary
                     using (Graphics gtmp = Graphics.FromImage(CanvasBufList[m_intCurrFrame]))
                     {
                         g.DrawImage(CanvasBufList[m_intCurrFrame],
-                        new Rectangle(0, 0, m_W, m_H),
+                        new Rectangle(m_intTranX, m_intTranY, m_W, m_H),
                         new Rectangle(0, 0, CanvasBufList[m_intCurrFrame].Width, CanvasBufList[m_intCurrFrame].Height),
                         GraphicsUnit.Pixel);
                     }
                 }
                 else
                 {
-                    g.DrawImage(CanvasBufList[m_intCurrFrame], 0, 0);
+                    g.DrawImage(CanvasBufList[m_intCurrFrame], m_intTranX, m_intTranY);
 
                 }
             }
@@ -744,15 +745,15 @@ namespace GalraNoMessagePlayerLibrary
             {
                 case ElementDisplayOption.Fixed: m_intTranX = 0; m_intTranY = 0; break;
 
-                case ElementDisplayOption.HScroll:
-                    // HScroll changes the vertical offset, stepping it up by one pixel per call.
+                case ElementDisplayOption.VScroll:
+                    // VScroll changes the vertical offset, stepping it up by one pixel per call.
                     // Once the canvas has moved fully above the top edge, the offset wraps to m_H
                     // so the image re-enters from below.
                     if (m_intTranY > -MessageCanvas.Height) m_intTranY--;
                     else m_intTranY = m_H;
                     m_intTranX = 0; break;
-                case ElementDisplayOption.VScroll:
-                    // VScroll changes the horizontal offset, stepping it left by one pixel per
+                case ElementDisplayOption.HScroll:
+                    // HScroll changes the horizontal offset, stepping it left by one pixel per
                     // call. Once the canvas has moved fully past the left edge, the offset wraps
                     // to m_W so the image re-enters from the right.
                     if (m_intTranX > -MessageCanvas.Width) m_intTranX--;

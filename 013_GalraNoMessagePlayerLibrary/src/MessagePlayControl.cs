@@ -16,8 +16,8 @@ namespace GalraNoMessagePlayerLibrary
         /// </summary>
         private Bitmap bmpCanvas;
         /// <summary>
-        /// Backdrop drawn under every frame action, so an enter transition reveals the new content
-        /// over the previous frame's picture.
+        /// Backdrop drawn under the frame enter action, so an enter transition reveals the new
+        /// content over the previous frame's picture.
         /// </summary>
         public Bitmap bmpLastFrame;
 
@@ -38,8 +38,7 @@ namespace GalraNoMessagePlayerLibrary
         public double currFrameLeaveAction;
         private MessageFrame m_objCurFrame;
         /// <summary>
-        /// One action list per element, in element order; each element is drawn against every list,
-        /// so the draw cost is elements times lists.
+        /// One action list per element, in element order; element i is drawn against list i.
         /// </summary>
         private MessageElementActionList[] m_sortedMessageActionList;
 
@@ -94,17 +93,9 @@ namespace GalraNoMessagePlayerLibrary
                         // off phase) or draw at moving offsets.
                         g.Clear(Color.Black);
 
+                        // Element actions are timed from currFrameHoldAction, so during this
+                        // stage they advance together with the hold counter.
                         drawFrameActionOnCanvas(g, m_objCurFrame.FrameHoldAction);
-                        for (int i = 0; i < m_objCurFrame.getElementCount(); i++)
-                        {
-                            //draw order
-                            for (int j = 0; j < m_sortedMessageActionList.Length; j++)
-                            {
-                                // Element actions are timed from currFrameHoldAction, so during
-                                // this stage they advance together with the hold counter.
-                                drawElementActionOnCanvas(g, m_objCurFrame.getElementByIndex(i), m_sortedMessageActionList[j]);
-                            }
-                        }
                         currFrameHoldAction++;
                     }
                 }
@@ -121,14 +112,6 @@ namespace GalraNoMessagePlayerLibrary
                 {
                     g.Clear(Color.Black);
                     drawFrameActionOnCanvas(g, m_objCurFrame.FrameLeaveAction);
-
-                    for (int i = 0; i < m_objCurFrame.getElementCount(); i++)
-                    {
-                        for (int j = 0; j < m_sortedMessageActionList.Length; j++)
-                        {
-                            drawElementActionOnCanvas(g, m_objCurFrame.getElementByIndex(i), m_sortedMessageActionList[j]);
-                        }
-                    }
                     currFrameLeaveAction++;
                 }
             }
@@ -350,17 +333,15 @@ namespace GalraNoMessagePlayerLibrary
 
                         for (int i = 0; i < m_objCurFrame.getElementCount(); i++)
                         {
-                            for (int j = 0; j < m_sortedMessageActionList.Length; j++)
-                            {
-                                drawElementActionOnCanvas(g_element, m_objCurFrame.getElementByIndex(i), m_sortedMessageActionList[j]);
-                            }
+                            drawElementActionOnCanvas(g_element, m_objCurFrame.getElementByIndex(i), m_sortedMessageActionList[i]);
                         }
                     }
 
                     Point drawingPoint = new Point(0, 0);
-                    // Backdrop first; every action case then draws only the newly appearing part
-                    // over it.
-                    g.DrawImageUnscaled(bmpLastFrame, 0, 0);
+                    // Backdrop first in the enter stage; every action case then draws only the
+                    // newly appearing part over it.
+                    if (m_intFrameActionStage == 0)
+                        g.DrawImageUnscaled(bmpLastFrame, 0, 0);
                     // For text-only actions the image layer is drawn statically so only the text
                     // animates.
                     if (action.elementID == 1)
@@ -563,15 +544,16 @@ namespace GalraNoMessagePlayerLibrary
         }
 
         /// <summary>
-        /// Advances counters by a tick count p instead of drawing; the leave counter is never
-        /// advanced here, and FrameInAction must be non-null.
+        /// Advances the counter of the current stage by a tick count p instead of drawing.
         /// </summary>
         public void TimeEscaped(double p)
         {
-            if (m_objCurFrame.FrameInAction.Duration > currFrameInAction * frameInterval)
+            if (m_intFrameActionStage == 0)
                 currFrameInAction += p;
-            else
+            else if (m_intFrameActionStage == 1)
                 currFrameHoldAction += p;
+            else
+                currFrameLeaveAction += p;
         }
     }
 }

@@ -34,8 +34,8 @@ namespace GalraNoMessagePlayerLibrary
     /* 重置显示内容*/
     public bool LoadFile(string file)
     {
-		// Controls from an earlier load are not cleared here, so loading again appends to the
-		// list.
+		// Controls from an earlier load are dropped, so the new file's frames are played.
+		m_objMessagePlayControlList.Clear();
 		threadContent=new MessageCollection();
 		try{
 		    using (FileStream s = new FileStream(file, FileMode.Open, FileAccess.Read)){
@@ -72,6 +72,7 @@ namespace GalraNoMessagePlayerLibrary
 		    // A second thread is never started while one is still alive.
 		    if(playthread == null || !playthread.IsAlive){
 				playthread = new Thread(new ThreadStart(PreviewMgr));
+				playthread.IsBackground = true;
 				playthread.Start();
 		    }
 		}
@@ -113,8 +114,8 @@ namespace GalraNoMessagePlayerLibrary
 	    {
 			//1 先generate第一帧
 			System.Drawing.Bitmap tmp=null;
-			// With no messages this index throws on the play thread.
-			m_objMessagePlayControlList[0].getNextFrame();
+			if(m_objMessagePlayControlList.Count > 0)
+			    m_objMessagePlayControlList[0].getNextFrame();
 		for(int i=0;i<threadContent.MessageList.Count;i++)
 	    {
 		//2 设置上一帧
@@ -128,7 +129,7 @@ namespace GalraNoMessagePlayerLibrary
 			//if the update signal occors, refresh begin immediately
 		    if(!m_blPreviewFlag)
 		    {
-			// Returning here skips setting m_blStopped, so isFinished stays false after Stop.
+			m_blStopped=true;
 			return;
 		    }
 		    //set the stopwatch to record duration
