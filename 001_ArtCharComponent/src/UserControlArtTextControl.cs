@@ -8,6 +8,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using ArtCharComponent;
 using ArtCharComponent.ImageCombo;
+using GalraNoMessagePlayerLibrary;
 
 namespace ArtCharComponent
 {
@@ -132,7 +133,7 @@ namespace ArtCharComponent
             //loads all files (also in subdirectories) which have the extension .ofn
             foreach (string file in Directory.GetFiles(path, "*.ofn", SearchOption.AllDirectories))
             {
-                FontInfo info = FontSet.ReadFontInfo(file);
+                FontInfo info = BMPTextFont.ReadFontInfo(file);
                 // Files for which ReadFontInfo returns null are skipped.
                 if (info != null)
                 {
@@ -184,7 +185,7 @@ namespace ArtCharComponent
                 using (var g = Graphics.FromImage(bitmap))
                 {
                     g.Clear(Color.Transparent);
-                    r.draw(g, "BMP Font", new Point(0, 0), 1, 1);
+                    r.DrawString(g, "BMP Font", new Point(0, 0), 1, 1);
                 }
                 var imageAndText = new ImageAndText(bitmap, "", baseFont);
                 items.Add(imageAndText);

@@ -501,7 +501,7 @@ namespace GalraNoMessagePlayerLibrary
         #endregion
     }
 
-    class BMPTextRenderer
+    public class BMPTextRenderer
     {
         BMPTextFont m_objFont;
 

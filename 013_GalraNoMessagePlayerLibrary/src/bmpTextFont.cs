@@ -10,6 +10,7 @@ namespace GalraNoMessagePlayerLibrary
 		private const	int		m_Version = 1;
 
 		private	int				m_intHeight;
+		private	int				m_intFontSize;
 		private	string			m_strFontName;
 		private	Color			m_Color;
 		private	int				m_intTransparentColor;
@@ -63,7 +64,15 @@ namespace GalraNoMessagePlayerLibrary
 			}
 		}
 
-		public	string	fontname
+		public	int		FontSize
+		{
+			get
+			{
+				return	m_intFontSize;
+			}
+		}
+
+		public	string	FontName
 		{
 			get
 			{
@@ -116,8 +125,8 @@ namespace GalraNoMessagePlayerLibrary
 			{
 				BinaryWriter		bw=new BinaryWriter(s);
 				bw.Write(m_Version);
-				bw.Write(this.fontname.Length);
-				bw.Write(this.fontname.ToCharArray());
+				bw.Write(this.FontName.Length);
+				bw.Write(this.FontName.ToCharArray());
 				bw.Write(this.m_intHeight);
   
 				// Writing requires all 256 slots to be filled. A null slot throws, and the catch
@@ -126,6 +135,8 @@ namespace GalraNoMessagePlayerLibrary
 				{		
 					ascBMPSet[i].toStream(s);
 				}		
+				// The nominal font size follows the glyphs; a .ofn font file is this stream.
+				bw.Write(this.m_intFontSize);
 			}
 			catch(Exception e)
 			{
@@ -152,7 +163,7 @@ namespace GalraNoMessagePlayerLibrary
 				// position is in bytes.
 				if(strLen < 0 || (s.CanSeek && strLen > s.Length - s.Position))
 					return	false;
-				this.fontname =  (new string(br.ReadChars(strLen)));
+				this.FontName =  (new string(br.ReadChars(strLen)));
 				this.m_intHeight =br.ReadInt32();
 
 				for(int i=0;i<256;i++)
@@ -162,6 +173,7 @@ namespace GalraNoMessagePlayerLibrary
 					ascBMPSet[i]	= new	BMPFontCharImage(64,64,Color.Transparent);
 					ascBMPSet[i].fromStream(s);
 				}			
+				this.m_intFontSize = br.ReadInt32();
 			}
 			catch(Exception e)
 			{
@@ -171,6 +183,24 @@ namespace GalraNoMessagePlayerLibrary
 				return false;
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Reads the name and size of the font saved in an .ofn file; null when the file does not
+		/// hold a whole font.
+		/// </summary>
+		public static FontInfo ReadFontInfo(string ofnPath)
+		{
+			BMPTextFont	font = new BMPTextFont("");
+			using (FileStream s = new FileStream(ofnPath, FileMode.Open, FileAccess.Read))
+			{
+				if(!font.fromStream(s))
+					return	null;
+			}
+			FontInfo	info = new FontInfo(ofnPath);
+			info.FontName	= font.FontName;
+			info.FontSize	= font.FontSize;
+			return	info;
 		}
 	}
 }
