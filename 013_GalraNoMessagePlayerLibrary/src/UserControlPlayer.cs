@@ -146,13 +146,13 @@ namespace GalraNoMessagePlayerLibrary
 		    //get the value in stopwatch
 		    clock.Stop();
 		    TimeSpan clockValue=clock.Elapsed;
-		    // Stopwatch ticks are compared as 100 ns units, so 300*1000 is 30 ms; the sleep is a
-		    // fixed 10 ms when more than 15 ms remain.
+		    // Stopwatch ticks are compared as 100 ns units, so 300*1000 is 30 ms; the rest of the
+		    // 30 ms is slept.
 		    if(clockValue.Ticks<300*1000)
 		    {
 			sleepTime=(300*1000-clockValue.Ticks)/(10*1000);
-			if(sleepTime>15)
-			    Thread.Sleep(10);
+			if(sleepTime>0)
+			    Thread.Sleep((int)sleepTime);
 		    }
 		    else{
 			//add the track current time
