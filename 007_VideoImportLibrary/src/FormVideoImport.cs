@@ -91,9 +91,21 @@ namespace VideoImportLibrary
     {
       this.InitializeComponent();
       this.SetCropBounds(this.videoPanel.Bounds);
+      this.OpenFileVideo(filename, width, height);
+    }
+
+    /// <summary>
+    /// Plays the file in the dialog and sets the size of the imported frames. When the file cannot
+    /// be played the form closes, which releases the graph, and false is returned.
+    /// </summary>
+    protected bool OpenFileVideo(string filename, int width, int height)
+    {
       this.textBoxFilePath.Text = filename;
       if (!this.StartupFileVideo())
+      {
         this.Close();
+        return false;
+      }
       this.btnFileSelect.Enabled = false;
       long pTime;
       if (this.mediaSeek.GetDuration(out pTime) == 0)
@@ -102,6 +114,7 @@ namespace VideoImportLibrary
         this.trackBarVideoTime.Enabled = false;
       this.m_intW = width;
       this.m_intH = height;
+      return true;
     }
 
     /// <summary>
@@ -443,6 +456,7 @@ namespace VideoImportLibrary
     private void btnRun_Click(object sender, EventArgs e)
     {
       this.updateVideoTimeCrop();
+      this.mediaCtrl.Run();
     }
 
     private void FormVideoImport_FormClosing(object sender, FormClosingEventArgs e)
@@ -467,7 +481,10 @@ namespace VideoImportLibrary
         return;
       this.textBoxFilePath.Text = openFileDialog.FileName;
       if (!this.StartupFileVideo())
+      {
         this.Close();
+        return;
+      }
       this.btnFileSelect.Enabled = false;
       long pTime;
       if (this.mediaSeek.GetDuration(out pTime) == 0)
@@ -523,7 +540,7 @@ namespace VideoImportLibrary
         // RGB24 frames from the grabber are stored bottom-up, so the bitmap starts at the last row
         // and steps back with a negative stride. For 320x240 the start is 239 * 960 = 229,440
         // bytes into the buffer.
-        int num2 = (int) gcHandle.AddrOfPinnedObject() + (height - 1) * num1;
+        IntPtr num2 = gcHandle.AddrOfPinnedObject() + (height - 1) * num1;
         Bitmap bitmap1 = new Bitmap(width, height, -num1, PixelFormat.Format24bppRgb, (IntPtr) num2);
         Bitmap bitmap2;
         if (this.m_intH <= 0 || this.m_intW <= 0)

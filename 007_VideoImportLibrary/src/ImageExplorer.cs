@@ -73,6 +73,7 @@ namespace VideoImportLibrary
             m_intH = height;
 
             ImageList = new List<Bitmap>();
+            textBoxFilePath.Text = filename;
 
             string extension = System.IO.Path.GetExtension(filename);
 
@@ -514,15 +515,15 @@ namespace VideoImportLibrary
 					endY = endY * ImageList[animationFramesCount].Height / imagePanel.Height;
 
 					// A width or height of zero or less means no target size was given. In that
-					// case the kept frame is a full-size copy of the source frame.
+					// case the kept frame is the crop at source resolution.
 					if (m_intH <= 0 || m_intW <= 0)
 					{
 						Bitmap bmp = new Bitmap(endX, endY);
 						using (Graphics g = Graphics.FromImage(bmp))
 						{
-							g.DrawImage(ImageList[animationFramesCount], new Rectangle(0, 0, m_intW, m_intH), startX, startY, endX, endY, GraphicsUnit.Pixel);
+							g.DrawImage(ImageList[animationFramesCount], new Rectangle(0, 0, endX, endY), startX, startY, endX, endY, GraphicsUnit.Pixel);
 						}
-						bmpSet.Add(new Bitmap(ImageList[animationFramesCount]));
+						bmpSet.Add(bmp);
 
 						pictureBoxPreview.Image = bmpSet[bmpSet.Count - 1];
 					}
