@@ -56,6 +56,58 @@ namespace ActiveFormXSignPlayerProj
         [DispId(17)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void CloseFile();
+        
+        public virtual extern event IActiveFormXSignPlayerEvents_OnActivateEventHandler OnActivate;
+        
+        public virtual extern event IActiveFormXSignPlayerEvents_OnClickEventHandler OnClick;
+        
+        public virtual extern event IActiveFormXSignPlayerEvents_OnCreateEventHandler OnCreate;
+        
+        public virtual extern event IActiveFormXSignPlayerEvents_OnDblClickEventHandler OnDblClick;
+        
+        public virtual extern event IActiveFormXSignPlayerEvents_OnDestroyEventHandler OnDestroy;
+        
+        public virtual extern event IActiveFormXSignPlayerEvents_OnDeactivateEventHandler OnDeactivate;
+        
+        public virtual extern event IActiveFormXSignPlayerEvents_OnKeyPressEventHandler OnKeyPress;
+        
+        public virtual extern event IActiveFormXSignPlayerEvents_OnPaintEventHandler OnPaint;
+    }
+    
+    /// <summary>
+    /// The coclass interface: new ActiveFormXSignPlayer() creates ActiveFormXSignPlayerClass.
+    /// </summary>
+    [Guid("FD287C52-A171-4313-9093-E5DA4BB4E0F1")]
+    [CoClass(typeof(ActiveFormXSignPlayerClass))]
+    [ComImport()]
+    public interface ActiveFormXSignPlayer : IActiveFormXSignPlayer, IActiveFormXSignPlayerEvents_Event
+    {
+    }
+    
+    /// <summary>
+    /// The control's events as .NET events; IActiveFormXSignPlayerEvents_EventProvider connects
+    /// them to the control's connection point.
+    /// </summary>
+    [ComEventInterface(typeof(IActiveFormXSignPlayerEvents), typeof(IActiveFormXSignPlayerEvents_EventProvider))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
+    public interface IActiveFormXSignPlayerEvents_Event
+    {
+        event IActiveFormXSignPlayerEvents_OnActivateEventHandler OnActivate;
+        
+        event IActiveFormXSignPlayerEvents_OnClickEventHandler OnClick;
+        
+        event IActiveFormXSignPlayerEvents_OnCreateEventHandler OnCreate;
+        
+        event IActiveFormXSignPlayerEvents_OnDblClickEventHandler OnDblClick;
+        
+        event IActiveFormXSignPlayerEvents_OnDestroyEventHandler OnDestroy;
+        
+        event IActiveFormXSignPlayerEvents_OnDeactivateEventHandler OnDeactivate;
+        
+        event IActiveFormXSignPlayerEvents_OnKeyPressEventHandler OnKeyPress;
+        
+        event IActiveFormXSignPlayerEvents_OnPaintEventHandler OnPaint;
     }
     
     [Guid("A408CF27-DB29-49A4-92C5-2A9C5AA58BC4")]

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace ActiveFormXTokenEditorProj1
+namespace ActiveFormXSignPlayerProj
 {
     /// <summary>
     /// Adapts the component's COM connection point to .NET events. Every added handler gets its own
@@ -34,8 +34,8 @@ namespace ActiveFormXTokenEditorProj1
             // FindConnectionPoint takes the interface id by reference, so it has to live in a
             // local.
             System.Guid g = new System.Guid(
-                        new byte[] { 0x2a, 0xb9, 0xeb, 0x66, 0xc9, 0x3e, 0xbc, 0x4c, 
-                          0x81, 0x37, 0x79, 0x1e, 0xc5, 0xfd,  0xe2, 0x13 });
+                        new byte[] { 0xed, 0xe8, 0x74, 0x3d, 0x69, 0x7b, 0xf1, 0x4a, 
+                          0x92, 0xa3, 0x6f, 0xd4, 0xde, 0xa0,  0xbd, 0x62 });
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out pcp);
             m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pcp;
             // A new list is needed here because the last remove sets the field to null.
@@ -46,7 +46,9 @@ namespace ActiveFormXTokenEditorProj1
         /// All add and remove accessors lock on this instance, so the list, the cookies and the
         /// connection point never change concurrently.
         /// </summary>
-        public void add_OnActivate(IActiveFormXSignPlayerEvents_OnActivateEventHandler value)
+        public event IActiveFormXSignPlayerEvents_OnActivateEventHandler OnActivate
+        {
+        add
         {
             lock (this)
             {
@@ -70,7 +72,7 @@ namespace ActiveFormXTokenEditorProj1
         /// Removes the first helper whose activate delegate equals the given one. A handler that
         /// was never added, or is already gone, is ignored.
         /// </summary>
-        public void remove_OnActivate(IActiveFormXSignPlayerEvents_OnActivateEventHandler value)
+        remove
         {
             lock (this)
             {
@@ -106,10 +108,13 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_OnActivate, storing a click handler.
         /// </summary>
-        public void add_OnClick(IActiveFormXSignPlayerEvents_OnClickEventHandler value)
+        public event IActiveFormXSignPlayerEvents_OnClickEventHandler OnClick
+        {
+        add
         {
             lock (this)
             {
@@ -127,7 +132,7 @@ namespace ActiveFormXTokenEditorProj1
         /// <summary>
         /// Same pattern as remove_OnActivate, matching only click delegates.
         /// </summary>
-        public void remove_OnClick(IActiveFormXSignPlayerEvents_OnClickEventHandler value)
+        remove
         {
             lock (this)
             {
@@ -153,10 +158,13 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_OnActivate, storing a create handler.
         /// </summary>
-        public void add_OnCreate(IActiveFormXSignPlayerEvents_OnCreateEventHandler value)
+        public event IActiveFormXSignPlayerEvents_OnCreateEventHandler OnCreate
+        {
+        add
         {
             lock (this)
             {
@@ -174,7 +182,7 @@ namespace ActiveFormXTokenEditorProj1
         /// <summary>
         /// Same pattern as remove_OnActivate, matching only create delegates.
         /// </summary>
-        public void remove_OnCreate(IActiveFormXSignPlayerEvents_OnCreateEventHandler value)
+        remove
         {
             lock (this)
             {
@@ -200,10 +208,13 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_OnActivate, storing a double-click handler.
         /// </summary>
-        public void add_OnDblClick(IActiveFormXSignPlayerEvents_OnDblClickEventHandler value)
+        public event IActiveFormXSignPlayerEvents_OnDblClickEventHandler OnDblClick
+        {
+        add
         {
             lock (this)
             {
@@ -221,7 +232,7 @@ namespace ActiveFormXTokenEditorProj1
         /// <summary>
         /// Same pattern as remove_OnActivate, matching only double-click delegates.
         /// </summary>
-        public void remove_OnDblClick(IActiveFormXSignPlayerEvents_OnDblClickEventHandler value)
+        remove
         {
             lock (this)
             {
@@ -247,10 +258,13 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_OnActivate, storing a destroy handler.
         /// </summary>
-        public void add_OnDestroy(IActiveFormXSignPlayerEvents_OnDestroyEventHandler value)
+        public event IActiveFormXSignPlayerEvents_OnDestroyEventHandler OnDestroy
+        {
+        add
         {
             lock (this)
             {
@@ -268,7 +282,7 @@ namespace ActiveFormXTokenEditorProj1
         /// <summary>
         /// Same pattern as remove_OnActivate, matching only destroy delegates.
         /// </summary>
-        public void remove_OnDestroy(IActiveFormXSignPlayerEvents_OnDestroyEventHandler value)
+        remove
         {
             lock (this)
             {
@@ -294,10 +308,13 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_OnActivate, storing a deactivate handler.
         /// </summary>
-        public void add_OnDeactivate(IActiveFormXSignPlayerEvents_OnDeactivateEventHandler value)
+        public event IActiveFormXSignPlayerEvents_OnDeactivateEventHandler OnDeactivate
+        {
+        add
         {
             lock (this)
             {
@@ -315,7 +332,7 @@ namespace ActiveFormXTokenEditorProj1
         /// <summary>
         /// Same pattern as remove_OnActivate, matching only deactivate delegates.
         /// </summary>
-        public void remove_OnDeactivate(IActiveFormXSignPlayerEvents_OnDeactivateEventHandler value)
+        remove
         {
             lock (this)
             {
@@ -341,10 +358,13 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_OnActivate, storing a key press handler.
         /// </summary>
-        public void add_OnKeyPress(IActiveFormXSignPlayerEvents_OnKeyPressEventHandler value)
+        public event IActiveFormXSignPlayerEvents_OnKeyPressEventHandler OnKeyPress
+        {
+        add
         {
             lock (this)
             {
@@ -362,7 +382,7 @@ namespace ActiveFormXTokenEditorProj1
         /// <summary>
         /// Same pattern as remove_OnActivate, matching only key press delegates.
         /// </summary>
-        public void remove_OnKeyPress(IActiveFormXSignPlayerEvents_OnKeyPressEventHandler value)
+        remove
         {
             lock (this)
             {
@@ -388,10 +408,13 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_OnActivate, storing a paint handler.
         /// </summary>
-        public void add_OnPaint(IActiveFormXSignPlayerEvents_OnPaintEventHandler value)
+        public event IActiveFormXSignPlayerEvents_OnPaintEventHandler OnPaint
+        {
+        add
         {
             lock (this)
             {
@@ -409,7 +432,7 @@ namespace ActiveFormXTokenEditorProj1
         /// <summary>
         /// Same pattern as remove_OnActivate, matching only paint delegates.
         /// </summary>
-        public void remove_OnPaint(IActiveFormXSignPlayerEvents_OnPaintEventHandler value)
+        remove
         {
             lock (this)
             {
@@ -435,6 +458,7 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         }
+        }
         /// <summary>
         /// The container must implement IConnectionPointContainer, or this cast throws
         /// InvalidCastException. No connection point is looked up until the first handler is added.
@@ -444,9 +468,38 @@ namespace ActiveFormXTokenEditorProj1
             m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container;
         }
 
+        /// <summary>
+        /// Disconnects every sink helper and releases the connection point. The finalizer and
+        /// Dispose both run it.
+        /// </summary>
+        private void Cleanup()
+        {
+            lock (this)
+            {
+                if (null == m_ConnectionPoint)
+                    return;
+                try
+                {
+                    foreach (IActiveFormXSignPlayerEvents_SinkHelper helper in m_aEventSinkHelpers)
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                }
+                catch (System.Exception)
+                {
+                }
+                m_ConnectionPoint = null;
+                m_aEventSinkHelpers = null;
+            }
+        }
+
+        ~IActiveFormXSignPlayerEvents_EventProvider()
+        {
+            Cleanup();
+        }
+
         public void Dispose()
         {
-            Finalize();
+            Cleanup();
             System.GC.SuppressFinalize(this);
         }
     }
