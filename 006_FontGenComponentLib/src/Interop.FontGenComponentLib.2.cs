@@ -29,9 +29,38 @@ namespace FontGenComponentLib
             m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container;
         }
 
+        /// <summary>
+        /// Disconnects every sink helper and releases the connection point. The finalizer and
+        /// Dispose both run it.
+        /// </summary>
+        private void Cleanup()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint == null)
+                    return;
+                try
+                {
+                    foreach (_DFontGenComponentEvents_SinkHelper helper in m_aEventSinkHelpers)
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                }
+                catch (System.Exception)
+                {
+                }
+                m_ConnectionPoint = null;
+                m_aEventSinkHelpers = null;
+            }
+        }
+
+        ~_DFontGenComponentEvents_EventProvider()
+        {
+            Cleanup();
+        }
+
         public void Dispose()
         {
-            Finalize();
+            Cleanup();
             // Cleanup has already run, so the runtime's own finalizer call is skipped.
             System.GC.SuppressFinalize(this);
         }
