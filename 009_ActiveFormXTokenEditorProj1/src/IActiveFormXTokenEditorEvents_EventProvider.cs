@@ -5,19 +5,6 @@ using System.Collections;
 
 namespace ActiveFormXTokenEditorProj1
 {
-	
-	/// <summary>
-	/// Handler signatures for the form's events. Only key press carries a value, passed as a 16-bit
-	/// short.
-	/// </summary>
-	public delegate void IActiveFormXTokenEditorEvents_OnActivateEventHandler ();
-	public delegate void IActiveFormXTokenEditorEvents_OnClickEventHandler ();
-	public delegate void IActiveFormXTokenEditorEvents_OnCreateEventHandler ();
-	public delegate void IActiveFormXTokenEditorEvents_OnDblClickEventHandler ();
-	public delegate void IActiveFormXTokenEditorEvents_OnDestroyEventHandler ();
-	public delegate void IActiveFormXTokenEditorEvents_OnDeactivateEventHandler ();
-	public delegate void IActiveFormXTokenEditorEvents_OnKeyPressEventHandler (short KeyAscii);
-	public delegate void IActiveFormXTokenEditorEvents_OnPaintEventHandler ();
     internal sealed partial class IActiveFormXTokenEditorEvents_EventProvider : IActiveFormXTokenEditorEvents_Event, IDisposable
     {
  
@@ -54,7 +41,9 @@ namespace ActiveFormXTokenEditorProj1
         /// three open connections with three cookies. Adding the same handler twice connects it
         /// twice.
         /// </summary>
-        public void add_OnActivate (IActiveFormXTokenEditorEvents_OnActivateEventHandler handler)
+        public event IActiveFormXTokenEditorEvents_OnActivateEventHandler OnActivate
+        {
+        add
         {
  
             // Locking on this serializes all adds and removes, since they share one list and one
@@ -76,7 +65,7 @@ namespace ActiveFormXTokenEditorProj1
                 // The cookie is the only handle for Unadvise later, so it must live on the helper
                 // that is kept in the list.
                 pSinkHelper.m_dwCookie = cookie;
-                pSinkHelper.m_OnActivateDelegate = handler;
+                pSinkHelper.m_OnActivateDelegate = value;
                 
                 m_aEventSinkHelpers.Add(pSinkHelper);
             }
@@ -87,7 +76,7 @@ namespace ActiveFormXTokenEditorProj1
 	    /// Removes at most one connection: the first helper whose activate delegate equals the
 	    /// handler. An unknown handler, or a call with no connections at all, does nothing.
 	    /// </summary>
-	    public void remove_OnActivate (IActiveFormXTokenEditorEvents_OnActivateEventHandler handler)
+	    remove
         {
  
             lock(this) 
@@ -105,7 +94,7 @@ namespace ActiveFormXTokenEditorProj1
                     // Each helper holds just the one delegate its add method set, so helpers
                     // created for other events never match here. Delegate Equals compares target
                     // and method.
-                    if (pSinkHelper.m_OnActivateDelegate != null && pSinkHelper.m_OnActivateDelegate.Equals(handler))
+                    if (pSinkHelper.m_OnActivateDelegate != null && pSinkHelper.m_OnActivateDelegate.Equals(value))
                     {
                         // The entry leaves the list before Unadvise runs.
                         m_aEventSinkHelpers.RemoveAt(i);
@@ -131,12 +120,15 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         } // remove_
+        }
 
  
         /// <summary>
         /// Same pattern as add_OnActivate: one new connection per click handler.
         /// </summary>
-        public void add_OnClick (IActiveFormXTokenEditorEvents_OnClickEventHandler handler)
+        public event IActiveFormXTokenEditorEvents_OnClickEventHandler OnClick
+        {
+        add
         {
  
             lock(this) 
@@ -150,7 +142,7 @@ namespace ActiveFormXTokenEditorProj1
                 m_ConnectionPoint.Advise(pSinkHelper, out cookie);
 
                 pSinkHelper.m_dwCookie = cookie;
-                pSinkHelper.m_OnClickDelegate = handler;
+                pSinkHelper.m_OnClickDelegate = value;
                 
                 m_aEventSinkHelpers.Add(pSinkHelper);
             }
@@ -161,7 +153,7 @@ namespace ActiveFormXTokenEditorProj1
 	    /// Same rule as remove_OnActivate: at most one matching connection is dropped, and
 	    /// everything is released when it was the only one.
 	    /// </summary>
-	    public void remove_OnClick (IActiveFormXTokenEditorEvents_OnClickEventHandler handler)
+	    remove
         {
  
             lock(this) 
@@ -173,7 +165,7 @@ namespace ActiveFormXTokenEditorProj1
                 for (int i = 0; i < nLen; i++)
                 {
                     IActiveFormXTokenEditorEvents_SinkHelper pSinkHelper = (IActiveFormXTokenEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if (pSinkHelper.m_OnClickDelegate != null && pSinkHelper.m_OnClickDelegate.Equals(handler))
+                    if (pSinkHelper.m_OnClickDelegate != null && pSinkHelper.m_OnClickDelegate.Equals(value))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
@@ -192,12 +184,15 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         } // remove_
+        }
 
  
         /// <summary>
         /// Same pattern as add_OnActivate: one new connection per create handler.
         /// </summary>
-        public void add_OnCreate (IActiveFormXTokenEditorEvents_OnCreateEventHandler handler)
+        public event IActiveFormXTokenEditorEvents_OnCreateEventHandler OnCreate
+        {
+        add
         {
  
             lock(this) 
@@ -211,7 +206,7 @@ namespace ActiveFormXTokenEditorProj1
                 m_ConnectionPoint.Advise(pSinkHelper, out cookie);
 
                 pSinkHelper.m_dwCookie = cookie;
-                pSinkHelper.m_OnCreateDelegate = handler;
+                pSinkHelper.m_OnCreateDelegate = value;
                 
                 m_aEventSinkHelpers.Add(pSinkHelper);
             }
@@ -221,7 +216,7 @@ namespace ActiveFormXTokenEditorProj1
 	    /// <summary>
 	    /// Same rule as remove_OnActivate, matching on the create delegate.
 	    /// </summary>
-	    public void remove_OnCreate (IActiveFormXTokenEditorEvents_OnCreateEventHandler handler)
+	    remove
         {
  
             lock(this) 
@@ -233,7 +228,7 @@ namespace ActiveFormXTokenEditorProj1
                 for (int i = 0; i < nLen; i++)
                 {
                     IActiveFormXTokenEditorEvents_SinkHelper pSinkHelper = (IActiveFormXTokenEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if (pSinkHelper.m_OnCreateDelegate != null && pSinkHelper.m_OnCreateDelegate.Equals(handler))
+                    if (pSinkHelper.m_OnCreateDelegate != null && pSinkHelper.m_OnCreateDelegate.Equals(value))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
@@ -252,12 +247,15 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         } // remove_
+        }
 
  
         /// <summary>
         /// Same pattern as add_OnActivate: one new connection per double-click handler.
         /// </summary>
-        public void add_OnDblClick (IActiveFormXTokenEditorEvents_OnDblClickEventHandler handler)
+        public event IActiveFormXTokenEditorEvents_OnDblClickEventHandler OnDblClick
+        {
+        add
         {
  
             lock(this) 
@@ -271,7 +269,7 @@ namespace ActiveFormXTokenEditorProj1
                 m_ConnectionPoint.Advise(pSinkHelper, out cookie);
 
                 pSinkHelper.m_dwCookie = cookie;
-                pSinkHelper.m_OnDblClickDelegate = handler;
+                pSinkHelper.m_OnDblClickDelegate = value;
                 
                 m_aEventSinkHelpers.Add(pSinkHelper);
             }
@@ -281,7 +279,7 @@ namespace ActiveFormXTokenEditorProj1
 	    /// <summary>
 	    /// Same rule as remove_OnActivate, matching on the double-click delegate.
 	    /// </summary>
-	    public void remove_OnDblClick (IActiveFormXTokenEditorEvents_OnDblClickEventHandler handler)
+	    remove
         {
  
             lock(this) 
@@ -293,7 +291,7 @@ namespace ActiveFormXTokenEditorProj1
                 for (int i = 0; i < nLen; i++)
                 {
                     IActiveFormXTokenEditorEvents_SinkHelper pSinkHelper = (IActiveFormXTokenEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if (pSinkHelper.m_OnDblClickDelegate != null && pSinkHelper.m_OnDblClickDelegate.Equals(handler))
+                    if (pSinkHelper.m_OnDblClickDelegate != null && pSinkHelper.m_OnDblClickDelegate.Equals(value))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
@@ -312,12 +310,15 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         } // remove_
+        }
 
  
         /// <summary>
         /// Same pattern as add_OnActivate: one new connection per destroy handler.
         /// </summary>
-        public void add_OnDestroy (IActiveFormXTokenEditorEvents_OnDestroyEventHandler handler)
+        public event IActiveFormXTokenEditorEvents_OnDestroyEventHandler OnDestroy
+        {
+        add
         {
  
             lock(this) 
@@ -331,7 +332,7 @@ namespace ActiveFormXTokenEditorProj1
                 m_ConnectionPoint.Advise(pSinkHelper, out cookie);
 
                 pSinkHelper.m_dwCookie = cookie;
-                pSinkHelper.m_OnDestroyDelegate = handler;
+                pSinkHelper.m_OnDestroyDelegate = value;
                 
                 m_aEventSinkHelpers.Add(pSinkHelper);
             }
@@ -341,7 +342,7 @@ namespace ActiveFormXTokenEditorProj1
 	    /// <summary>
 	    /// Same rule as remove_OnActivate, matching on the destroy delegate.
 	    /// </summary>
-	    public void remove_OnDestroy (IActiveFormXTokenEditorEvents_OnDestroyEventHandler handler)
+	    remove
         {
  
             lock(this) 
@@ -353,7 +354,7 @@ namespace ActiveFormXTokenEditorProj1
                 for (int i = 0; i < nLen; i++)
                 {
                     IActiveFormXTokenEditorEvents_SinkHelper pSinkHelper = (IActiveFormXTokenEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if (pSinkHelper.m_OnDestroyDelegate != null && pSinkHelper.m_OnDestroyDelegate.Equals(handler))
+                    if (pSinkHelper.m_OnDestroyDelegate != null && pSinkHelper.m_OnDestroyDelegate.Equals(value))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
@@ -372,12 +373,15 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         } // remove_
+        }
 
  
         /// <summary>
         /// Same pattern as add_OnActivate: one new connection per deactivate handler.
         /// </summary>
-        public void add_OnDeactivate (IActiveFormXTokenEditorEvents_OnDeactivateEventHandler handler)
+        public event IActiveFormXTokenEditorEvents_OnDeactivateEventHandler OnDeactivate
+        {
+        add
         {
  
             lock(this) 
@@ -391,7 +395,7 @@ namespace ActiveFormXTokenEditorProj1
                 m_ConnectionPoint.Advise(pSinkHelper, out cookie);
 
                 pSinkHelper.m_dwCookie = cookie;
-                pSinkHelper.m_OnDeactivateDelegate = handler;
+                pSinkHelper.m_OnDeactivateDelegate = value;
                 
                 m_aEventSinkHelpers.Add(pSinkHelper);
             }
@@ -401,7 +405,7 @@ namespace ActiveFormXTokenEditorProj1
 	    /// <summary>
 	    /// Same rule as remove_OnActivate, matching on the deactivate delegate.
 	    /// </summary>
-	    public void remove_OnDeactivate (IActiveFormXTokenEditorEvents_OnDeactivateEventHandler handler)
+	    remove
         {
  
             lock(this) 
@@ -413,7 +417,7 @@ namespace ActiveFormXTokenEditorProj1
                 for (int i = 0; i < nLen; i++)
                 {
                     IActiveFormXTokenEditorEvents_SinkHelper pSinkHelper = (IActiveFormXTokenEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if (pSinkHelper.m_OnDeactivateDelegate != null && pSinkHelper.m_OnDeactivateDelegate.Equals(handler))
+                    if (pSinkHelper.m_OnDeactivateDelegate != null && pSinkHelper.m_OnDeactivateDelegate.Equals(value))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
@@ -432,12 +436,15 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         } // remove_
+        }
 
  
         /// <summary>
         /// Same pattern as add_OnActivate: one new connection per key press handler.
         /// </summary>
-        public void add_OnKeyPress (IActiveFormXTokenEditorEvents_OnKeyPressEventHandler handler)
+        public event IActiveFormXTokenEditorEvents_OnKeyPressEventHandler OnKeyPress
+        {
+        add
         {
  
             lock(this) 
@@ -451,7 +458,7 @@ namespace ActiveFormXTokenEditorProj1
                 m_ConnectionPoint.Advise(pSinkHelper, out cookie);
 
                 pSinkHelper.m_dwCookie = cookie;
-                pSinkHelper.m_OnKeyPressDelegate = handler;
+                pSinkHelper.m_OnKeyPressDelegate = value;
                 
                 m_aEventSinkHelpers.Add(pSinkHelper);
             }
@@ -461,7 +468,7 @@ namespace ActiveFormXTokenEditorProj1
 	    /// <summary>
 	    /// Same rule as remove_OnActivate, matching on the key press delegate.
 	    /// </summary>
-	    public void remove_OnKeyPress (IActiveFormXTokenEditorEvents_OnKeyPressEventHandler handler)
+	    remove
         {
  
             lock(this) 
@@ -473,7 +480,7 @@ namespace ActiveFormXTokenEditorProj1
                 for (int i = 0; i < nLen; i++)
                 {
                     IActiveFormXTokenEditorEvents_SinkHelper pSinkHelper = (IActiveFormXTokenEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if (pSinkHelper.m_OnKeyPressDelegate != null && pSinkHelper.m_OnKeyPressDelegate.Equals(handler))
+                    if (pSinkHelper.m_OnKeyPressDelegate != null && pSinkHelper.m_OnKeyPressDelegate.Equals(value))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
@@ -492,12 +499,15 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         } // remove_
+        }
 
  
         /// <summary>
         /// Same pattern as add_OnActivate: one new connection per paint handler.
         /// </summary>
-        public void add_OnPaint (IActiveFormXTokenEditorEvents_OnPaintEventHandler handler)
+        public event IActiveFormXTokenEditorEvents_OnPaintEventHandler OnPaint
+        {
+        add
         {
  
             lock(this) 
@@ -511,7 +521,7 @@ namespace ActiveFormXTokenEditorProj1
                 m_ConnectionPoint.Advise(pSinkHelper, out cookie);
 
                 pSinkHelper.m_dwCookie = cookie;
-                pSinkHelper.m_OnPaintDelegate = handler;
+                pSinkHelper.m_OnPaintDelegate = value;
                 
                 m_aEventSinkHelpers.Add(pSinkHelper);
             }
@@ -521,7 +531,7 @@ namespace ActiveFormXTokenEditorProj1
 	    /// <summary>
 	    /// Same rule as remove_OnActivate, matching on the paint delegate.
 	    /// </summary>
-	    public void remove_OnPaint (IActiveFormXTokenEditorEvents_OnPaintEventHandler handler)
+	    remove
         {
  
             lock(this) 
@@ -533,7 +543,7 @@ namespace ActiveFormXTokenEditorProj1
                 for (int i = 0; i < nLen; i++)
                 {
                     IActiveFormXTokenEditorEvents_SinkHelper pSinkHelper = (IActiveFormXTokenEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if (pSinkHelper.m_OnPaintDelegate != null && pSinkHelper.m_OnPaintDelegate.Equals(handler))
+                    if (pSinkHelper.m_OnPaintDelegate != null && pSinkHelper.m_OnPaintDelegate.Equals(value))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
@@ -552,6 +562,7 @@ namespace ActiveFormXTokenEditorProj1
                 }
             }
         } // remove_
+        }
  
 
         /// <summary>
@@ -563,9 +574,37 @@ namespace ActiveFormXTokenEditorProj1
             m_ConnectionPointContainer = (IConnectionPointContainer)objRCW;
         } // IActiveFormXTokenEditorEvents_EventProvider
 
+        /// <summary>
+        /// Disconnects every sink helper and releases the connection point. The finalizer and
+        /// Dispose both run it.
+        /// </summary>
+        private void Cleanup()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint == null) return;
+                try
+                {
+                    foreach (IActiveFormXTokenEditorEvents_SinkHelper pSinkHelper in m_aEventSinkHelpers)
+                        m_ConnectionPoint.Unadvise(pSinkHelper.m_dwCookie);
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                }
+                catch (Exception)
+                {
+                }
+                m_ConnectionPoint = null;
+                m_aEventSinkHelpers = null;
+            }
+        } // Cleanup
+
+        ~IActiveFormXTokenEditorEvents_EventProvider()
+        {
+            Cleanup();
+        }
+
         public void Dispose()
         {
-            Finalize();
+            Cleanup();
             // Keeps the collector from calling the finalizer again once cleanup has run here.
             GC.SuppressFinalize(this);
         } // Dispose
