@@ -29,6 +29,9 @@ namespace GalraNo.Tests
             File.WriteAllBytes(gif, Convert.FromBase64String(ThreeFrameGif));
             try
             {
+                // Mono starts a form's timer only on a thread that already has a message queue, as the
+                // program's UI thread has; a test thread gets one here.
+                Application.DoEvents();
                 using (FormImageImport form = new FormImageImport(gif, 16, 8))
                 {
                     ImportWithLeftHalfCropped(form, 3);
@@ -62,6 +65,7 @@ namespace GalraNo.Tests
             }
             try
             {
+                Application.DoEvents();
                 using (FormImageImport form = new FormImageImport(jpg, 0, 0))
                 {
                     ImportWithLeftHalfCropped(form, 1);
