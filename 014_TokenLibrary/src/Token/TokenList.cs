@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace TokenLibrary.Token
 {
-    class TokenList
+    public class TokenList
     {
         #region data members
         public static string m_TokenSignature = "~~~TOKE2";
@@ -16,6 +16,30 @@ namespace TokenLibrary.Token
         private int m_intWidth = 0;
         private int m_intHeight = 0;
         public List<Token> m_TokenList;
+
+        public String Hint
+        {
+            get { return m_strHint; }
+            set { m_strHint = value; }
+        }
+
+        public int Duration
+        {
+            get { return m_intDuration; }
+            set { m_intDuration = value; }
+        }
+
+        public int Width
+        {
+            get { return m_intWidth; }
+            set { m_intWidth = value; }
+        }
+
+        public int Height
+        {
+            get { return m_intHeight; }
+            set { m_intHeight = value; }
+        }
         #endregion
         public TokenList(){
             m_intWidth = 96;
