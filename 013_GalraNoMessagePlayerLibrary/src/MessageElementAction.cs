@@ -8,7 +8,7 @@ namespace GalraNoMessagePlayerLibrary
     /// All message element has one ActionList object to hold the assigned message action.
     /// If a message element has more message action object, it may add multiply message object into this list
     /// </summary>
-    internal class MessageElementActionList
+    public class MessageElementActionList
     {
         #region Variable-Declaration
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
-using DevComponents.Editors;
 
 namespace DalmeRio
 {
@@ -214,19 +213,5 @@ namespace DalmeRio
             return true;
         }
 
-    }
-    /// <summary>
-    /// A value type, so copies read from a field or list are independent of the stored entry.
-    /// </summary>
-    public struct GasPrice
-    {
-        public string Name;
-        public double Price;
-
-        public GasPrice(string name, double price)
-        {
-            Name = name;
-            Price = price;
-        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using GalraNoMessagePlayerLibrary;
 
 namespace MessageEditor
 {
@@ -46,7 +47,7 @@ namespace MessageEditor
             {
                 if (!isMessageInActionList(msgpage.GetElementByIndex(i)))
                     ActionList.Add(new MessageAction(0, 0, msgpage.Duration, 5,
-                        msgpage.GetElementByIndex(i)));
+                        msgpage.GetElementByIndex(i).MessageID));
             }
 
             // Entries follow element index order, one per element, and hold only the actions whose

@@ -75,8 +75,8 @@ namespace MessageEditor
         /// the value it is given.
         /// </summary>
         public override int MessageType {
-            get { return (int)SellaNex.GPC.MSG_ATTR_TYPE.em_MSG_GASPRICE; }    //具体内容设置
-            set { m_intType = (int)SellaNex.GPC.MSG_ATTR_TYPE.em_MSG_GASPRICE; }   //不允许改变消息类型
+            get { return MessageElement.Message_GasPrice; }    //具体内容设置
+            set { m_intType = MessageElement.Message_GasPrice; }   //不允许改变消息类型
         }
 
         public GasPrice GasPrice {
@@ -159,7 +159,7 @@ namespace MessageEditor
         /// <param name="price"></param>
         /// <returns></returns>
         public int SetGasPrice(double price) {
-            m_intType = (int)SellaNex.GPC.MSG_ATTR_TYPE.em_MSG_GASPRICE;
+            m_intType = MessageElement.Message_GasPrice;
             m_dbGasPrice = price;
             UpdateCanvas();
             return 1;

@@ -340,7 +340,7 @@ namespace MessageEditor
             CanvasBuf = new Bitmap(m_W, m_H);
             m_colorContent = Color.White;
             m_colorBK = Color.FromArgb(0,0,0,0);
-            m_intType = (int)MessageElementType.MSGTYPE_IMAGE;
+            m_intType = MessageElement.Message_Image;
             m_strContent = "Image";
         }
 
@@ -354,7 +354,7 @@ namespace MessageEditor
             CanvasBuf = new Bitmap(m_W, m_H);
             m_colorContent = Color.White;
             m_colorBK = Color.FromArgb(0, 0, 0, 0);
-            m_intType = (int)MessageElementType.MSGTYPE_IMAGE;
+            m_intType = MessageElement.Message_Image;
             m_strContent = "Image";
         }
         public override void UpdateCanvas()

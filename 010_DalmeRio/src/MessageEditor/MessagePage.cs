@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System;
 using System.IO;
+using GalraNoMessagePlayerLibrary;
 
 namespace MessageEditor
 {
@@ -362,13 +363,13 @@ namespace MessageEditor
                     // Type mapping: the gas price type gives a price element, any type below the
                     // image type gives a text element, and the image type gives an image element.
                     // Any other type adds nothing.
-                    if (tmpType == ((int)MessageElementType.MSGTYPE_EASYGASPRICE)) AddElement(new MessageElementGasPrice());
+                    if (tmpType == (MessageElement.Message_GasPrice)) AddElement(new MessageElementGasPrice());
                     else
                     {
-                        if(tmpType<((int)MessageElementType.MSGTYPE_IMAGE)) AddElement(new MessageElementText());
+                        if(tmpType<(MessageElement.Message_Image)) AddElement(new MessageElementText());
                         else
                         {
-                            if(tmpType == ((int)MessageElementType.MSGTYPE_IMAGE))
+                            if(tmpType == (MessageElement.Message_Image))
                                 AddElement(new MessageElementImage());
                         }
                     }

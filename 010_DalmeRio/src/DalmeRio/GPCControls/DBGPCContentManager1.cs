@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DalmeRio.GPCControls;
+using DalmeRio.OBMELIAControls;
 using System.IO;
 using System.Data;
 using System.Data.SQLite;

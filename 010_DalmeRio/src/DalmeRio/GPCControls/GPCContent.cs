@@ -83,12 +83,12 @@ namespace DalmeRio.GPCControls
                 tlc.DisplaySize = new System.Drawing.Size(page.Width, page.Height);
                 tlc.Duration = page.Duration;
                 tlc.Name = this.Name;
-                Token.TokenList tokenlist = new DalmeRio.Token.TokenList();
+                TokenLibrary.Token.TokenList tokenlist = new TokenLibrary.Token.TokenList();
                 tokenlist.Duration = page.Duration;
                 tokenlist.Height = page.Height;
                 tokenlist.Width = page.Width;
                 tokenlist.Hint = this.Name;
-                Token.TokenImage ti = new DalmeRio.Token.TokenImage();
+                TokenLibrary.Token.TokenImage ti = new TokenLibrary.Token.TokenImage();
 
                 // The whole rendered page is one image token at 0,0, sized to the page.
                 ti.PosX = 0;

@@ -2,10 +2,11 @@ using System;
 using System.Text;
 using System.IO;
 using System.Drawing;
+using TokenLibrary.Token;
 
 namespace DalmeRio.Token
 {
-    class TokenText:Token
+    class TokenText:TokenLibrary.Token.Token
     {
         private string m_strTokenString = "";
 
