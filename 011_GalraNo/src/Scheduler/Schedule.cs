@@ -6,7 +6,6 @@ using GalraNo.Utilities;
 using DalmeRio.GPCControls;
 using System.Data;
 using System.Data.SqlTypes;
-using Token = DalmeRio.Token.TokenDocument;
 using TokenContent = DalmeRio.Token.TokenListContent;
 namespace GalraNo.Scheduler
 {
