@@ -42,6 +42,14 @@ namespace DalmeRio
         /// Diesel#2 Price
         /// </summary>
         public static GasPrice Diesel2Price = new GasPrice("DIESEL #2", 1);
+
+        /// <summary>
+        /// The saved prices are loaded from GPC.xml when the settings are first used.
+        /// </summary>
+        static GPCSettings()
+        {
+            FromXML();
+        }
         
         /// <summary>
         /// Get gas price by name
@@ -172,8 +180,8 @@ namespace DalmeRio
                 // Only direct children of the root are read.
                 XmlNodeList nodeList = doc.DocumentElement.ChildNodes;
 
-                // Loading adds to CustomGasPriceList without clearing it, so loading twice
-                // duplicates custom grades.
+                // The custom grades are replaced by the file's.
+                CustomGasPriceList.Clear();
                 foreach (XmlNode xn in nodeList)
                 {
                     // Comments, text and other elements are skipped.

@@ -684,6 +684,8 @@ namespace MessageEditor
             {
                 CanvasBuf = new Bitmap(m_W, m_H);
             }
+            // Live date and time text is refreshed first, so the font is fitted to the text drawn.
+            updateContent();//更新不定时间等等类型字符吧，反正每更新一次都要重画
             int width = 0;
             int height = 0;
             //根据消息内容的大小来动态调整大小
@@ -750,10 +752,6 @@ namespace MessageEditor
                 using (Graphics g = Graphics.FromImage(CanvasBuf))
                 {
                     g.TextRenderingHint = TextRenderingHint.AntiAlias;
-
-                    // Live date and time text is refreshed here on every redraw, after the font
-                    // size has already been fitted.
-                    updateContent();//更新不定时间等等类型字符吧，反正每更新一次都要重画
 
                     g.Clear(Color.Transparent);
                     g.FillRectangle(Brushes.Transparent, new Rectangle(0, 0, m_W, m_H));

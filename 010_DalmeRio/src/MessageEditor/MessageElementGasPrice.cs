@@ -297,6 +297,7 @@ namespace MessageEditor
             m_blAntiAliasing = true;
 
             m_dbGasPrice = content;
+            m_strGasName = "";
             // Setting OutlineSize has no visible effect until OutLineEnabled is set to true.
             OutlineSize = 1;
             
@@ -319,6 +320,7 @@ namespace MessageEditor
             m_blAntiAliasing = true;
 
             m_dbGasPrice = 8.888;
+            m_strGasName = "";
             OutlineSize = 1;
             
             m_objStringFormat = new StringFormat();
@@ -395,10 +397,9 @@ namespace MessageEditor
                 neededWidth = (int)Math.Round(contentSize.Width + pricerNumeratorSize.Width + OutlineSize*2 + ShadowOffset.X);     
                 neededHeight = (int)Math.Round(contentSize.Height + OutlineSize*2 + ShadowOffset.Y);    
                 // The buffer is only ever reallocated to grow, so a bitmap that is already large
-                // enough is reused. The width test adds the fraction width to the existing width
-                // before comparing.
+                // enough is reused.
                 if((CanvasBuf.Size.Height < neededHeight ||
-                    CanvasBuf.Size.Width + pricerNumeratorSize.Width < neededWidth)) 
+                    CanvasBuf.Size.Width < neededWidth)) 
                 {
                     CanvasBuf = new Bitmap(neededWidth,neededHeight);
                 }
@@ -416,7 +417,7 @@ namespace MessageEditor
                     if(OutLineEnabled)
                     {
                         //绘制带轮廓的文字 
-                        DrawOutlineFont(g,neededWidth,neededHeight);
+                        DrawOutlineFont(g,content,neededWidth,neededHeight);
                     }
                     else
                     {
@@ -700,7 +701,7 @@ namespace MessageEditor
         /// 高效绘制带轮廓的文字 算法：空心字体实现
         /// </summary>
         /// <param name="g"></param>
-        private void DrawOutlineFont(Graphics g ,float width,float height) 
+        private void DrawOutlineFont(Graphics g ,string content,float width,float height) 
         {
             int outlineSize = OutlineSize;
             int offsetX1 = 0;
@@ -727,16 +728,14 @@ namespace MessageEditor
             // main text is drawn last on top.
             for(int x = -outlineSize ; x <= outlineSize ;x++) {  //outlinesize
                 for(int y = -outlineSize ; y <= outlineSize ;y++) {
-                    // The outline path draws the raw m_dbGasPrice string, without the one-cent
-                    // adjustment, the label or the fraction that the non-outline path uses.
-                    g.DrawString(m_dbGasPrice.ToString(),m_font,new SolidBrush(OutlineColor),
+                    g.DrawString(content,m_font,new SolidBrush(OutlineColor),
                                     new RectangleF(x + offsetX1,y + offsetY1,width,height),m_objStringFormat);   //可变 取决于OutlineSize
                     
                 }
             }
             
             //然后绘制正文 这样从内至外叠加有文字轮廓的效果
-            g.DrawString(m_dbGasPrice.ToString(),m_font,new SolidBrush(m_colorContent),
+            g.DrawString(content,m_font,new SolidBrush(m_colorContent),
                             new RectangleF(offsetX1,offsetY1,width,height),m_objStringFormat);   //可变 取决于OutlineSize
             
             //由于CanvasBuf中包含了轮廓 所以文本框大小得+OutlineSize*2

@@ -67,7 +67,8 @@ namespace DalmeRio.GPCControls
         }
 
         /// <summary>
-        /// Returns null if anything throws, including when no data was ever set.
+        /// A page that does not load (or no data set) gives an empty token list named after the
+        /// item, so callers always get data to write.
         /// </summary>
         public DalmeRio.Token.TokenListContent ToTokenListContent()
         {
@@ -108,7 +109,10 @@ namespace DalmeRio.GPCControls
             {
 
             }
-            return null;
+            Token.TokenListContent empty = new DalmeRio.Token.TokenListContent();
+            empty.Name = this.Name;
+            empty.setData(empty.GenerateTokenHeader());
+            return empty;
 
         }
     }
