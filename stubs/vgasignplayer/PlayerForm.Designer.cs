@@ -31,7 +31,7 @@ namespace vgasignplayer
             //
             // timerClose
             //
-            this.timerClose.Interval = 5000;
+            this.timerClose.Interval = 3000;
             this.timerClose.Tick += new System.EventHandler(this.timerClose_Tick);
             //
             // PlayerForm
