@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Text;
+using System.Windows.Forms;
 using DalmeRio;
 using DalmeRio.GPCControls;
 using DalmeRio.Token;
@@ -158,6 +159,22 @@ namespace GalraNo.Tests
             {
                 GPCSettings.CustomGasPriceList.Clear();
                 GPCSettings.GPCPath = oldPath;
+            }
+        }
+
+        [Fact]
+        public void GpcNameDialogReturnsTheTypedName()
+        {
+            using (FormGPCName dialog = new FormGPCName("Old"))
+            {
+                dialog.Shown += delegate
+                {
+                    dialog.Controls.Find("textBoxXName", true)[0].Text = "Station 7";
+                    ((Button)dialog.Controls.Find("buttonXSet", true)[0]).PerformClick();
+                };
+
+                Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+                Assert.Equal("Station 7", dialog.GPCName);
             }
         }
     }
