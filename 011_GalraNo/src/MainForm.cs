@@ -9,6 +9,23 @@ namespace GalraNo
     /// </summary>
     public partial class MainForm : DevComponents.DotNetBar.Office2007Form
     {
+        private static GalraNo.VgaCommincation.ControllerInfo currControllerInfo;
+        /// <summary>
+        /// The sign every command and view works on, set by the sign list; setting it raises
+        /// CurrentControllerChanged.
+        /// </summary>
+        public static GalraNo.VgaCommincation.ControllerInfo CurrControllerInfo
+        {
+            get { return currControllerInfo; }
+            set
+            {
+                currControllerInfo = value;
+                if (CurrentControllerChanged != null)
+                    CurrentControllerChanged(null, EventArgs.Empty);
+            }
+        }
+        public static event EventHandler CurrentControllerChanged;
+
         public MainForm()
         {
             InitializeComponent();

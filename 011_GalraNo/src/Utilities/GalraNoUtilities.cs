@@ -305,8 +305,7 @@ namespace GalraNo.Utilities
         public static bool isGroup(Stream stream)
         {
             string signature = PeekSignature(stream);
-            // "~~~SEQ~~" or "~~~SEQ1~" (play one at a time).
-            return signature.StartsWith("~~~SEQ");
+            return signature == GalraNo.Scheduler.Schedule.SequenceSignature1 || signature == GalraNo.Scheduler.Schedule.SequenceSignature2;
         }
 
         private static string PeekSignature(Stream stream)

@@ -1,0 +1,301 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using GalraNo.Utlilities;
+using GalraNo.VgaCommincation;
+using SignController;
+using Xunit;
+
+namespace GalraNo.Tests
+{
+    /// <summary>
+    /// The sign commands of VgaSignCommController against the controller stand-in (stubs/SignController)
+    /// on a free port of 127.0.0.1, the sign list file, and the packet rules of ClientPackageMgr.
+    /// </summary>
+    public class SignCommTests : IDisposable
+    {
+        readonly SignControllerServer sign;
+        readonly string folder;
+
+        public SignCommTests()
+        {
+            // As Program.Main: the settings (and the error log's folder) first.
+            TokenLibrary.TokenLibrarySettings.InitSettings();
+            folder = Path.Combine(Path.GetTempPath(), "signcomm-" + Guid.NewGuid().ToString("N"));
+            sign = new SignControllerServer(IPAddress.Loopback, 0, folder);
+            sign.Start();
+        }
+
+        public void Dispose()
+        {
+            sign.Stop();
+            Directory.Delete(folder, true);
+        }
+
+        VgaSignCommController Controller()
+        {
+            return new VgaSignCommController("127.0.0.1", sign.Port);
+        }
+
+        VgaSignInfo ReadSignInfo()
+        {
+            VgaSignCommController ctrl = Controller();
+            ctrl.SendReceiveSignInfo();
+            Assert.NotNull(ctrl.VgaInfo);
+            return ctrl.VgaInfo;
+        }
+
+        [Fact]
+        public void WakeUpIsAnswered()
+        {
+            Assert.Equal(TransferModule.CommunicationResult.cSuccess, Controller().SendWakeUp());
+        }
+
+        [Fact]
+        public void SignInfoFillsTheControllerDiagnostics()
+        {
+            VgaSignInfo info = ReadSignInfo();
+            Assert.Equal(320, info.SoftSigninfo.sign_width);
+            Assert.Equal(160, info.SoftSigninfo.sign_height);
+            Assert.Equal(241, info.SoftSigninfo.sin_br_ctrl);
+            Assert.Equal(10231u, info.AddSignInfo.serial_num);
+            Assert.Equal(new ushort[] { 50, 100, 200, 300, 400, 500, 600, 700, 800, 900 }, info.Threshold);
+            Assert.True(info.HaveInternalTempInfo);
+
+            ControllerInfo ci = new ControllerInfo(1);
+            ci.UpdateSignInfo(info);
+            Assert.Equal("DVI Box", ci.Device);
+            Assert.Equal(31, ci.ExternalTemp);
+            Assert.False(ci.SignIssue, ci.SignDiagMessage);
+        }
+
+        [Fact]
+        public void VersionBelowTheProbeVersionShowsNoDevice()
+        {
+            // 3.1.238 is below 3.2.238, the first version that reports its device kind.
+            sign.State.SoftwareVersion = new byte[] { 3, 1, 238, 0 };
+            ControllerInfo ci = new ControllerInfo(1);
+            ci.UpdateSignInfo(ReadSignInfo());
+            Assert.Equal("--------", ci.Device);
+        }
+
+        [Fact]
+        public void PlayInfoNamesTheFileThatPlays()
+        {
+            sign.State.Schedules.Add(new List<string> { "clip.avi" });
+            VgaSignCommController ctrl = Controller();
+            ctrl.SendReceivePlayInfo();
+            Assert.Equal("clip.avi", ctrl.VgaInfo.CurrPlayFile);
+        }
+
+        [Fact]
+        public void PositionAndSizeAreSetAndReadBack()
+        {
+            Controller().SendSignPosAndSize(new Point(16, 8), new Point(192, 96));
+            VgaSignInfo info = ReadSignInfo();
+            Assert.Equal(new[] { 16, 8, 192, 96 }, new[] { info.SoftSigninfo.sign_pos_x, info.SoftSigninfo.sign_pos_y, info.SoftSigninfo.sign_width, info.SoftSigninfo.sign_height });
+        }
+
+        [Fact]
+        public void ManualBrightnessIsSet()
+        {
+            Controller().SendManualBrightness(false, 0, Enumerable.Repeat((byte)40, 12).ToArray());
+            VgaSignInfo info = ReadSignInfo();
+            Assert.Equal(40, info.SoftSigninfo.sign_brightness);
+            Assert.Equal(242, info.SoftSigninfo.sin_br_ctrl);
+        }
+
+        [Fact]
+        public void DateAndTimeAreSynced()
+        {
+            sign.State.ClockOffset = TimeSpan.FromHours(-5);
+            Controller().SendDateTime(TimeZoneInfo.Local);
+            Assert.InRange((sign.State.Now - DateTime.UtcNow).TotalSeconds, -5, 5);
+            Assert.Equal(-(int)TimeZoneInfo.Local.BaseUtcOffset.TotalMinutes, sign.State.TimeZoneBias);
+        }
+
+        [Fact]
+        public void FileIsSentAndItsFileInfoMatches()
+        {
+            string file = Path.Combine(folder, "..", "media-" + Guid.NewGuid().ToString("N") + ".avi");
+            byte[] data = Enumerable.Range(0, 40000).Select(i => (byte)i).ToArray();
+            File.WriteAllBytes(file, data);
+            try
+            {
+                Controller().SendQuickMedia(file, 1);
+                Assert.Equal(data, File.ReadAllBytes(Path.Combine(folder, Path.GetFileName(file))));
+                Assert.Equal(Path.GetFileName(file), sign.State.HotKeyFile);
+
+                // The second send asks for the file info first and finds the file already there.
+                VgaSignCommController ctrl = Controller();
+                ctrl.SendQuickMedia(file, 1);
+                Assert.Equal(Path.GetFileName(file), ctrl.VgaInfo.FileName);
+                Assert.Equal(data.Length, ctrl.VgaInfo.FileSize);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void RebootIsSent()
+        {
+            Controller().SendSignReboot();
+            Assert.Equal(1, sign.State.Reboots);
+        }
+
+        [Fact]
+        public void FilesNotInTheScheduleAreDeleted()
+        {
+            File.WriteAllText(Path.Combine(folder, "keep.avi"), "k");
+            File.WriteAllText(Path.Combine(folder, "old.avi"), "o");
+            Controller().SendNewSingleFileSchedule("keep.avi", DateTime.Today, DateTime.Today.AddDays(1));
+            Controller().SendDeleteFilesNotInSchedule();
+            Assert.Equal(new[] { "keep.avi" }, Directory.GetFiles(folder).Select(Path.GetFileName).ToArray());
+        }
+
+        [Fact]
+        public void ControllerThatDoesNotAnswerEndsInFailure()
+        {
+            sign.Silent = true;
+            DateTime start = DateTime.Now;
+            Assert.NotEqual(TransferModule.CommunicationResult.cSuccess, Controller().SendWakeUp());
+            Assert.True((DateTime.Now - start).TotalSeconds < 10);
+            // Nothing listens on a closed port: the connect fails.
+            sign.Stop();
+            Assert.Equal(TransferModule.CommunicationResult.cCommFailure, Controller().SendWakeUp());
+        }
+
+        [Fact]
+        public void SignListLoadsFromAndSavesToControllercfg()
+        {
+            string saved = GalraNoSettings.ControllerInfoXML;
+            GalraNoSettings.ControllerInfoXML = Path.Combine(folder, "Controllercfg.xml");
+            try
+            {
+                File.WriteAllText(GalraNoSettings.ControllerInfoXML,
+                    "<ControllerList><Group GroupName=\"Lobby\">" +
+                    "<Controller ID=\"1\" Name=\"Door\" IP=\"127.0.0.1\" Port=\"" + sign.Port + "\" X=\"0\" Y=\"0\" W=\"192\" H=\"96\" Pass=\"\" ScheduleSynced=\"False\">front</Controller>" +
+                    "</Group><Controller ID=\"2\" Name=\"Hall\" IP=\"127.0.0.1\" Port=\"x\" X=\"0\" Y=\"0\" W=\"64\" H=\"32\" Pass=\"\" ScheduleSynced=\"True\" />" +
+                    "</ControllerList>");
+                ControllerListManager list = new ControllerListManager();
+                list.LoadControllerListDetail();
+
+                ControllerInfo door = list.FindNodeByID(1).Info;
+                Assert.Equal(new object[] { "Door", "127.0.0.1", sign.Port, new Point(192, 96), "front" }, new object[] { door.Name, door.IPAddr, door.Port, door.Size, door.Description });
+                // An unparsable port falls back to the controller's port 8331.
+                Assert.Equal(8331, list.FindNodeByID(2).Info.Port);
+
+                door.Name = "Front door";
+                list.SaveControllerList();
+                ControllerListManager again = new ControllerListManager();
+                again.LoadControllerListDetail();
+                Assert.Equal("Front door", again.FindNodeByID(1).Info.Name);
+                Assert.True(again.FindNodeByID(2).Info.ScheduleSynced);
+                Assert.Equal(3, again.GenerateNewControllerID());
+            }
+            finally
+            {
+                GalraNoSettings.ControllerInfoXML = saved;
+            }
+        }
+
+        #region Packet rules
+        static byte[] Packet(int num, byte[] body)
+        {
+            MemoryStream m = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(m);
+            w.Write(new byte[] { 6, 6, 6, 6, 6, 1 });
+            w.Write((ushort)body.Length);
+            w.Write((ushort)(body.Length ^ 0xFFFF));
+            w.Write(num);
+            w.Write(body);
+            w.Write(new Crc16Ccitt(Crc16Ccitt.InitialCrcValue.Zeros).ComputeChecksum(body));
+            return m.ToArray();
+        }
+
+        static byte[] Join(params byte[][] parts)
+        {
+            return parts.SelectMany(p => p).ToArray();
+        }
+
+        [Fact]
+        public void PacketSplitOverTwoReadsIsKept()
+        {
+            byte[] p = Packet(-2, new byte[] { 0xFE, 1, 2, 3 });
+            using (ClientPackageMgr mgr = new ClientPackageMgr())
+            {
+                mgr.processRxBuffer(new MemoryStream(p, 0, 16));
+                Assert.Equal(0, mgr.getRXCMDCount());
+                mgr.processRxBuffer(new MemoryStream(p, 16, p.Length - 16));
+                Assert.Equal(new byte[] { 0xFE, 1, 2, 3 }, mgr.getRXCMD(0));
+            }
+        }
+
+        [Fact]
+        public void TwoPacketsInOneReadGiveTwoCommands()
+        {
+            using (ClientPackageMgr mgr = new ClientPackageMgr())
+            {
+                mgr.processRxBuffer(new MemoryStream(Join(Packet(-2, new byte[] { 0xFE }), Packet(-2, new byte[] { 0x04, 2, 0, 0, 0 }))));
+                Assert.Equal(2, mgr.getRXCMDCount());
+                Assert.Equal(0xFE, mgr.getRXCMD(0)[0]);
+                Assert.Equal(0x04, mgr.getRXCMD(0)[0]);
+            }
+        }
+
+        [Fact]
+        public void MultiPackageReplyIsJoinedFromAllPackages()
+        {
+            // A file-info reply cut after the name length: package 1 holds the rest.
+            byte[] name = Encoding.ASCII.GetBytes("movie.avi");
+            byte[] rest = Join(name, BitConverter.GetBytes(0), BitConverter.GetBytes(123456));
+            using (ClientPackageMgr mgr = new ClientPackageMgr())
+            {
+                mgr.processRxBuffer(new MemoryStream(Join(Packet(0, new byte[] { 0x0c, (byte)name.Length }), Packet(1, rest), Packet(-1, new byte[0]))));
+                Assert.Equal(new byte[] { 0x0c }, mgr.getRXCMD(0));
+                Assert.Equal("movie.avi", mgr.VgaInfo.FileName);
+                Assert.Equal(123456, mgr.VgaInfo.FileSize);
+            }
+        }
+
+        [Fact]
+        public void PacketWithCrcErrorIsDropped()
+        {
+            Assert.Equal(0x31C3, new Crc16Ccitt(Crc16Ccitt.InitialCrcValue.Zeros).ComputeChecksum(Encoding.ASCII.GetBytes("123456789")));
+            byte[] bad = Packet(-2, new byte[] { 0x0a, 0x0b });
+            bad[bad.Length - 1] ^= 0xFF;
+            using (ClientPackageMgr mgr = new ClientPackageMgr())
+            {
+                mgr.processRxBuffer(new MemoryStream(Join(bad, Packet(-2, new byte[] { 0xFE }))));
+                Assert.Equal(1, mgr.getRXCMDCount());
+                Assert.Equal(new byte[] { 0xFE }, mgr.getRXCMD(0));
+            }
+        }
+
+        [Fact]
+        public void FileRecordsWriteTheFile()
+        {
+            string name = "rx-" + Guid.NewGuid().ToString("N") + ".bin";
+            byte[] head = Join(new byte[] { 0x01, (byte)name.Length }, Encoding.ASCII.GetBytes(name), BitConverter.GetBytes(0), new byte[] { 0x02 }, BitConverter.GetBytes(3));
+            using (ClientPackageMgr mgr = new ClientPackageMgr())
+            {
+                mgr.processRxBuffer(new MemoryStream(Join(Packet(0, head), Packet(1, new byte[] { 7, 8, 9 }), Packet(2, new byte[] { 0x03 }), Packet(-1, new byte[0]))));
+            }
+            try
+            {
+                Assert.Equal(new byte[] { 7, 8, 9 }, File.ReadAllBytes(name));
+            }
+            finally
+            {
+                File.Delete(name);
+            }
+        }
+        #endregion
+    }
+}
