@@ -28,6 +28,17 @@ namespace GalraNo
 
         public MainForm()
         {
+            // The first sign is current before the sign list is built, and the saved package
+            // size is in use before any command runs.
+            GalraNo.VgaCommincation.ControllerListManager controllerListManager = new GalraNo.VgaCommincation.ControllerListManager();
+            controllerListManager.LoadControllerListDetail();
+            GalraNo.VgaCommincation.ControllerNode firstController = controllerListManager.FindFirstController();
+            if (firstController != null)
+                CurrControllerInfo = firstController.Info;
+            GalraNo.VgaCommincation.CommunicationSettings commSettings = new GalraNo.VgaCommincation.CommunicationSettings();
+            commSettings.ReadFromXML();
+            GalraNo.VgaCommincation.ClientPackageMgr.MAX_PACKAGE_SIZE = commSettings.PackageSize;
+
             InitializeComponent();
         }
 
@@ -35,5 +46,57 @@ namespace GalraNo
         {
             this.Close();
         }
+
+        #region Sign menu
+
+        private void newSignToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            userControlSignCommView.AddNewSign();
+        }
+
+        private void deleteSignToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            userControlSignCommView.DeleteSign();
+        }
+
+        private void newGroupToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            userControlSignCommView.AddGroup();
+        }
+
+        private void deleteGroupToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            userControlSignCommView.DeleteGroup();
+        }
+
+        private void loadSignListToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            userControlSignCommView.ReloadControllerList();
+        }
+
+        private void saveSignListToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            userControlSignCommView.saveControllerList();
+        }
+
+        private void signSettingsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (CurrControllerInfo == null)
+                return;
+            // The dialog edits the current sign in place; OK saves the list and shows the edits.
+            GalraNo.VgaCommincation.FormSignCommSettings formSignCommSettings = new GalraNo.VgaCommincation.FormSignCommSettings(CurrControllerInfo);
+            if (formSignCommSettings.ShowDialog() == DialogResult.OK)
+            {
+                userControlSignCommView.saveControllerList();
+                userControlSignCommView.ReloadControllerList();
+            }
+        }
+
+        private void packageSizeToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new GalraNo.VgaCommincation.FormPkgSize().ShowDialog();
+        }
+
+        #endregion
     }
 }

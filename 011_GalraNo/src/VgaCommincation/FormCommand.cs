@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Threading;
 using GalraNo.VariableManager;
 
-using gpcCtrlLib;
 using System.Net.Sockets;
 
 namespace GalraNo.VgaCommincation
@@ -145,7 +144,7 @@ namespace GalraNo.VgaCommincation
                     do { } while (CommThread.IsAlive);
                 }
 
-            this.LabelCMD.Text = "Set Variables:";
+            this.LabelCMD.Text = "Receive Variables:";
 
             CommThread = new Thread(() => vgaCommCtrl.ReceiveSignVariables());
             CommThread.Start();
@@ -306,7 +305,7 @@ namespace GalraNo.VgaCommincation
                     CommThread.Abort();
                     do { } while (CommThread.IsAlive);
                 }
-            this.LabelCMD.Text = "Set Temperature Offset";
+            this.LabelCMD.Text = "Set Temperature Protection";
             CommThread = new Thread(() => vgaCommCtrl.SendSetTemperatureProtection(onoff, temp, br));
             CommThread.Start();
         }
@@ -337,7 +336,7 @@ namespace GalraNo.VgaCommincation
                     CommThread.Abort();
                     do { } while (CommThread.IsAlive);
                 }
-            this.LabelCMD.Text = "Set Dimmer & Threshold Table";
+            this.LabelCMD.Text = "Get Temperature Protection";
             CommThread = new Thread(() => vgaCommCtrl.SendGetTemperatureProtectionInfo());
             CommThread.Start();
         }

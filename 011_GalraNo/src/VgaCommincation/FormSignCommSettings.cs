@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using NS_TokenLib;
 using DevComponents.DotNetBar.Rendering;
 
 namespace GalraNo.VgaCommincation
@@ -83,8 +82,6 @@ namespace GalraNo.VgaCommincation
             // sees OK once the dialog returns.
             DialogResult = DialogResult.OK;
 
-            // Each OK clears the access code, whatever value it held before the dialog opened.
-            myInfo.AccessCode = "";
             myInfo.Address = textBoxXAddr.Text;
             myInfo.Description = textBoxXDescription.Text;
             myInfo.IPAddr = userControlConnectionMode1.IPAddr;

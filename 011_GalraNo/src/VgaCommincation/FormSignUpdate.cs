@@ -460,10 +460,6 @@ namespace GalraNo.VgaCommincation
             this.vgaCommCtrl = new VgaSignCommController(ip, port);
             this.timeToHold = 200;
             this.currentStage = 0;
-
-            // The upload starts from the constructor, so it may already be running before the form
-            // is shown.
-            UpdateFilesToSign();
         }
 
         
@@ -473,6 +469,9 @@ namespace GalraNo.VgaCommincation
 
         private void FormSignUpdate_Load(object sender, EventArgs e)
         {
+            // The upload starts once the window exists, so a missing patch file can close it and
+            // the worker can Invoke on it.
+            UpdateFilesToSign();
         }
         #endregion
 
@@ -513,12 +512,10 @@ namespace GalraNo.VgaCommincation
 
             // The upload runs off the UI thread. The timer polls the controller for progress
             // instead of being called back.
+            // Set before Start, so the worker's own stage changes are kept.
+            this.currentStage = 1;
             this.CommThread = new Thread(() => pSendSignEndUpdate(filelist));
             this.CommThread.Start();
-
-            // This is set after Start, so the worker's own stage changes can be overwritten by
-            // this assignment.
-            this.currentStage = 1;
 
         }
 
@@ -581,7 +578,7 @@ namespace GalraNo.VgaCommincation
 
             // A result of 0 or more means the files were sent. Negative codes are device or
             // version refusals.
-            int sendResultCode = this.vgaCommCtrl.SendSignEndUpdate(filelist, @"Movie\\SignLoad.exe", UpdateInfo.FileVersion);
+            int sendResultCode = this.vgaCommCtrl.SendSignEndUpdate(filelist, @"Movie\SignLoad.exe", UpdateInfo.FileVersion);
 
             if (sendResultCode >= 0)
                 this.currentStage = 2;
@@ -606,6 +603,8 @@ namespace GalraNo.VgaCommincation
                     }));
                     this.currentStage = -1;
                 }
+                else
+                    this.currentStage = -1;
 
                 return;
             }
@@ -669,7 +668,7 @@ namespace GalraNo.VgaCommincation
             for (int i = 0; i < 5; i++)
             {
 
-                if (this.vgaCommCtrl.sendExecuteFileCommand(@"Movie\\SignLoad.exe"))
+                if (this.vgaCommCtrl.sendExecuteFileCommand(@"Movie\SignLoad.exe"))
                 {
                     this.currentStage = 5;
                     return;

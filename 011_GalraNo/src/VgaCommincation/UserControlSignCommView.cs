@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.AdvTree;
-using GalraNo.CommLib.Gen2;
 using DevComponents.DotNetBar.Controls;
 using GalraNo.Password;
 using GalraNo.EventLog;
@@ -46,7 +45,8 @@ namespace GalraNo.VgaCommincation
             advTreeCtrlList.Nodes.AddRange(ControllerManager.ControllerNodeList.ToArray());
 
             // Select last select node
-            advTreeCtrlList.SelectedNode = (Node)ControllerManager.FindNodeByControllerInfo(MainForm.CurrControllerInfo);
+            if (MainForm.CurrControllerInfo != null)
+                advTreeCtrlList.SelectedNode = (Node)ControllerManager.FindNodeByControllerInfo(MainForm.CurrControllerInfo);
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace GalraNo.VgaCommincation
 
                 index = dataGridView1.Rows.Add();
                 dataGridView1.Rows[index].Cells[0].Value = "Firmware Version:";
-                dataGridView1.Rows[index].Cells[1].Value = formCommand.VgaInfo.SignInfo.ver_hi + "." + formCommand.VgaInfo.SignInfo.ver_hi;
+                dataGridView1.Rows[index].Cells[1].Value = formCommand.VgaInfo.SignInfo.ver_hi + "." + formCommand.VgaInfo.SignInfo.ver_lo;
 
                 index = dataGridView1.Rows.Add();
                 dataGridView1.Rows[index].Cells[0].Value = "Brightness Mode:";
@@ -305,7 +305,7 @@ namespace GalraNo.VgaCommincation
         /// <summary>
         /// Save controller list to file by following the current structure
         /// </summary>
-        private void saveControllerList()
+        public void saveControllerList()
         {
             List<Node> nodeList = new List<Node>();
 
@@ -441,7 +441,7 @@ namespace GalraNo.VgaCommincation
 
                 CurrSelectedNode.Info.Position = new Point((int)numericUpDownLeft.Value,(int)numericUpDownTop.Value);
                 CurrSelectedNode.Info.Size = new Point((int)numericUpDownWidth.Value, (int)numericUpDownHeight.Value);
-                ControllerManager.SaveControllerList();
+                saveControllerList();
             }
         }
 
@@ -1009,7 +1009,7 @@ namespace GalraNo.VgaCommincation
 
                     CurrSelectedNode.Info.Position = new Point((int)numericUpDownLeft.Value, (int)numericUpDownTop.Value);
                     CurrSelectedNode.Info.Size = new Point((int)numericUpDownWidth.Value, (int)numericUpDownHeight.Value);
-                    ControllerManager.SaveControllerList();
+                    saveControllerList();
                 }
             }
             else
