@@ -308,7 +308,7 @@ namespace GalraNo.VgaCommincation
         private int curDecodePackageNum = 0;
         private int expectedPackageNum = 0;
         private UInt16 curDecodePackageCRC = 0;
-        byte[] curDecodePackageBufArray = new byte[MAX_PACKAGE_SIZE];
+        byte[] curDecodePackageBufArray = new byte[32768];
 
         /// <summary>
         /// Feeds received bytes through the packet state machine. A nonzero return names the step
@@ -383,7 +383,7 @@ namespace GalraNo.VgaCommincation
                         // the decoder resyncs, which guards against a corrupted length.
                         UInt16 tv = (UInt16)(BitConverter.ToUInt16(curDecodePackageBufArray,0)+BitConverter.ToUInt16(curDecodePackageBufArray,2));
                         if (curDecodePackageLen < 0 ||
-                            curDecodePackageLen > ClientPackageMgr.MAX_PACKAGE_SIZE ||
+                            curDecodePackageLen > curDecodePackageBufArray.Length ||
                             tv != UInt16.MaxValue)
                         {
                             curDecodePackageLen = 0;

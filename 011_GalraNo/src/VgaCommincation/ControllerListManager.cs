@@ -65,21 +65,20 @@ namespace GalraNo.VgaCommincation
         }
 
         /// <summary>
-        /// Looks only at the first top-level entry: a controller is returned as is, a group yields
-        /// its first child, and an empty list or empty first group gives null. A later group or
-        /// controller is never reached when the first group is empty.
+        /// Walks the top-level entries in order: a controller is returned as is, a group yields
+        /// its first child, and an empty group is passed over. An empty list gives null.
         /// </summary>
         public ControllerNode FindFirstController()
         { 
-            if (ControllerNodeList.Count > 0)
+            foreach (Node first in ControllerNodeList)
             {
-                if (ControllerNodeList[0] is ControllerNode)
+                if (first is ControllerNode)
                 {
-                    return (ControllerNode)ControllerNodeList[0];
+                    return (ControllerNode)first;
                 }
-                else if (ControllerNodeList[0] is GroupNode)
+                else if (first is GroupNode)
                 {
-                    GroupNode gn = (GroupNode)ControllerNodeList[0];
+                    GroupNode gn = (GroupNode)first;
                     if (gn.Nodes.Count>0)
                     {
                         // This cast assumes a group's first child is a ControllerNode; anything
