@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Text;
-using ezMELibrary.FileClasses;
 using ArtCharComponent;
 
 namespace ezMELibrary.MEDClasses

@@ -11,7 +11,6 @@ using System.Collections;
 using System.IO;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using ezMELibrary.EmbeddedPlayer.Shared.Objects;
 
 namespace ezMELibrary.MEDClasses {
     public class DrawObjectManager {

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.IO;
 using System.ComponentModel;
-using zlib;
 
 namespace ezMELibrary.MEDClasses {
 	public class MovieFile

@@ -4,9 +4,7 @@ using DotBits.Configuration;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Xml;
-using ProgressBarForm;
 using System.Windows.Forms;
-using ezMELibrary.VideoPlayerControl.evPlayer;
 using System.IO;
 
 namespace ezMELibrary.MEDClasses

@@ -310,7 +310,7 @@ namespace ezMELibrary.MEDClasses
                 for ( int x = 0; x < AppearFXArray.Count; x++ )
                 {
                     int Order = Obj.CompareFXOrder(Obj,GetAppearFX(x));
-                    if ( ((GetAppearFX(x).effType == FXType.ftNoEffect) || 
+                    if ( ((GetAppearFX(x).effType == FXType.ftNone) || 
                         (GetAppearFX(x).effType == FXType.ftSparkleIn)) && (Order == 0) )
                         return(x);
                     if ( Order < 0 )
@@ -335,7 +335,7 @@ namespace ezMELibrary.MEDClasses
                 for ( int x = 0; x < AppearFXArray.Count; x++ )
                 {
                     int Order = Obj.CompareFXOrder(Obj,GetAppearFX(x));
-                    if ( ((GetAppearFX(x).effType == FXType.ftNoEffect) || 
+                    if ( ((GetAppearFX(x).effType == FXType.ftNone) || 
                         (GetAppearFX(x).effType == FXType.ftSparkleIn)) && (Order == 0) )
                         return;
                     if ( Order < 0 )
