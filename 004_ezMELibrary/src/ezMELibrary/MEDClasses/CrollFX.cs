@@ -70,6 +70,11 @@ namespace ezMELibrary.MEDClasses
 		public void Assign(CrollFX Value)
 		{
 			base.Assign(Value);
+			EndX = Value.EndX;
+			EndY = Value.EndY;
+			CrollWidth = Value.CrollWidth;
+			CrollHeight = Value.CrollHeight;
+			Step = Value.Step;
 		}
 
 		public override String ToString()

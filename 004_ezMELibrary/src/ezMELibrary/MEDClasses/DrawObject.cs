@@ -277,7 +277,6 @@ namespace ezMELibrary.MEDClasses
             {
                 //lets make one and have it do the good work
                 MyBitmaps MB = new MyBitmaps(S);
-                MB.LoadFromStream(S);
                 // Only the first frame becomes this object's bitmap.
                 MB.SetFrameIndex(0);
 
@@ -294,10 +293,13 @@ namespace ezMELibrary.MEDClasses
             int tmp = 0x4D42594D;
             BinaryWriter bw = new BinaryWriter(S);
             bw.Write(tmp);
-            // Saves the current bitmap as a single frame at 32 bits per pixel.
-            CreateMyBitmaps CMB = new CreateMyBitmaps(S, 32, GetBitmap().Width, GetBitmap().Height);
-            CMB.AddBitmap(GetBitmap());
-            CMB.Done();
+            // Saves the current bitmap as a single MyBitmaps frame, the layout LoadFromStream reads.
+            // MyBitmaps keeps its rows bottom up, so a flipped copy is stored.
+            MyBitmaps MB = new MyBitmaps(GetBitmap().Width, GetBitmap().Height);
+            JBitmap flipped = new JBitmap(GetBitmap().GetBitmap());
+            flipped.GetBitmap().RotateFlip(RotateFlipType.RotateNoneFlipY);
+            MB.AddBitmap(flipped);
+            MB.WriteToStream(S);
         }
     }
 }

@@ -182,6 +182,9 @@ namespace ezMELibrary.MEDClasses {
                     BmpArtTextObject bmp_art = new BmpArtTextObject();
                     t = bmp_art;
                     break;
+                case DrawObject.DrawObjectType.dtAvi:
+                    t = new VideoObject();
+                    break;
                 default:
                     t = null;
                     break;
@@ -199,19 +202,19 @@ namespace ezMELibrary.MEDClasses {
 
             for (i = 0; i < c; i++) {
                 DrawObject.DrawObjectType dType = (DrawObject.DrawObjectType)br.ReadByte();
-                // A dtNone entry marks an empty slot written by WriteToStream, but it is not added
-                // back, so later objects move to lower indexes after a reload.
+                // A dtNone entry marks an empty slot written by WriteToStream; it is added back as
+                // null so later objects keep their indexes after a reload.
                 if (dType == DrawObject.DrawObjectType.dtNone) {
                     D = null;
+                    ObjectArray.Add(D);
                 }
                 else {
                     // Step back one byte so each object's own loader reads its type byte, the same
                     // byte its writer emits.
                     S.Seek(-1, System.IO.SeekOrigin.Current);
                     D = CreateDrawObject(dType);
-                    // Only shape, artistic text, text and bitmap text are read; any other type
-                    // byte adds nothing and its data is not skipped, so the following reads start
-                    // in the wrong place.
+                    // Bitmap, rectangle and video objects are read by their own loaders in the
+                    // default case; a type CreateDrawObject does not know leaves D null and throws.
                     switch (dType) {
                         case DrawObject.DrawObjectType.dtShape:
                             ShapeObject shape = (ShapeObject)D;
@@ -232,6 +235,10 @@ namespace ezMELibrary.MEDClasses {
                             BmpArtTextObject bmp_art = (BmpArtTextObject)D;
                             bmp_art.LoadFromStream(S);
                             ObjectArray.Add(bmp_art);
+                            break;
+                        default:
+                            D.LoadFromStream(S);
+                            ObjectArray.Add(D);
                             break;
                     }
                 }
@@ -256,9 +263,7 @@ namespace ezMELibrary.MEDClasses {
                 }
                 else {
                     dType = ((DrawObject)ObjectArray[i]).GetDrawObjectType();
-                    // Only these four types are written; any other type writes no bytes even
-                    // though it is included in the count, which leaves the file unreadable past
-                    // that point.
+                    // Any other type is written by its own writer in the default case.
                     switch (dType) {
                         case DrawObject.DrawObjectType.dtShape:
                             ShapeObject shape = (ShapeObject)ObjectArray[i];
@@ -277,6 +282,9 @@ namespace ezMELibrary.MEDClasses {
                         case DrawObject.DrawObjectType.dtBMPText:
                             BmpArtTextObject bmp_art_text = (BmpArtTextObject)ObjectArray[i];
                             bmp_art_text.WriteToStream(S);
+                            break;
+                        default:
+                            ((DrawObject)ObjectArray[i]).WriteToStream(S);
                             break;
                     }//switch
                 }

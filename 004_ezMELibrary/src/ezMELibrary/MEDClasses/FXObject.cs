@@ -103,8 +103,8 @@ namespace ezMELibrary.MEDClasses
     }
 
     /// <summary>
-    /// Orders effects by position in FXProcessOrder; a type not in the list counts as position
-    /// zero, the same as ftSparkleIn.
+    /// Orders effects by position in FXProcessOrder; a type not in the list (ftNone) counts as
+    /// position zero, the same as ftSparkleIn.
     /// </summary>
     public int CompareFXOrder(FXObject fx1, FXObject fx2)
     {
@@ -132,7 +132,7 @@ namespace ezMELibrary.MEDClasses
       new FXType[]{FXType.ftSparkleIn, FXType.ftScale, 
         FXType.ftRotate, FXType.ftAppMove, 
         FXType.ftDisMove, FXType.ftFade, FXType.ftHold, 
-        FXType.ftMoveTo};
+        FXType.ftMoveTo, FXType.ftCroll};
   }
   
   public class MoveInFX : FXObject

@@ -498,7 +498,7 @@ namespace ezMELibrary.MEDClasses
 		{
 			int i = text.IndexOf('\n');
 			string line;
-			if (i > 0)
+			if (i >= 0)
 				line = text.Substring(0, i);
 			else
 			{

@@ -38,6 +38,8 @@ namespace ezMELibrary.MEDClasses
 		public void Assign(MoveToFX Value)
 		{
 			base.Assign(Value);
+			EndX = Value.EndX;
+			EndY = Value.EndY;
 		}
 
 		public override String ToString()

@@ -277,13 +277,15 @@ namespace ezMELibrary.MEDClasses
 			w.Write(Width);
 			w.Write(Height);
 			
-			// The manager is rebuilt from the objects that sprites use, so only those are saved.
-			// Anyone holding the old DrawObjManager keeps a detached one.
+			// The manager is rebuilt from the objects that sprites and frame backgrounds use, so
+			// only those are saved. Anyone holding the old DrawObjManager keeps a detached one.
 			DrawObjectManager Mng2 = new DrawObjectManager();
 			int frmCount = FrameArray.Count;
 			for(i = 0; i < frmCount; i++)
 			{
 				FrameObject frame = (FrameObject)FrameArray[i];
+				if (frame.BackgroundSprite != null)
+					Mng2.AddObject(frame.BackgroundSprite.DrawObj);
 				for(j = 0; j < frame.SpriteCount; j++)
 				{
 					SpriteObject sprite = (SpriteObject)frame.Sprites[j];
@@ -389,6 +391,11 @@ namespace ezMELibrary.MEDClasses
 						shape.WriteToStream(S);
 						sprite.WriteToStream(S);
 						break;
+					case DrawObject.DrawObjectType.dtBMPText:
+						BmpArtTextObject btxt = (BmpArtTextObject)sprite.DrawObj;
+						btxt.WriteToStream(S);
+						sprite.WriteToStream(S);
+						break;
 				}
 
 				result = true;
@@ -476,6 +483,14 @@ namespace ezMELibrary.MEDClasses
                             ShapeObject shape= new ShapeObject();
                             shape.LoadFromStream(S);
                             objIdx = DrawObjManager.AddObject(shape);
+                            result = new SpriteObject(ownerFrame);
+                            result.LoadFromStream(S, ref objIdx);
+                            break;
+
+                        case DrawObject.DrawObjectType.dtBMPText:
+                            BmpArtTextObject btxt = new BmpArtTextObject();
+                            btxt.LoadFromStream(S);
+                            objIdx = DrawObjManager.AddObject(btxt);
                             result = new SpriteObject(ownerFrame);
                             result.LoadFromStream(S, ref objIdx);
                             break;

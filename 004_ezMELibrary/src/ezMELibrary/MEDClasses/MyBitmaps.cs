@@ -85,9 +85,9 @@ namespace ezMELibrary.MEDClasses
       	TempWriter.Close();
       	TempMemStream.Close();
       	ImageData.Add(tempbuf);
-      	// Only the payload length is recorded, so WriteToStream writes the first payload-length
-      	// bytes of the record, header included, and drops its last eight bytes.
-      	ImageSize.Add(buf.Length);      
+      	// The whole record, header included, is what WriteToStream writes and LoadFromStream reads
+      	// back as one frame.
+      	ImageSize.Add(tempbuf.Length);      
       	FrameCount = ImageData.Count;
       	
       	buf = null;
@@ -116,7 +116,7 @@ namespace ezMELibrary.MEDClasses
       	TempWriter.Close();
       	TempMemStream.Close();
       	ImageData.Add(tempbuf);
-      	ImageSize.Add(zlibbuf.Length);      
+      	ImageSize.Add(tempbuf.Length);      
       	FrameCount = ImageData.Count;
       	
       	zlibbuf = null;

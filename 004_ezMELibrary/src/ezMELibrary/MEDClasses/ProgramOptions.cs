@@ -141,8 +141,8 @@ namespace ezMELibrary.MEDClasses
         }
         /// <summary>
         /// Copies values from a property set back into the option groups, matching on display name.
-        /// It expects string values, as LoadConfiguration builds them, because each value is also
-        /// cast to string.
+        /// It takes string values, as LoadConfiguration builds them, or typed values, as
+        /// FillProperties builds them; each value is also read as its string form.
         /// </summary>
         public void RetreiveProperties(CustomClass opts)
         {
@@ -153,7 +153,7 @@ namespace ezMELibrary.MEDClasses
                 object o = p.GetValue(null);
                 // Enum settings are parsed from this string through the property's converter, and
                 // plain numbers and booleans from the raw value.
-                string str = (string)p.GetValue(opts);
+                string str = Convert.ToString(p.GetValue(opts));
                 // A value that fails to convert is skipped and that setting keeps its current
                 // value; the remaining properties are still applied.
                 try
@@ -243,6 +243,10 @@ namespace ezMELibrary.MEDClasses
                             break;
                         case "Shadow Vertical Offset":
                             Object.shadow.Offset.Y = Convert.ToInt32(o);
+                            break;
+                        case "Shadow Color":
+                            // The file holds no alpha, so the shadow keeps its opacity.
+                            Object.shadow.Color = Color.FromArgb(Object.shadow.Opacity, GetColorValue(o));
                             break;
                         case "Outline Color":
                             Object.outline.Color = GetColorValue(o);
@@ -362,6 +366,9 @@ namespace ezMELibrary.MEDClasses
                             // runtime type.
                             typ = Editor.ImportResizeIfBigger.GetType();
                             break;
+                        case "Token Format":
+                            typ = Editor.DefaultTokenFormat.GetType();
+                            break;
                     }
                     break;
                 case "Object":
@@ -395,6 +402,9 @@ namespace ezMELibrary.MEDClasses
                             break;
                         case "Outline Thickness":
                             typ = Object.outline.Thickness.GetType();
+                            break;
+                        case "Fill Opacity":
+                            typ = Object.Opacity.GetType();
                             break;
                     }
                     break;
@@ -575,6 +585,7 @@ namespace ezMELibrary.MEDClasses
                         <add key='Shadow' value='false' description='Apply Shadow'/>		
                         <add key='Shadow Horizontal Offset' value='2' description='Shadow Horizontal Offset'/>		
                         <add key='Shadow Vertical Offset' value='2' description='Shadow Vertical Offset'/>		
+                        <add key='Shadow Color' value='0,0,0,0' description='Shadow Color'/>
                         <add key='Outline Color' value='0,0,0,0' description='Outline Color'/>		
                         <add key='Outline Thickness' value='0' description='Outline Thickness'/>		
                     </Object>

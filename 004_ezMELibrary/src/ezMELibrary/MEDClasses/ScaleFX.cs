@@ -200,10 +200,9 @@ namespace ezMELibrary.MEDClasses
 			if (effType != FXType.ftScale)
 				throw new Exception("Not a ScaleFX Object");
 
-			// scaleType is written by neither method, so a loaded effect keeps its constructed
-			// direction.
 			StartFactor		= R.ReadByte();
 			EndFactor		= R.ReadByte();
+			scaleType		= (ScaleTypes)R.ReadByte();
 		}
 
 		public override void WriteToStream(Stream S)
@@ -214,6 +213,7 @@ namespace ezMELibrary.MEDClasses
 
 			W.Write(StartFactor);
 			W.Write(EndFactor);
+			W.Write((byte)scaleType);
 		}
 		#endregion
 	}

@@ -150,7 +150,7 @@ namespace ezMELibrary.MEDClasses
         }
         /// <summary>
         /// Builds a fresh copy of an existing effect of the same concrete type, still owned by the
-        /// source sprite. Types with no case, such as move-to, give null.
+        /// source sprite. Types with no case give null.
         /// </summary>
         public FXObject NewFXObject(FXObject Obj)
         {
@@ -188,6 +188,10 @@ namespace ezMELibrary.MEDClasses
                     CrollFX cFX = new CrollFX(Obj.GetOwnerSprite());
                     cFX.Assign((CrollFX)Obj);
                     return cFX;
+                case FXType.ftMoveTo:
+                    MoveToFX mToFX = new MoveToFX(Obj.GetOwnerSprite());
+                    mToFX.Assign((MoveToFX)Obj);
+                    return mToFX;
                 default:
                     break;
             }
@@ -558,7 +562,7 @@ namespace ezMELibrary.MEDClasses
                             scaleDone = true;
                             break;
                         case FXType.ftSparkleIn:
-                            if ( aFX.effStart < appearOtherEnd )
+                            if ( aFX.effStart < appearSpriteEnd )
                             {
                                 aFX.StartFX();
                                 appearSpriteEnd = aFX.effStart;

@@ -61,7 +61,7 @@ namespace ezMELibrary.MEDClasses
 			get	{ return GetLines();}
 		}
 		public string		Text	{
-			set { SetText(value); PrepareBitmap();}
+			set { SetText(new MEUtils().GetLinesFromString(value)); PrepareBitmap();}
 			get { return GetText();}
 		}
 	
@@ -177,8 +177,9 @@ namespace ezMELibrary.MEDClasses
 					Buffer[2 * j + 1] = (byte)(CA[j].CharCode / 256);
 
 				}
-				// Lines are joined with no separator between them, so two lines "ab" and "cd" come
-				// back as "abcd".
+				// Lines are joined with CR LF, as ArtisticTextObject.Text joins them, so two lines
+				// "ab" and "cd" come back as "ab\r\ncd".
+				if (i > 0) res += "\r\n";
 				res += Uni.GetString(Buffer);
 
 			}
@@ -209,7 +210,7 @@ namespace ezMELibrary.MEDClasses
 			int Len = 0;
 			int LineIdx = 0;
 			// Pos counts characters across all lines with no slot for line breaks, so start and
-			// length index the text as GetText returns it. The loop stops when length characters
+			// length index the characters of the lines run together. The loop stops when length characters
 			// have been changed or the lines run out. A length of zero or less changes nothing.
 			do
 			{

@@ -205,6 +205,11 @@ namespace ezMELibrary.MEDClasses
             new TEffect("Slide from top right", (int)Slide.fromTopRight),
             new TEffect("Slide from bottom right", (int)Slide.fromBottomRight),
 
+            new TEffect("Pivot at top left", (int)Pivot.TopLeft),
+            new TEffect("Pivot at bottom left", (int)Pivot.BottomLeft),
+            new TEffect("Pivot at top right", (int)Pivot.TopRight),
+            new TEffect("Pivot at bottom right", (int)Pivot.BottomRight),
+
             new TEffect("Shrink from right", (int)Shrink.fromRight),
             new TEffect("Shrink from left", (int)Shrink.fromLeft),
             new TEffect("Shrink to middle", (int)Shrink.toMiddle),
@@ -485,6 +490,19 @@ namespace ezMELibrary.MEDClasses
                     Trans067(Screen, imgB, Rect, Progress);
                     break;
 
+                case (int)Pivot.TopLeft:
+                    Trans056(Screen, imgB, Rect, Progress, 0, 0, -90);
+                    break;
+                case (int)Pivot.BottomLeft:
+                    Trans056(Screen, imgB, Rect, Progress, 0, Rect.Height, 90);
+                    break;
+                case (int)Pivot.TopRight:
+                    Trans056(Screen, imgB, Rect, Progress, Rect.Width, 0, 90);
+                    break;
+                case (int)Pivot.BottomRight:
+                    Trans056(Screen, imgB, Rect, Progress, Rect.Width, Rect.Height, -90);
+                    break;
+
                 case (int)Shrink.fromRight:
                     Trans006(Screen, imgB, Rect, Progress);
                     break;
@@ -756,6 +774,19 @@ namespace ezMELibrary.MEDClasses
         }
         #endregion
 
+
+        #region Pivot
+        /// <summary>
+        /// Pivot at a corner. The new picture swings in around the corner (CX, CY), turned by
+        /// StartAngle degrees at 0% and upright at 100%. Example: pivot at top left starts at -90,
+        /// with the picture standing above the screen, and is at -45 at 50%.
+        /// </summary>
+        private void Trans056(JBitmap Screen, JBitmap Image, RectangleF Rect, float Progress, float CX, float CY, float StartAngle)
+        {
+            float Angle = StartAngle * (100 - Progress) / 100;
+            Image.DrawRotateTo(Screen, 0, 0, CX, CY, Angle);
+        }
+        #endregion
 
         #region Slide
         /// <summary>
