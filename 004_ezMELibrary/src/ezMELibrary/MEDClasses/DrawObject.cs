@@ -295,9 +295,15 @@ namespace ezMELibrary.MEDClasses
             bw.Write(tmp);
             // Saves the current bitmap as a single MyBitmaps frame, the layout LoadFromStream reads.
             // MyBitmaps keeps its rows bottom up, so a flipped copy is stored.
-            MyBitmaps MB = new MyBitmaps(GetBitmap().Width, GetBitmap().Height);
-            JBitmap flipped = new JBitmap(GetBitmap().GetBitmap());
-            flipped.GetBitmap().RotateFlip(RotateFlipType.RotateNoneFlipY);
+            int W = GetBitmap().Width, H = GetBitmap().Height;
+            MyBitmaps MB = new MyBitmaps(W, H);
+            Bitmap flipped = new Bitmap(W, H, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            using (Graphics g = Graphics.FromImage(flipped))
+            {
+                g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+                g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
+                g.DrawImage(GetBitmap().GetBitmap(), new Point[] { new Point(0, H), new Point(W, H), new Point(0, 0) });
+            }
             MB.AddBitmap(flipped);
             MB.WriteToStream(S);
         }
