@@ -67,7 +67,8 @@ namespace DalmeRio.GPCControls
         }
 
         /// <summary>
-        /// Returns null if anything throws, including when no data was ever set.
+        /// A page that does not load (or no data set) gives an empty token list named after the
+        /// item, so callers always get data to write.
         /// </summary>
         public DalmeRio.Token.TokenListContent ToTokenListContent()
         {
@@ -83,12 +84,12 @@ namespace DalmeRio.GPCControls
                 tlc.DisplaySize = new System.Drawing.Size(page.Width, page.Height);
                 tlc.Duration = page.Duration;
                 tlc.Name = this.Name;
-                Token.TokenList tokenlist = new DalmeRio.Token.TokenList();
+                TokenLibrary.Token.TokenList tokenlist = new TokenLibrary.Token.TokenList();
                 tokenlist.Duration = page.Duration;
                 tokenlist.Height = page.Height;
                 tokenlist.Width = page.Width;
                 tokenlist.Hint = this.Name;
-                Token.TokenImage ti = new DalmeRio.Token.TokenImage();
+                TokenLibrary.Token.TokenImage ti = new TokenLibrary.Token.TokenImage();
 
                 // The whole rendered page is one image token at 0,0, sized to the page.
                 ti.PosX = 0;
@@ -108,7 +109,10 @@ namespace DalmeRio.GPCControls
             {
 
             }
-            return null;
+            Token.TokenListContent empty = new DalmeRio.Token.TokenListContent();
+            empty.Name = this.Name;
+            empty.setData(empty.GenerateTokenHeader());
+            return empty;
 
         }
     }
