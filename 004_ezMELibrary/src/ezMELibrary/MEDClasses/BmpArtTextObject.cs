@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Text;
-using ArtCharComponent;
+using GalraNoMessagePlayerLibrary;
 
 namespace ezMELibrary.MEDClasses
 {
@@ -216,7 +216,7 @@ namespace ezMELibrary.MEDClasses
                 // Cleared to transparent so the old text does not show through when the sprite
                 // keeps its size.
                 graphics.Clear(Color.Transparent);
-                textRender.draw(graphics, text, new System.Drawing.Point(0, 0), hspace, vspace);
+                textRender.DrawString(graphics, text, new System.Drawing.Point(0, 0), hspace, vspace);
             }
             finally
             {

@@ -4,7 +4,7 @@ using GalraNo;
 
 using ezMELibrary.Properties;
 using System.IO;
-using ArtCharComponent;
+using GalraNoMessagePlayerLibrary;
 
 namespace ezMELibrary.MEDClasses
 {
@@ -14,11 +14,11 @@ namespace ezMELibrary.MEDClasses
         /// Shared by every caller; entries are added but never removed, and entry 0 serves as the
         /// fallback font.
         /// </summary>
-        protected static List<FontSet> fontSets = new List<FontSet>();
+        protected static List<BMPTextFont> fontSets = new List<BMPTextFont>();
 
-        public static FontSet GetFont(FontInfo info)
+        public static BMPTextFont GetFont(FontInfo info)
         {
-            FontSet p;
+            BMPTextFont p;
 
             try
             {
@@ -28,7 +28,7 @@ namespace ezMELibrary.MEDClasses
                 {
                     if (fontSets.Count == 0)
                     {
-                        p = new FontSet("");
+                        p = new BMPTextFont("");
                         using (MemoryStream ms = new MemoryStream(Resources.Green_font_black_drop_shadow_12pt))
                         {
                             p.fromStream(ms);
@@ -42,7 +42,7 @@ namespace ezMELibrary.MEDClasses
                     }
                 }
 
-                foreach (FontSet setin in fontSets)
+                foreach (BMPTextFont setin in fontSets)
                 {
                     // A font matches only on both name and size, so the same name at another size
                     // is loaded as a separate set.
@@ -57,7 +57,7 @@ namespace ezMELibrary.MEDClasses
                 string[] fontInfoFiles = Directory.GetFiles(GalraNoSettings.FontDirectory, "*.ofn", SearchOption.AllDirectories);
                 foreach (string strin in fontInfoFiles)
                 {
-                    FontInfo inf = FontSet.ReadFontInfo(strin);
+                    FontInfo inf = BMPTextFont.ReadFontInfo(strin);
                     if (inf != null)
                     {
                         if (inf.FontName == info.FontName && inf.FontSize == info.FontSize)
@@ -73,7 +73,7 @@ namespace ezMELibrary.MEDClasses
                 // the result may differ from the request.
                 if (fontSets.Count == 0)
                 {
-                    p = new FontSet("");
+                    p = new BMPTextFont("");
                     using (MemoryStream ms = new MemoryStream(Resources.Green_font_black_drop_shadow_12pt))
                     {
                         p.fromStream(ms);
