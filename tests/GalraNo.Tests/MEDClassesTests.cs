@@ -55,6 +55,15 @@ namespace GalraNo.Tests
             return shape;
         }
 
+        // As CreateNewFX: a copy of the option defaults, owned by the sprite.
+        static FXObject Fx(SpriteObject s, FXObject defaults)
+        {
+            FXObject fx = s.NewFXObject(defaults);
+            fx.Owner = s;
+            s.AddEffect(fx);
+            return fx;
+        }
+
         static MovieFile BuildMovie()
         {
             EffectOptions fx = new EffectOptions();
@@ -77,8 +86,8 @@ namespace GalraNo.Tests
             text.SetSize(text.GetMaxWidth(), text.GetMaxHeight());
             text.PrepareBitmap();
             SpriteObject s = Add(f0, text, 2, 2);
-            MoveInFX moveIn = new MoveInFX(s); moveIn.Assign(fx.movein); moveIn.Owner = s; s.AddEffect(moveIn);
-            FadeFX fadeOut = new FadeFX(s); fadeOut.Assign(fx.fadeout); fadeOut.Owner = s; fadeOut.effStart = 1000; s.AddEffect(fadeOut);
+            Fx(s, fx.movein);
+            Fx(s, fx.fadeout).effStart = 1000;
 
             ArtisticTextObject art = new ArtisticTextObject();
             art.Lines = new[] { "ART" };
@@ -87,22 +96,25 @@ namespace GalraNo.Tests
             art.SetSize(40, 16);
             art.PrepareBitmap();
             s = Add(f0, art, 50, 8);
-            RotateFX rotate = new RotateFX(s); rotate.Assign(fx.rotate); rotate.Owner = s; s.AddEffect(rotate);
+            Fx(s, fx.rotate);
 
             BmpArtTextObject bmpText = new BmpArtTextObject();
             bmpText.Text = "BMP";
             bmpText.PrepareBitmap();
             s = Add(f1, bmpText, 0, 0);
-            SparkleInFX sparkle = new SparkleInFX(s); sparkle.Assign(fx.sparklein); sparkle.Owner = s; s.AddEffect(sparkle);
+            Fx(s, fx.sparklein);
 
             s = Add(f1, Shape(SimpleShape.ShapeType.Rectangle, FillEffect.FillEffectType.Gradient, 30, 20), 40, 4);
-            ScaleFX scale = new ScaleFX(s); scale.Assign(fx.scalein); scale.scaleType = ScaleTypes.stLeft; scale.Owner = s; s.AddEffect(scale);
+            fx.scalein.scaleType = ScaleTypes.stLeft;
+            Fx(s, fx.scalein);
             s = Add(f1, Shape(SimpleShape.ShapeType.Oval, FillEffect.FillEffectType.Pattern, 20, 20), 70, 4);
-            MoveToFX moveTo = new MoveToFX(s); moveTo.Xpos = 10; moveTo.Ypos = 5; moveTo.Owner = s; s.AddEffect(moveTo);
+            fx.moveto.Xpos = 10; fx.moveto.Ypos = 5;
+            Fx(s, fx.moveto);
 
             s = Add(f2, Shape(SimpleShape.ShapeType.Triangle, FillEffect.FillEffectType.Image, 24, 24), 0, 4);
-            CrollFX crawl = new CrollFX(s); crawl.CrollWidth = 40; crawl.CrollHeight = 24; crawl.Step = 2; s.AddEffect(crawl);
-            MoveOutFX moveOut = new MoveOutFX(s); moveOut.Assign(fx.moveout); moveOut.Owner = s; moveOut.effStart = 1500; s.AddEffect(moveOut);
+            fx.croll.CrollWidth = 40; fx.croll.CrollHeight = 24; fx.croll.Step = 2;
+            Fx(s, fx.croll);
+            Fx(s, fx.moveout).effStart = 1500;
             f2.BackgroundSprite = new SpriteObject(f2, Shape(SimpleShape.ShapeType.Rectangle, FillEffect.FillEffectType.SolidColor, 96, 32));
             movie.DrawObjManager.AddObject(f2.BackgroundSprite.DrawObj);
             return file;
