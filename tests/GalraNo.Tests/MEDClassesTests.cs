@@ -360,5 +360,14 @@ namespace GalraNo.Tests
             }
             finally { File.Delete(options.configurationFile); }
         }
+
+        [Fact]
+        public void AccessCodeIsAskedWhenNoneIsStored()
+        {
+            // Form1_Load asks for the access code when GetRegKeyValue gives null.
+            MEUtils utils = new MEUtils();
+            Assert.Null(utils.GetRegKeyValue("Software\\med004_" + Guid.NewGuid().ToString("N") + "\\", "AccessCode"));
+            Assert.True(utils.GetLogicalDriveSerialNum('/') != 0);
+        }
     }
 }

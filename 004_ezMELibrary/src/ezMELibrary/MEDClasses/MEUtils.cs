@@ -753,7 +753,8 @@ namespace ezMELibrary.MEDClasses
 		public string GetRegKeyValue(string keyName, string valName)
 		{
 			RegistryKey key = null;
-			string regString = "";
+			// null for a missing key as for a missing value, the "not stored" the callers test for.
+			string regString = null;
 			
 			try
 			{
