@@ -748,12 +748,11 @@ namespace ezMELibrary.MEDClasses
 			return 0;
 		}
 
-		// return  empty string if error or not found
+		// return null if error or not found
 
 		public string GetRegKeyValue(string keyName, string valName)
 		{
 			RegistryKey key = null;
-			// null for a missing key as for a missing value, the "not stored" the callers test for.
 			string regString = null;
 			
 			try
