@@ -498,7 +498,7 @@ namespace ezMELibrary.MEDClasses
 		{
 			int i = text.IndexOf('\n');
 			string line;
-			if (i > 0)
+			if (i >= 0)
 				line = text.Substring(0, i);
 			else
 			{
@@ -748,12 +748,12 @@ namespace ezMELibrary.MEDClasses
 			return 0;
 		}
 
-		// return  empty string if error or not found
+		// return null if error or not found
 
 		public string GetRegKeyValue(string keyName, string valName)
 		{
 			RegistryKey key = null;
-			string regString = "";
+			string regString = null;
 			
 			try
 			{
