@@ -40,12 +40,76 @@ namespace GalraNo
             GalraNo.VgaCommincation.ClientPackageMgr.MAX_PACKAGE_SIZE = commSettings.PackageSize;
 
             InitializeComponent();
+            loadQuickMedia();
         }
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.Close();
         }
+
+        #region Quick Media
+
+        /// <summary>
+        /// The tiles of the Quick Media tab, each kept in QuickMedia\item<n>.qmi by its place.
+        /// </summary>
+        private const int QuickMediaCount = 12;
+
+        private string quickMediaFile(int index)
+        {
+            return GalraNoSettings.QuickMediaDirectory + "item" + index + ".qmi";
+        }
+
+        private void loadQuickMedia()
+        {
+            for (int i = 0; i < QuickMediaCount; i++)
+            {
+                GalraNo.HotKeySender.UserControlQuickMediaItem item = new GalraNo.HotKeySender.UserControlQuickMediaItem();
+                if (System.IO.File.Exists(quickMediaFile(i)))
+                {
+                    using (System.IO.FileStream fs = new System.IO.FileStream(quickMediaFile(i), System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                        item.fromStream(fs);
+                }
+                item.AllowDrop = true;
+                item.itemModified += new GalraNo.HotKeySender.MediaItemModifiedEventHandler(quickMediaItem_itemModified);
+                item.DragEnter += new DragEventHandler(quickMediaItem_DragEnter);
+                item.DragDrop += new DragEventHandler(quickMediaItem_DragDrop);
+                flowLayoutPanelQuickMedia.Controls.Add(item);
+            }
+        }
+
+        private void saveQuickMedia(GalraNo.HotKeySender.UserControlQuickMediaItem item)
+        {
+            int index = flowLayoutPanelQuickMedia.Controls.GetChildIndex(item);
+            using (System.IO.FileStream fs = new System.IO.FileStream(quickMediaFile(index), System.IO.FileMode.Create, System.IO.FileAccess.Write))
+                item.toStream(fs);
+        }
+
+        private void quickMediaItem_itemModified(object sender, EventArgs e)
+        {
+            saveQuickMedia((GalraNo.HotKeySender.UserControlQuickMediaItem)sender);
+        }
+
+        private void quickMediaItem_DragEnter(object sender, DragEventArgs e)
+        {
+            if (e.Data.GetData(DataFormats.Serializable) is GalraNo.HotKeySender.UserControlQuickMediaItem)
+                e.Effect = DragDropEffects.Move;
+        }
+
+        /// <summary>
+        /// A tile dropped on another takes its place; every tile is saved at its new place.
+        /// </summary>
+        private void quickMediaItem_DragDrop(object sender, DragEventArgs e)
+        {
+            GalraNo.HotKeySender.UserControlQuickMediaItem item = e.Data.GetData(DataFormats.Serializable) as GalraNo.HotKeySender.UserControlQuickMediaItem;
+            if (item == null || item == sender)
+                return;
+            flowLayoutPanelQuickMedia.Controls.SetChildIndex(item, flowLayoutPanelQuickMedia.Controls.GetChildIndex((Control)sender));
+            foreach (GalraNo.HotKeySender.UserControlQuickMediaItem tile in flowLayoutPanelQuickMedia.Controls)
+                saveQuickMedia(tile);
+        }
+
+        #endregion
 
         #region Sign menu
 

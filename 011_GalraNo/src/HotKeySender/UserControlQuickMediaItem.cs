@@ -29,6 +29,8 @@ namespace GalraNo.HotKeySender
             ThumbnailList = new List<Bitmap>();
             MediaType = Schedule.ContentType.sFile;
             tokenData = null;
+            // A tile filled by double-click plays its media once, as an emptied tile does.
+            Repeat = 1;
         }
 
         public void sendItemModifiedEvent()
@@ -205,10 +207,9 @@ namespace GalraNo.HotKeySender
                 if (br.PeekChar() != -1)
                 {
                     MediaType = (Schedule.ContentType)br.ReadInt32();
-                    if (tokenData == null)
                     {
                         len = br.ReadInt32();
-                        if (len > 0) tokenData = br.ReadBytes(len);
+                        tokenData = len > 0 ? br.ReadBytes(len) : null;
                     }
                 }
                 else
@@ -352,6 +353,8 @@ namespace GalraNo.HotKeySender
         /// </summary>
         private void buttonPlay_Click(object sender, EventArgs e)
         {
+            // The preview takes its size from the current controller, so nothing plays without one.
+            if (MainForm.CurrControllerInfo == null) return;
             Scheduler.MediaItem mediaItem = new Scheduler.MediaItem();
             if (MediaType == Schedule.ContentType.sFile)
             {

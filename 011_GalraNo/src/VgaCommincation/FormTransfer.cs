@@ -452,7 +452,7 @@ namespace GalraNo.VgaCommincation
                 }
             }
             else
-                progressBarXCurrentFile.Value = 0;
+                progressBarXTotal.Value = 0;
            
             //Current file progress
             if (vgaCommCtrl.TransferStatus.FileSize > 0)
