@@ -39,7 +39,9 @@ namespace GalraNo.VgaCommincation
         /// </summary>
         public void ReloadControllerList()
         {
-            // Cleared first so that loading does not add a second copy of every node.
+            // Cleared first so that loading does not add a second copy of every node. The
+            // selection is dropped first, so clearing selects no other sign on the way.
+            advTreeCtrlList.SelectedNode = null;
             advTreeCtrlList.Nodes.Clear();
             ControllerManager.LoadControllerListDetail();
             advTreeCtrlList.Nodes.AddRange(ControllerManager.ControllerNodeList.ToArray());
