@@ -294,7 +294,8 @@ namespace SignController
                     case 5:     // hot key: media name or token data, play count
                         {
                             byte[] media = r.ReadBytes(r.ReadInt32());
-                            r.ReadInt32();
+                            st.HotKeyData = media;
+                            st.HotKeyPlayCount = r.ReadInt32();
                             string text = Encoding.ASCII.GetString(media);
                             st.HotKeyFile = text.StartsWith("~~~TOKE") ? "TOKEN" : Path.GetFileName(text.Replace('\\', '/'));
                             Log("hot key: " + st.HotKeyFile);

@@ -44,6 +44,8 @@ namespace SignController
         // Schedules (file commands 1 and 2) as the media file names each one plays.
         public List<List<string>> Schedules = new List<List<string>>();
         public string HotKeyFile = null;
+        public byte[] HotKeyData = null;
+        public int HotKeyPlayCount = 0;
         public int Reboots = 0;
         public DateTime BootTime = DateTime.Now;
         public bool Saved = false;

@@ -66,7 +66,7 @@ namespace GalraNo.Tests
         /// <summary>
         /// Runs act on the first open form of type T once the modal loop shows it.
         /// </summary>
-        static void WhenShown<T>(Action<T> act) where T : Form
+        static Timer WhenShown<T>(Action<T> act) where T : Form
         {
             Timer timer = new Timer();
             timer.Interval = 100;
@@ -78,6 +78,7 @@ namespace GalraNo.Tests
                 act(form);
             };
             timer.Start();
+            return timer;
         }
 
         /// <summary>
@@ -229,8 +230,10 @@ namespace GalraNo.Tests
             UserControlSignCommView view = View();
             bool opened = false;
             WhenShown<GalraNo.Password.FormDummyPassword>(f => f.Close());
-            WhenShown<FormSignTempProtection>(f => { opened = true; f.Close(); });
+            Timer watch = WhenShown<FormSignTempProtection>(f => { opened = true; f.Close(); });
             Click(view, "buttonXSignTempProtection_Click");
+            Application.DoEvents();
+            watch.Stop();
             Assert.False(opened);
         }
 
