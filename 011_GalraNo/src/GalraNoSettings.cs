@@ -32,6 +32,11 @@ namespace GalraNo
         static public String LogDirectory = @".\Log\";
         static public String RootDirectory = @".\";
         static public String UpdateDirectory = @".\Update\";
+        // The display server the live-video layout drives over UDP (Remote/TClientControl), and
+        // the local port its replies come back to.
+        static public String RemoteDisplayAddress = "127.0.0.1";
+        static public int RemoteDisplayPort = 11000;
+        static public int RemoteDisplayListenPort = 11001;
         #endregion
         /// <summary>
         /// Moves every folder under the common application data root, creates each one if absent

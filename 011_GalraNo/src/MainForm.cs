@@ -38,6 +38,8 @@ namespace GalraNo
             GalraNo.VgaCommincation.CommunicationSettings commSettings = new GalraNo.VgaCommincation.CommunicationSettings();
             commSettings.ReadFromXML();
             GalraNo.VgaCommincation.ClientPackageMgr.MAX_PACKAGE_SIZE = commSettings.PackageSize;
+            // The update flag is read at start.
+            updateMgr.ReadFromXML();
 
             InitializeComponent();
             loadQuickMedia();
@@ -107,6 +109,22 @@ namespace GalraNo
             flowLayoutPanelQuickMedia.Controls.SetChildIndex(item, flowLayoutPanelQuickMedia.Controls.GetChildIndex((Control)sender));
             foreach (GalraNo.HotKeySender.UserControlQuickMediaItem tile in flowLayoutPanelQuickMedia.Controls)
                 saveQuickMedia(tile);
+        }
+
+        #endregion
+
+        #region Tools menu
+
+        private GalraNo.Update.UpdateMgr updateMgr = new GalraNo.Update.UpdateMgr();
+
+        private void variableManagerToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new GalraNo.VariableManager.FormVariableManager().ShowDialog();
+        }
+
+        private void liveVideoScheduleToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new GalraNo.VideoOutput.FormLiveVideoSchedule().ShowDialog();
         }
 
         #endregion

@@ -83,6 +83,10 @@ namespace GalraNo.ProcessMgr
             try
             {
                 bool success = process.Start();
+                // The keep-alive countdown runs beside the process and closes it when it runs out.
+                workThread = new Thread(dowork);
+                workThread.IsBackground = true;
+                workThread.Start();
                 // Open blocks until the started process exits, polling once a second, and only
                 // then returns the result of Start.
                 while (!process.HasExited)

@@ -463,7 +463,8 @@ namespace GalraNo.Remote
             byte[] txbuf = new byte[1 + s.Length];
             txbuf[0] = CMD_SetScoreBoardOptions;
 
-            // Reads from the stream's current position, unlike SendScoreInfo, which rewinds first.
+            // Rewinds first, as SendScoreInfo does.
+            s.Seek(0, SeekOrigin.Begin);
             s.Read(txbuf, 1, (int)s.Length);
             SendPackage(txbuf);
 
@@ -625,15 +626,9 @@ namespace GalraNo.Remote
                 txLen = txbuf.Length;
                 txTime = DateTime.Now;
                 cnt = 0;
-                // The announce reply is allowed only about 10 × 20 ms before giving up, which is
-                // much shorter than the retry timeout.
+                // The announce reply is waited for until the retry timer gives up.
                 while (!Responded && !Failure)
                 {
-                    cnt++;
-                    if (cnt > 10)
-                    {
-                        return false;
-                    }
                     System.Threading.Thread.Sleep(20);
                 }
                 if (Responded && rxBuf.Length >= 3 && rxBuf[0] == CMD_SendFile && rxBuf[1] == 0x01)
@@ -689,11 +684,7 @@ namespace GalraNo.Remote
 
                             while (!Responded && !Failure)
                             {
-                                if (DateTime.Now.Subtract(txTime).TotalMilliseconds > Timeout * 3)
-                                {
-                                    System.Windows.Forms.Application.DoEvents();
-                                    System.Windows.Forms.Application.DoEvents();
-                                }
+                                System.Threading.Thread.Sleep(5);
                             }
                             // A chunk counts as acknowledged only when the reply has status 0x01
                             // and echoes all four index bytes.
@@ -799,7 +790,7 @@ namespace GalraNo.Remote
         {
             CleanTxBuffer();
 
-            byte[] txbuf = new byte[3];
+            byte[] txbuf = new byte[2];
             txbuf[0] = CMD_SwitchDVI;
             txbuf[1] = dvi; 
             SendPackage(txbuf);
@@ -1033,7 +1024,7 @@ namespace GalraNo.Remote
                         ResetRxStatus();
                         rxData.SetLength(0);
                         mResponded = true;
-                        AnswerMessage = "Server received Brightness Settings.";
+                        AnswerMessage = "Server returned Brightness Settings.";
                     }
                     break;
 
@@ -1048,7 +1039,15 @@ namespace GalraNo.Remote
                     break;
 
                 case CMD_GetSignInfo:
-
+                    if (txCMD == CMD_GetSignInfo)
+                    {
+                        rxCMD = buf[0];
+                        ResetRxStatus();
+                        rxData.SetLength(0);
+                        rxData.Write(rxBuf, 1, rxBuf.Length - 1);
+                        mResponded = true;
+                        AnswerMessage = "Server returned Sign Info.";
+                    }
                     break;
 
                 case CMD_SetScoreBoardOptions:
