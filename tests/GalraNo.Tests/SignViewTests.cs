@@ -14,6 +14,15 @@ using Xunit;
 namespace GalraNo.Tests
 {
     /// <summary>
+    /// Runs alone: file commands go through control.cmd in the current folder, which the sign
+    /// communication tests also write.
+    /// </summary>
+    [CollectionDefinition("SignViews", DisableParallelization = true)]
+    public class SignViewsCollection
+    {
+    }
+
+    /// <summary>
     /// The sign list on the main window (UserControlSignCommView) and its dialogs, through their own
     /// handlers, against the controller stand-in on a free port. The sign list file is redirected to
     /// a temp folder.
