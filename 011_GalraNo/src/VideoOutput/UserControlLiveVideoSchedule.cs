@@ -57,7 +57,7 @@ namespace GalraNo.VideoOutput
         {
             while (!client.Responded && !client.Failure)
                 System.Threading.Thread.Sleep(20);
-            labelXStatus.Text = client.SentMessage + ": " + client.AnswerMessage;
+            labelXStatus.Text = client.AnswerMessage;
         }
 
         private void buttonXAdd_Click(object sender, EventArgs e)
