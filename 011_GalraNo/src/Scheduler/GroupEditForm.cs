@@ -7,7 +7,6 @@ using System.IO;
 using Microsoft.Win32;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
-using GalraNo.MediaPlayerControls;
 using TokenLibrary;
 using DevComponents.Editors.DateTimeAdv;
 using GalraNo.Video;

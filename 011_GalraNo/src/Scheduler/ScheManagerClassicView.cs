@@ -3,11 +3,9 @@ using System.IO;
 using System.Windows.Forms;
 using GalraNo.Utilities;
 using DevComponents.DotNetBar;
-using GalraNo.ServerLib;
 using GalraNo.EventLog;
 using System.Timers;
 using System.Data.SQLite;
-using ConnectedSignsCenter;
 using System.Xml.Serialization;
 
 namespace GalraNo.Scheduler

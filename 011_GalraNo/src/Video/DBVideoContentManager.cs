@@ -277,8 +277,8 @@ namespace GalraNo.Video
         }
 
         /// <summary>
-        /// A first run creates the table with every column, including Description. For a table that
-        /// already exists, the Description column is added. Always returns true.
+        /// A first run creates the table with every column, including Description. A table that
+        /// already exists gets the Description column only when it lacks it. Always returns true.
         /// </summary>
         public bool createScheTableIfNotExist()
         {
@@ -290,7 +290,7 @@ namespace GalraNo.Video
                     + "PRIMARY KEY (ID))");
 
             }
-            else
+            else if (!DBMgrSQLite.ExecuteScalar("SELECT sql FROM sqlite_master WHERE type='table' AND name='VideoContent'").ToString().Contains("Description"))
             {
                 DBMgrSQLite.ExecuteNonQuery("ALTER TABLE VideoContent ADD COLUMN Description TEXT");
             }

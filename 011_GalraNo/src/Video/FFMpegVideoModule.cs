@@ -2,7 +2,10 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+#if OPV_CONVERTER
+// The .opv converter (a scrambled video format) is not in the tree, so .opv probing is left out.
 using GalraNo.OpvFileConverter;
+#endif
 using GalraNo.EventLog;
 using System.Diagnostics;
 
@@ -30,6 +33,7 @@ namespace GalraNo.Video
                 // An .opv file is renamed to a random name that is free for both .opv and .avi,
                 // turned into .avi for probing, then converted back and moved to its original
                 // name.
+#if OPV_CONVERTER
                 case ".opv":
                     
                     Random rand = new Random(DateTime.Now.Millisecond);
@@ -64,6 +68,7 @@ namespace GalraNo.Video
                     OpvFileConverter.OpvFileConverter.AviToOpv(tmpAvi);
                     File.Move(tmpOpv, videoIn);
                     break;
+#endif
                 default:
                     break;
             }
