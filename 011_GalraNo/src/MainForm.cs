@@ -29,7 +29,125 @@ namespace GalraNo
         public MainForm()
         {
             InitializeComponent();
+            // Schedules: the views follow the current sign; until the sign list picks one, the
+            // first sign of Controllercfg.xml is the current one.
+            CurrentControllerChanged += new EventHandler(MainForm_CurrentControllerChanged);
+            this.FormClosing += new FormClosingEventHandler(MainForm_FormClosing);
+            controllerListManager.LoadControllerListDetail();
+            GalraNo.VgaCommincation.ControllerNode firstNode = controllerListManager.FindFirstController();
+            if (firstNode != null)
+                CurrControllerInfo = firstNode.Info;
         }
+
+        #region Schedules
+        private GalraNo.VgaCommincation.ControllerListManager controllerListManager = new GalraNo.VgaCommincation.ControllerListManager();
+
+        /// <summary>
+        /// Both views are given the very collection of the current sign, which their saves write.
+        /// </summary>
+        private void MainForm_CurrentControllerChanged(object sender, EventArgs e)
+        {
+            if (CurrControllerInfo == null)
+                return;
+            scheManagerClassicView1.updateScheduleColleciton(CurrControllerInfo.Schedule);
+            columnPanel1.updateScheduleList(CurrControllerInfo.Schedule);
+            comboBoxTimeMode_SelectedIndexChanged(null, EventArgs.Empty);
+        }
+
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            controllerListManager.SaveScheduleForAllControllers();
+            GalraNo.EventLog.EventLogManager.Flush();
+        }
+
+        /// <summary>
+        /// Zoom of the timeline: a day of 24 hours, a week, 40 days, or 12 months of 30 days.
+        /// </summary>
+        private void comboBoxTimeMode_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            int mode = Math.Max(0, comboBoxTimeMode.SelectedIndex);
+            int[] cellWidths = { 40, 120, 24, 80 };
+            int[] days = { 1, 7, 40, 360 };
+            columnPanel1.setTimeMode(mode);
+            columnPanel1.setCellWidth(cellWidths[mode]);
+            columnPanel1.DrawTimeLine(DateTime.Today, DateTime.Today.AddDays(days[mode]));
+        }
+
+        private void columnPanel1_Resize(object sender, EventArgs e)
+        {
+            columnPanel1.setRowWidth(columnPanel1.Width);
+        }
+
+        private bool HaveCurrentSign()
+        {
+            if (CurrControllerInfo != null)
+                return true;
+            DevComponents.DotNetBar.MessageBoxEx.Show("No sign is selected.", "Schedule", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return false;
+        }
+
+        private void newScheduleToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (!HaveCurrentSign()) return;
+            GalraNo.Scheduler.GroupEditForm ge = new GalraNo.Scheduler.GroupEditForm();
+            if (ge.ShowDialog(this) == DialogResult.OK)
+            {
+                CurrControllerInfo.Schedule.ListSchedule.Add(ge.getSchedule());
+                CurrControllerInfo.SaveSchedule();
+                MainForm_CurrentControllerChanged(null, EventArgs.Empty);
+            }
+        }
+
+        private void deleteScheduleToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (!HaveCurrentSign()) return;
+            scheManagerClassicView1.DeleteSelectedItem();
+            CurrControllerInfo.SaveSchedule();
+            MainForm_CurrentControllerChanged(null, EventArgs.Empty);
+        }
+
+        private void sendScheduleToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (!HaveCurrentSign()) return;
+            GalraNo.VgaCommincation.FormTransfer frmTransfer = new GalraNo.VgaCommincation.FormTransfer(CurrControllerInfo.IPAddr, CurrControllerInfo.Port);
+            if (sender == sendAdditionalScheduleToolStripMenuItem)
+                frmTransfer.SendAdditionalSchedule(CurrControllerInfo.Schedule);
+            else
+                frmTransfer.SendSchedule(CurrControllerInfo.Schedule);
+            frmTransfer.ShowDialog(this);
+            CurrControllerInfo.ScheduleSynced = frmTransfer.ScheduleStatus == GalraNo.VgaCommincation.VgaSignCommController.ScheduleSendStatus.Success;
+        }
+
+        private void sendToSeveralSignsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (!HaveCurrentSign()) return;
+            GalraNo.VgaCommincation.FormSignPicker picker = new GalraNo.VgaCommincation.FormSignPicker();
+            if (picker.ShowDialog(this) == DialogResult.OK && picker.SelectedControllers.Count > 0)
+            {
+                GalraNo.VgaCommincation.FormTransferForMultipleSign frmTransfer = new GalraNo.VgaCommincation.FormTransferForMultipleSign();
+                frmTransfer.SendSchedule(picker.SelectedControllers, CurrControllerInfo.Schedule);
+                frmTransfer.ShowDialog(this);
+            }
+        }
+
+        private void receiveScheduleToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (!HaveCurrentSign()) return;
+            string path = System.IO.Path.Combine(GalraNoSettings.TemplateDirectory, "CURRSCHE");
+            GalraNo.VgaCommincation.FormReceiveFile frmReceive = new GalraNo.VgaCommincation.FormReceiveFile(CurrControllerInfo.IPAddr, CurrControllerInfo.Port);
+            frmReceive.ReceiveScheduleFile(path);
+            frmReceive.ShowDialog(this);
+            // The sign's schedule replaces the current one only when the file came and reads.
+            GalraNo.Scheduler.ScheduleCollection received = new GalraNo.Scheduler.ScheduleCollection("");
+            if (received.fromSignEndScheduleFile(path))
+            {
+                CurrControllerInfo.Schedule.ListSchedule.Clear();
+                CurrControllerInfo.Schedule.ListSchedule.AddRange(received.ListSchedule);
+                CurrControllerInfo.SaveSchedule();
+                MainForm_CurrentControllerChanged(null, EventArgs.Empty);
+            }
+        }
+        #endregion
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {

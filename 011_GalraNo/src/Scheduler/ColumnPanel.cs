@@ -80,17 +80,12 @@ namespace GalraNo.Scheduler
 
         public void addRow()
         {
-            ItemControl item = new ItemControl(new Schedule(0));
-            item.itemActived += new ItemActivedEventHandler(onItemActivedEvent);
-            item.itemModified += new ItemModifiedEventHandler(onItemModifiedEvent);
-            Controls.Add(item);
-            if (rowCount % 2 == 0)
-                item.setBackColor(Color.White);
-                else
-                item.setBackColor(Color.LightGray);
-            rowCount++;
-            currRow = rowCount - 1;
-            subItemList.Add(item);
+            // The new row's schedule goes into the collection too, so editing it is stored and
+            // saved like the others.
+            Schedule sche = new Schedule(0);
+            sche.scheName = "New Schedule";
+            m_scheCollection.ListSchedule.Add(sche);
+            addRow(sche);
         }
 
         public void updateScheduleList(ScheduleCollection scheColl)

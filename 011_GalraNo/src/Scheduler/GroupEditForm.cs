@@ -828,7 +828,7 @@ private void InitializeComponent()
             this.timePickerStart.Value = DateTime.Now.Date;
             this.timePickerEnd.Value = (DateTime.Now.Date + new TimeSpan(365 - 1, 23, 59, 59));
             m_sche.startDateTime = DateTime.Now.Date;
-            m_sche.endDateTime = (DateTime.Now.Date.AddDays(365) + new TimeSpan(365 - 1, 23, 59, 59));
+            m_sche.endDateTime = (DateTime.Now.Date + new TimeSpan(365 - 1, 23, 59, 59));
         }
     
         /// <summary>
@@ -916,9 +916,11 @@ private void InitializeComponent()
             foreach (MediaItem item in m_sche.contents)
             {
                 ListViewItem viewitem = listViewExFile.Items.Add(item.ID.ToString());
-                viewitem.SubItems.Add("nn");
+                // Type and date columns as the edit constructor shows them.
+                bool isVideo = item.MediaType == MediaItem.ContentType.Video;
+                viewitem.SubItems.Add(isVideo ? Path.GetExtension(item.strFilePath) : (item.MediaType == MediaItem.ContentType.Token ? "TOKEN" : "GPC"));
                 viewitem.SubItems.Add(item.strItemName);
-                viewitem.SubItems.Add(File.GetLastWriteTime(item.strItemName).ToString());
+                viewitem.SubItems.Add(isVideo ? File.GetLastWriteTime(item.strFilePath).ToString() : "");
                 viewitem.ImageIndex = 0;
                 viewitem.Tag = item;
             }            
@@ -1180,9 +1182,9 @@ private void InitializeComponent()
                         String filename  = openVideoFileDlg.FileName;
                         item.strFilePath = filename;
                         item.MediaType = MediaItem.ContentType.Video;
-                        viewitem.SubItems[0].Name = Path.GetExtension(item.strFilePath);
-                        viewitem.SubItems[1].Name = item.strItemName;
-                        viewitem.SubItems[2].Name = File.GetLastWriteTime(item.strFilePath).ToString();
+                        viewitem.SubItems[1].Text = Path.GetExtension(item.strFilePath);
+                        viewitem.SubItems[2].Text = item.strItemName;
+                        viewitem.SubItems[3].Text = File.GetLastWriteTime(item.strFilePath).ToString();
                         viewitem.ImageIndex = 0;
                         viewitem.Tag = item;
                     }
@@ -1198,9 +1200,9 @@ private void InitializeComponent()
                         item.strItemName = frmEditor.Hint;
                         item.strFilePath = "";
                         item.MediaType = MediaItem.ContentType.Token;
-                        viewitem.SubItems[0].Name = "TOKEN";
-                        viewitem.SubItems[1].Name = item.strItemName;
-                        viewitem.SubItems[2].Name = "";
+                        viewitem.SubItems[1].Text = "TOKEN";
+                        viewitem.SubItems[2].Text = item.strItemName;
+                        viewitem.SubItems[3].Text = "";
                         viewitem.ImageIndex = 0;
                         viewitem.Tag = item;
                     }

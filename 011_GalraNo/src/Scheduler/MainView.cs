@@ -263,7 +263,7 @@ namespace GalraNo.Scheduler
                         else if (TimeMode == 2)
                         { end_time = 24 * 960; ratio = 24.0f; }
                         else if (TimeMode == 3)
-                        { end_time = 24 * 24 * (int)end.Subtract(start).TotalDays; ratio = 24.0f * 30.0f; }
+                        { end_time = 24 * (int)end.Subtract(start).TotalDays; ratio = 24.0f * 30.0f; }
 
                         // A continuous schedule is one solid dark red bar over the part of it that
                         // falls inside the view.
@@ -523,15 +523,17 @@ namespace GalraNo.Scheduler
 
         private void ItemLabel_DoubleClick(object sender, EventArgs e)
         {
-            // Unlike the other double-click handlers, this one takes the schedule back and raises
-            // itemModified whatever the dialog result.
+            // Like the other double-click handlers, the schedule is taken back and itemModified
+            // raised only when the editor returns OK.
             GroupEditForm ge = new GroupEditForm(m_scheData);
-            ge.ShowDialog();
-            m_scheData = ge.getSchedule();
-            updateItemControl();
-            // invoke the event
-            ItemModifiedEventHandler modified = itemModified;
-            if (modified != null) modified(this, m_scheData);
+            if (ge.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                m_scheData = ge.getSchedule();
+                updateItemControl();
+                // invoke the event
+                ItemModifiedEventHandler modified = itemModified;
+                if (modified != null) modified(this, m_scheData);
+            }
         }
         #endregion fresh items
 

@@ -312,14 +312,13 @@ namespace GalraNo.Scheduler
             if (start.Subtract(end).TotalSeconds > 0)
                 return;
 
-            // The day mask is rotated so Monday becomes bit 0 and Sunday bit 6. Bits pushed past
-            // bit 7 are dropped by the byte cast. Example: Wednesday only (8) becomes 4, and
-            // Sunday only (1) becomes 64.
+            // The day mask is rotated so Monday becomes bit 0 and Sunday bit 6, masked to those
+            // seven bits. Example: Wednesday only (8) becomes 4, and Sunday only (1) becomes 64.
             BinaryWriter headerWriter = new BinaryWriter(mstream);
             //Step 0, One.
             headerWriter.Write((byte)(1));
             //Step 1. DaysOfWeek.
-            headerWriter.Write((byte)((DaysOfWeek >> 1) | (DaysOfWeek << 6)));
+            headerWriter.Write((byte)(((DaysOfWeek >> 1) | (DaysOfWeek << 6)) & 0x7F));
             //Step 2, Start.
             headerWriter.Write(GalraNoUtilities.DateTimeToTDateTime(start.Date));
             headerWriter.Write(GalraNoUtilities.DateTimeToTDateTime(end.Date));
@@ -452,7 +451,7 @@ namespace GalraNo.Scheduler
                             BinaryReader imgreader = new BinaryReader(strp1);
                             item.MediaType = MediaItem.ContentType.Video;
                             item.ID = 1;
-                            item.strFilePath = ascii.GetString(imgreader.ReadBytes(p1Len));
+                            item.strFilePath = ascii.GetString(imgreader.ReadBytes(p1Len)).Replace("\0", "");
                             while (item.strItemName.IndexOf("\0") >= 0)
                                 item.strItemName = item.strItemName.Remove(item.strItemName.IndexOf("\0"), 1);
                             item.strItemName = Path.GetFileNameWithoutExtension(item.strItemName);

@@ -165,9 +165,9 @@ namespace GalraNo.Scheduler
                     // numbers them from 0.
                     Schedule newSche = new Schedule(i + 1);
                     // Rotates the sign's 7-bit day mask left by one so that the sign's bit 6 lands
-                    // on bit 0 (Sunday here). For example, 0x41 from the sign becomes 0x82|0x01 =
-                    // 0x83, shown as "SuMo".
-                    newSche.DaysOfWeek = (byte)((data << 1) | (data >> 6));
+                    // on bit 0 (Sunday here). For example, 0x41 from the sign becomes
+                    // (0x82|0x01) & 0x7F = 0x03, shown as "SuMo".
+                    newSche.DaysOfWeek = (byte)(((data << 1) | (data >> 6)) & 0x7F);
                     double timedouble = br.ReadDouble();
                     newSche.startDateTime = GalraNoUtilities.TDateTimeToDateTime(timedouble);
                     timedouble = br.ReadDouble();

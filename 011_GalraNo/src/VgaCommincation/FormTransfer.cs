@@ -443,7 +443,7 @@ namespace GalraNo.VgaCommincation
             {
                 // Overall percent counts whole files already finished plus bytes of the current
                 // file. Example: 3 MB done, 1 MB into the current file, 8 MB total gives 50.
-                progressBarXTotal.Value = (int)Math.Round(((double)(vgaCommCtrl.TotalUploadBytesSent + vgaCommCtrl.TransferStatus.TotalBytesSend) / vgaCommCtrl.TotalUploadBytes) * 100);
+                progressBarXTotal.Value = Math.Min(100, (int)Math.Round(((double)(vgaCommCtrl.TotalUploadBytesSent + vgaCommCtrl.TransferStatus.TotalBytesSend) / vgaCommCtrl.TotalUploadBytes) * 100));
                 if (tranSpeedWatch >= 10)
                 {
                     // Average speed since the dialog was created, not instantaneous: 4096 KB sent
@@ -452,14 +452,14 @@ namespace GalraNo.VgaCommincation
                 }
             }
             else
-                progressBarXCurrentFile.Value = 0;
+                progressBarXTotal.Value = 0;
            
             //Current file progress
             if (vgaCommCtrl.TransferStatus.FileSize > 0)
             {
                 // TransferStatus holds the file currently being sent, so this bar restarts at 0
                 // for each file.
-                progressBarXCurrentFile.Value = (int)Math.Round((vgaCommCtrl.TransferStatus.TotalBytesSend / (double)vgaCommCtrl.TransferStatus.FileSize) * 100);
+                progressBarXCurrentFile.Value = Math.Min(100, (int)Math.Round((vgaCommCtrl.TransferStatus.TotalBytesSend / (double)vgaCommCtrl.TransferStatus.FileSize) * 100));
                 LabelXFileName.Text = vgaCommCtrl.TransferStatus.FileName;
                 textBoxXSentMB.Text = (vgaCommCtrl.TransferStatus.TotalBytesSend / 1024.0 / 1024.0).ToString("F2");
                 textBoxXSizeMB.Text = (vgaCommCtrl.TransferStatus.FileSize / 1024.0 / 1024.0).ToString("F2");

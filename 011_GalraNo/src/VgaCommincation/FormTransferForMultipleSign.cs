@@ -69,7 +69,7 @@ namespace GalraNo.VgaCommincation
                         {
                             ControllerRow.Cells[0].Value = vgaInfo.Name;
                             // The address column shows the IP and port joined by "x".
-                            ControllerRow.Cells[1].Value = vgaInfo.IPAddr + "x" + vgaInfo.Port;
+                            ControllerRow.Cells[1].Value = vgaInfo.IPAddr + ":" + vgaInfo.Port;
                         }
                     }
                 }
@@ -305,10 +305,10 @@ namespace GalraNo.VgaCommincation
                             // Overall progress is the bytes of files already finished plus the
                             // bytes of the current file, divided by all upload bytes. For example,
                             // (3000 + 1000) / 8000 gives 50.
-                            fileSender.TotalProgress = (int)Math.Round(
+                            fileSender.TotalProgress = Math.Min(100, (int)Math.Round(
                                 ((double)(fileSender.VgaControl.TotalUploadBytesSent + 
                                  fileSender.VgaControl.TransferStatus.TotalBytesSend)
-                                / fileSender.VgaControl.TotalUploadBytes) * 100);
+                                / fileSender.VgaControl.TotalUploadBytes) * 100));
                         }
                         else
                             fileSender.TotalProgress = 0;
@@ -317,9 +317,9 @@ namespace GalraNo.VgaCommincation
                         {
                             // File progress is the current file's bytes sent divided by its size.
                             // For example, 250 / 1000 gives 25.
-                            fileSender.CurrentProgress = (int)Math.Round(
+                            fileSender.CurrentProgress = Math.Min(100, (int)Math.Round(
                                 (double)fileSender.VgaControl.TransferStatus.TotalBytesSend
-                                / fileSender.VgaControl.TransferStatus.FileSize * 100);
+                                / fileSender.VgaControl.TransferStatus.FileSize * 100));
                         }
                         else
                         {
