@@ -262,6 +262,31 @@ namespace SignController
             return new byte[] { ACK };
         }
 
+        readonly List<Tuple<byte[], byte[]>> scheduleRecords = new List<Tuple<byte[], byte[]>>();
+
+        /// <summary>
+        /// Save: the schedules are kept as the file CURRSCHE that the PC reads back: 4 x int32
+        /// version, count, then per schedule the day byte and two dates, 255, the payload's length
+        /// and the payload, and the six time bytes.
+        /// </summary>
+        void WriteCurrentSchedule()
+        {
+            using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(Folder, "CURRSCHE"))))
+            {
+                foreach (byte b in State.SoftwareVersion)
+                    w.Write((int)b);
+                w.Write(scheduleRecords.Count);
+                foreach (Tuple<byte[], byte[]> rec in scheduleRecords)
+                {
+                    w.Write(rec.Item1, 0, 17);
+                    w.Write(255);
+                    w.Write(rec.Item2.Length);
+                    w.Write(rec.Item2);
+                    w.Write(rec.Item1, 17, 6);
+                }
+            }
+        }
+
         void RunFileCommands(byte[] data)
         {
             BinaryReader r = new BinaryReader(new MemoryStream(data));
@@ -272,12 +297,15 @@ namespace SignController
                 switch (cmd)
                 {
                     case 1:     // set schedule: days, 2 dates, 6 time bytes, payload
-                        r.ReadBytes(1 + 8 + 8 + 6);
-                        st.Schedules.Add(ScheduleFiles(r.ReadBytes(r.ReadInt32())));
+                        byte[] head = r.ReadBytes(1 + 8 + 8 + 6);
+                        byte[] payload = r.ReadBytes(r.ReadInt32());
+                        scheduleRecords.Add(Tuple.Create(head, payload));
+                        st.Schedules.Add(ScheduleFiles(payload));
                         Log("schedule added: " + string.Join(", ", st.Schedules.Last()));
                         break;
                     case 2:
                         st.Schedules.Clear();
+                        scheduleRecords.Clear();
                         st.HotKeyFile = null;
                         Log("schedules cleared");
                         break;
@@ -290,6 +318,7 @@ namespace SignController
                         break;
                     case 4:
                         st.Saved = true;
+                        WriteCurrentSchedule();
                         break;
                     case 5:     // hot key: media name or token data, play count
                         {
