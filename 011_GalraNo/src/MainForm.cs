@@ -33,6 +33,7 @@ namespace GalraNo
             // first sign of Controllercfg.xml is the current one.
             CurrentControllerChanged += new EventHandler(MainForm_CurrentControllerChanged);
             this.FormClosing += new FormClosingEventHandler(MainForm_FormClosing);
+            comboBoxTimeMode.SelectedIndex = 0;
             controllerListManager.LoadControllerListDetail();
             GalraNo.VgaCommincation.ControllerNode firstNode = controllerListManager.FindFirstController();
             if (firstNode != null)
