@@ -148,6 +148,26 @@ namespace GalraNo
                 MainForm_CurrentControllerChanged(null, EventArgs.Empty);
             }
         }
+
+        /// <summary>
+        /// Publishes the current sign's schedule to its FTP site: the content files and the control
+        /// file first, then the file list, so the list names only files that are there.
+        /// </summary>
+        private void publishByFTPToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (!HaveCurrentSign()) return;
+            GalraNo.FTP.FTPFileListGenerator generator = new GalraNo.FTP.FTPFileListGenerator(CurrControllerInfo.FTPServer,
+                CurrControllerInfo.FTPUsername, CurrControllerInfo.FTPPassword, CurrControllerInfo.FTPSignName, CurrControllerInfo.FTPTargetDir);
+            GalraNo.FTP.FileListGen.RemoteFileList fileList = generator.GenerateContentFiles(CurrControllerInfo.Schedule);
+            bool published = true;
+            foreach (GalraNo.FTP.FileListGen.FtpRemoteFile file in fileList.FileList)
+                published = generator.SendFile(file) && published;
+            published = published && generator.SendFileList(fileList);
+            if (published)
+                DevComponents.DotNetBar.MessageBoxEx.Show("The schedule is published to " + generator.FTPSite + ".", "Publish by FTP", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            else
+                DevComponents.DotNetBar.MessageBoxEx.Show("Publishing to " + generator.FTPSite + " failed.", "Publish by FTP", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
         #endregion
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)

@@ -59,7 +59,7 @@ namespace GalraNo.FTP
                     stream.Write(data, 0, data.Length);
                 }
             }
-            catch (WebException ex)
+            catch (Exception ex)
             {
                 Console.WriteLine("STOR " + request.RequestUri + ": " + ex.Message);
                 return false;
