@@ -168,6 +168,12 @@ namespace GalraNo
             else
                 DevComponents.DotNetBar.MessageBoxEx.Show("Publishing to " + generator.FTPSite + " failed.", "Publish by FTP", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
+
+        private void gpcTemplatesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (GalraNo.GPC.FormGPCLoad frmGPCLoad = new GalraNo.GPC.FormGPCLoad())
+                frmGPCLoad.ShowDialog(this);
+        }
         #endregion
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)

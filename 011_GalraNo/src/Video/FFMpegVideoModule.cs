@@ -138,7 +138,7 @@ namespace GalraNo.Video
                     GetSnapShotFromVideo(videoIn, GalraNoSettings.MediaDirectory + "~tmp.bmp");
                     if (File.Exists(GalraNoSettings.MediaDirectory + "~tmp.bmp"))
                     {
-                        using (Bitmap img = new Bitmap(GalraNoSettings.MediaDirectory + "~tmp.bmp"))
+                        using (Bitmap img = new Bitmap(new MemoryStream(File.ReadAllBytes(GalraNoSettings.MediaDirectory + "~tmp.bmp"))))
                         {
                             // Makes a 64x48 thumbnail and records the full frame size; the using
                             // block releases the lock on the temporary bmp.
@@ -169,8 +169,9 @@ namespace GalraNo.Video
         private static string QuoteArgument(string value)
         {
             // Removes embedded quotes so the value cannot end the quoted argument early; null
-            // becomes "".
-            return "\"" + (value ?? "").Replace("\"", "") + "\"";
+            // becomes "". The program's backslash paths are turned into this system's separator,
+            // since ffmpeg takes them as they are.
+            return "\"" + (value ?? "").Replace("\"", "").Replace('\\', Path.DirectorySeparatorChar) + "\"";
         }
 
 
