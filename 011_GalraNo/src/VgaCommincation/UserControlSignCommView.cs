@@ -25,7 +25,7 @@ namespace GalraNo.VgaCommincation
         /// ControllerManager saves whatever ControllerNodeList holds, so callers rebuild that list
         /// from the tree's top-level nodes before saving.
         /// </summary>
-        ControllerListManager ControllerManager = new ControllerListManager();
+        public ControllerListManager ControllerManager = new ControllerListManager();
 
         public UserControlSignCommView()
         {
