@@ -7,6 +7,10 @@ using GalraNo.Password;
 using TokenLibrary;
 using Xunit;
 
+// The parts share one data root, control.cmd in the working folder and libgdiplus, none of which takes
+// two tests at once: the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GalraNo.Tests
 {
     /// <summary>
