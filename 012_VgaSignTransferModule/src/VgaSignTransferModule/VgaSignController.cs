@@ -2,6 +2,8 @@ using System;
 using System.Text;
 using System.IO;
 using System.Drawing;
+using GalraNo.VgaCommincation;
+using GalraNo.Utilities;
 
 namespace VgaSignTransferModule
 {
@@ -40,15 +42,23 @@ namespace VgaSignTransferModule
 
     public class VgaSignController
     {
+        // the controller that every command but SendWakeUp goes to
+        public string hostName;
+        public int port;
+
         public bool SendWakeUp(string hostname, int port)
         { 
-            TransferModule mod = new TransferModule();
+            TransferModule mod = new TransferModule(new TransferStatus());
             mod.hostName = hostname;
             mod.port = port;
+            if (!mod.TcpConnect())
+                return false;
             byte[] fBuf = {6};// send wake up 
 
             MemoryStream pStream = new MemoryStream(fBuf);
-            if (mod.sendCMDPackage(pStream) == TransferModule.CommunicateResult.cSucess)
+            TransferModule.CommunicationResult ret = mod.sendCMDPackage(pStream);
+            mod.TcpClose();
+            if (ret == TransferModule.CommunicationResult.cSuccess)
             {
                 return true;
             }      
@@ -57,9 +67,11 @@ namespace VgaSignTransferModule
 
         public void SendSignStartUPDisplayInfo(bool signSize, bool signIP, bool signVer)
         { 
-             TransferModule mod = new TransferModule();
-             mod.hostName = "192.168.0.153";
-             mod.port = 8331;
+             TransferModule mod = new TransferModule(new TransferStatus());
+             mod.hostName = hostName;
+             mod.port = port;
+             if (!mod.TcpConnect())
+                 return;
              byte[] fBuf = {18, 0x55, 0x55, 0x55};
              if (signSize) fBuf[1] = 0xaa;
              if (signIP) fBuf[2] = 0xaa;
@@ -70,13 +82,16 @@ namespace VgaSignTransferModule
              fOutStream.Seek(0, SeekOrigin.Begin);
              mod.sendFilePackages("control.cmd", fOutStream);
              fOutStream.Close();
+             mod.TcpClose();
 
         }
         public void SendSignPosAndSize(System.Drawing.Point Pos, System.Drawing.Point Size)
         {
-            TransferModule mod = new TransferModule();
-            mod.hostName = "192.168.0.153";
-            mod.port = 8331;
+            TransferModule mod = new TransferModule(new TransferStatus());
+            mod.hostName = hostName;
+            mod.port = port;
+            if (!mod.TcpConnect())
+                return;
            
             byte[] fBuf = {3, (byte)(Size.X % 256), (byte)(Size.X / 256 % 256), (byte)(Size.Y % 256), (byte)(Size.Y/256 % 256),
                             (byte)(Pos.X % 256), (byte)(Pos.X / 256 % 256), (byte)(Pos.Y % 256), (byte)(Pos.Y/256 % 256)};
@@ -86,13 +101,16 @@ namespace VgaSignTransferModule
             fOutStream.Seek(0, SeekOrigin.Begin);
             mod.sendFilePackages("control.cmd", fOutStream);
             fOutStream.Close();
+            mod.TcpClose();
         }
 
         public void SendVaraible(int num, string var)
         { 
-             TransferModule mod = new TransferModule();
-             mod.hostName = "192.168.0.153";
-             mod.port = 8331;
+             TransferModule mod = new TransferModule(new TransferStatus());
+             mod.hostName = hostName;
+             mod.port = port;
+             if (!mod.TcpConnect())
+                 return;
              MemoryStream fBufOutStream = new MemoryStream();
              BinaryWriter fBufWriter = new BinaryWriter(fBufOutStream);
              fBufWriter.Write((byte)0x11);// FILECMD_SET_VARIABLES = 17;
@@ -103,18 +121,22 @@ namespace VgaSignTransferModule
              fBufWriter.Write(asEncoding.GetBytes(var));
              fBufOutStream.Seek(0, SeekOrigin.Begin);
              mod.sendMultiPackages(fBufOutStream);
+             mod.TcpClose();
         }
 
         public void SendFile(string FileName)
         { 
-            TransferModule mod = new TransferModule();
-            mod.hostName = "192.168.0.153";
-            mod.port = 8331;
+            TransferModule mod = new TransferModule(new TransferStatus());
+            mod.hostName = hostName;
+            mod.port = port;
+            if (!mod.TcpConnect())
+                return;
             System.IO.FileStream fInStream = new System.IO.FileStream(FileName, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
             fInStream.Seek(0, SeekOrigin.Begin);
             mod.sendFilePackages(FileName, fInStream);
 
             fInStream.Close();        
+            mod.TcpClose();
         }
 
         public static int FILECMD_SET_SCHE=1;
@@ -136,9 +158,11 @@ namespace VgaSignTransferModule
 
         public void SendSignReboot()
         {
-            TransferModule mod = new TransferModule();
-            mod.hostName = "192.168.0.153";
-            mod.port = 8331;
+            TransferModule mod = new TransferModule(new TransferStatus());
+            mod.hostName = hostName;
+            mod.port = port;
+            if (!mod.TcpConnect())
+                return;
             byte[] fBuf = { (byte)FILECMD_RESTART_CONTROLLER }; 
             FileStream fOutStream = new FileStream("control.cmd", FileMode.OpenOrCreate, FileAccess.ReadWrite);
             fOutStream.SetLength(0);
@@ -146,13 +170,16 @@ namespace VgaSignTransferModule
             fOutStream.Seek(0, SeekOrigin.Begin);
             mod.sendFilePackages("control.cmd", fOutStream);
             fOutStream.Close();      
+            mod.TcpClose();
         }
 
         public void SendDeleteFilesNotInSchedule()
         {
-            TransferModule mod = new TransferModule();
-            mod.hostName = "192.168.0.153";
-            mod.port = 8331;
+            TransferModule mod = new TransferModule(new TransferStatus());
+            mod.hostName = hostName;
+            mod.port = port;
+            if (!mod.TcpConnect())
+                return;
             byte[] fBuf = { (byte)FILECMD_DEL_FILE_NOT_IN_SCHE};
             FileStream fOutStream = new FileStream("control.cmd", FileMode.OpenOrCreate, FileAccess.ReadWrite);
             fOutStream.SetLength(0);
@@ -160,13 +187,16 @@ namespace VgaSignTransferModule
             fOutStream.Seek(0, SeekOrigin.Begin);
             mod.sendFilePackages("control.cmd", fOutStream);
             fOutStream.Close();
+            mod.TcpClose();
         }
 
         public void SendQueryFileInfo(string FileName)
         { 
-            TransferModule mod = new TransferModule();
-            mod.hostName = "192.168.0.153";
-            mod.port = 8331;
+            TransferModule mod = new TransferModule(new TransferStatus());
+            mod.hostName = hostName;
+            mod.port = port;
+            if (!mod.TcpConnect())
+                return;
             MemoryStream fBufOutStream = new MemoryStream();
             fBufOutStream.SetLength(0);
             BinaryWriter fBufWriter = new BinaryWriter(fBufOutStream);
@@ -175,26 +205,29 @@ namespace VgaSignTransferModule
             fBufWriter.Write(FileName.ToCharArray());
    
             fBufOutStream.Seek(0, SeekOrigin.Begin);
-            TransferModule.CommunicateResult ret = mod.sendMultiPackagesWaitForAns(fBufOutStream, 0x0c);
+            TransferModule.CommunicationResult ret = mod.sendMultiPackagesWaitForAns(fBufOutStream, 0x0c);
             fBufOutStream.Close();
-            if (ret == TransferModule.CommunicateResult.cSucess)
+            if (ret == TransferModule.CommunicationResult.cSuccess)
                 vgaModel.receiveFileInfo(mod.receivedPackage);
             mod.sendACKPackage();
+            mod.TcpClose();
         }
      
         public void SendNewScheduleFile(string FileName, DateTime startDateTime, DateTime endDateTime)
         {
-            TransferModule mod = new TransferModule();
-            mod.hostName = "192.168.0.153";
-            mod.port = 8331;
+            TransferModule mod = new TransferModule(new TransferStatus());
+            mod.hostName = hostName;
+            mod.port = port;
+            if (!mod.TcpConnect())
+                return;
 
             FileStream fOutStream = new FileStream("control.cmd", FileMode.OpenOrCreate, FileAccess.ReadWrite);  
             fOutStream.SetLength(0);
             BinaryWriter fBufWriter = new BinaryWriter(fOutStream);
             fBufWriter.Write((byte)1); //#01   index of sche
             fBufWriter.Write((byte)127); //#7F,  weekday
-            fBufWriter.Write(Utils.DateTimeToTDateTime(startDateTime.Date));
-            fBufWriter.Write(Utils.DateTimeToTDateTime(endDateTime.Date));
+            fBufWriter.Write(GalraNoUtilities.DateTimeToTDateTime(startDateTime.Date));
+            fBufWriter.Write(GalraNoUtilities.DateTimeToTDateTime(endDateTime.Date));
             
             fBufWriter.Write((byte)startDateTime.Hour); //time
             fBufWriter.Write((byte)startDateTime.Minute); //time
@@ -211,21 +244,24 @@ namespace VgaSignTransferModule
             fOutStream.Seek(0, SeekOrigin.Begin);
             mod.sendFilePackages("control.cmd", fOutStream);
             fOutStream.Close();
+            mod.TcpClose();
         }
 
         public void SendNewScheduleFile(byte[] buf, DateTime startDateTime, DateTime endDateTime)
         {
-            TransferModule mod = new TransferModule();
-            mod.hostName = "192.168.0.153";
-            mod.port = 8331;
+            TransferModule mod = new TransferModule(new TransferStatus());
+            mod.hostName = hostName;
+            mod.port = port;
+            if (!mod.TcpConnect())
+                return;
 
             FileStream fOutStream = new FileStream("control.cmd", FileMode.OpenOrCreate, FileAccess.ReadWrite);  
             fOutStream.SetLength(0);
             BinaryWriter fBufWriter = new BinaryWriter(fOutStream);
             fBufWriter.Write((byte)1); //#01   index of sche
             fBufWriter.Write((byte)127); //#7F,  weekday
-            fBufWriter.Write(Utils.DateTimeToTDateTime(startDateTime.Date));
-            fBufWriter.Write(Utils.DateTimeToTDateTime(endDateTime.Date));
+            fBufWriter.Write(GalraNoUtilities.DateTimeToTDateTime(startDateTime.Date));
+            fBufWriter.Write(GalraNoUtilities.DateTimeToTDateTime(endDateTime.Date));
             
             fBufWriter.Write((byte)startDateTime.Hour); //time
             fBufWriter.Write((byte)startDateTime.Minute); //time
@@ -241,13 +277,16 @@ namespace VgaSignTransferModule
             fOutStream.Seek(0, SeekOrigin.Begin);
             mod.sendFilePackages("control.cmd", fOutStream);
             fOutStream.Close();
+            mod.TcpClose();
         }
 
         public void SendManualBrightness(bool hwMode, int temp, byte[] brSchedule)
         {
-            TransferModule mod = new TransferModule();
-            mod.hostName = "192.168.0.153";
-            mod.port = 8331;
+            TransferModule mod = new TransferModule(new TransferStatus());
+            mod.hostName = hostName;
+            mod.port = port;
+            if (!mod.TcpConnect())
+                return;
             FileStream fOutStream = new FileStream("control.cmd", FileMode.OpenOrCreate, FileAccess.ReadWrite);
             fOutStream.SetLength(0);
 
@@ -267,15 +306,18 @@ namespace VgaSignTransferModule
             fOutStream.Seek(0, SeekOrigin.Begin);
             mod.sendFilePackages("control.cmd", fOutStream);
             fOutStream.Close();
+            mod.TcpClose();
         }
 
         VgaSignModel vgaModel = new VgaSignModel();
 
         public void SendReceiveSignInfo()
         {
-            TransferModule mod = new TransferModule();
-            mod.hostName = "192.168.0.153";
-            mod.port = 8331;
+            TransferModule mod = new TransferModule(new TransferStatus());
+            mod.hostName = hostName;
+            mod.port = port;
+            if (!mod.TcpConnect())
+                return;
 
             MemoryStream fBufOutStream = new MemoryStream();
             fBufOutStream.SetLength(0);
@@ -284,11 +326,12 @@ namespace VgaSignTransferModule
             fBufWriter.Write((byte)13);// cmd_M_ReturnSignInfo
    
             fBufOutStream.Seek(0, SeekOrigin.Begin);
-            TransferModule.CommunicateResult ret = mod.sendMultiPackagesWaitForAns(fBufOutStream, (byte)14);// CMD_M_ReceiveSignInfo
+            TransferModule.CommunicationResult ret = mod.sendMultiPackagesWaitForAns(fBufOutStream, (byte)14);// CMD_M_ReceiveSignInfo
             fBufOutStream.Close();
-            if (ret == TransferModule.CommunicateResult.cSucess)
+            if (ret == TransferModule.CommunicationResult.cSuccess)
                 vgaModel.receiveSignInfo(mod.receivedPackage);
             mod.sendACKPackage();
+            mod.TcpClose();
  
         }
      
