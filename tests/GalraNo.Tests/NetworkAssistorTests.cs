@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using NetworkAssistor;
+using SignController;
+using Xunit;
+
+namespace GalraNo.Tests
+{
+    /// <summary>
+    /// The network test tool (NetworkAssistor.FormNetworkTest) as GalraNo starts it with a sign's
+    /// address: the Test button's connect and controller wake-up, against the controller stand-in on a
+    /// free port of 127.0.0.1.
+    /// </summary>
+    public class NetworkAssistorTests
+    {
+        public NetworkAssistorTests()
+        {
+            // As Program.Main of GalraNo: the settings (and the error log's folder) first.
+            TokenLibrary.TokenLibrarySettings.InitSettings();
+        }
+
+        /// <summary>
+        /// Clicks Test and pumps the form's messages until the background test is done; returns the log.
+        /// </summary>
+        static string RunTest(string ip, int port)
+        {
+            SynchronizationContext old = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
+            {
+                using (FormNetworkTest form = new FormNetworkTest(ip, port))
+                {
+                    Button test = (Button)form.Controls.Find("buttonTest", true)[0];
+                    ListBox log = (ListBox)form.Controls.Find("listBoxLog", true)[0];
+                    form.Show();
+                    test.PerformClick();
+                    DateTime end = DateTime.Now.AddSeconds(30);
+                    while (!test.Enabled && DateTime.Now < end)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    Assert.True(test.Enabled, "the test did not finish");
+                    return string.Join("\n", log.Items.Cast<string>());
+                }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(old);
+            }
+        }
+
+        [Fact]
+        public void TestAgainstTheControllerLogsTheConnectionAndTheWakeUp()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "netassist-" + Guid.NewGuid().ToString("N"));
+            int wakeUps = 0;
+            using (SignControllerServer sign = new SignControllerServer(IPAddress.Loopback, 0, folder))
+            {
+                sign.Log = s => { if (s == "wake-up") Interlocked.Increment(ref wakeUps); };
+                sign.Start();
+                string log = RunTest("127.0.0.1", sign.Port);
+                Assert.Contains("Connected to 127.0.0.1:" + sign.Port, log);
+                Assert.Contains("Wake-up answered", log);
+                Assert.Equal(1, wakeUps);
+            }
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void NoControllerStopsAfterTheFailedConnect()
+        {
+            // A free port that nothing listens on.
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+
+            string log = RunTest("127.0.0.1", port);
+            Assert.Contains("Connection failed", log);
+            Assert.DoesNotContain("Wake-up", log);
+            Assert.EndsWith("Test finished.", log);
+        }
+    }
+}
