@@ -277,7 +277,6 @@ namespace ezMELibrary.MEDClasses
             {
                 //lets make one and have it do the good work
                 MyBitmaps MB = new MyBitmaps(S);
-                MB.LoadFromStream(S);
                 // Only the first frame becomes this object's bitmap.
                 MB.SetFrameIndex(0);
 
@@ -294,10 +293,19 @@ namespace ezMELibrary.MEDClasses
             int tmp = 0x4D42594D;
             BinaryWriter bw = new BinaryWriter(S);
             bw.Write(tmp);
-            // Saves the current bitmap as a single frame at 32 bits per pixel.
-            CreateMyBitmaps CMB = new CreateMyBitmaps(S, 32, GetBitmap().Width, GetBitmap().Height);
-            CMB.AddBitmap(GetBitmap());
-            CMB.Done();
+            // Saves the current bitmap as a single MyBitmaps frame, the layout LoadFromStream reads.
+            // MyBitmaps keeps its rows bottom up, so a flipped copy is stored.
+            int W = GetBitmap().Width, H = GetBitmap().Height;
+            MyBitmaps MB = new MyBitmaps(W, H);
+            Bitmap flipped = new Bitmap(W, H, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            using (Graphics g = Graphics.FromImage(flipped))
+            {
+                g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+                g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
+                g.DrawImage(GetBitmap().GetBitmap(), new Point[] { new Point(0, H), new Point(W, H), new Point(0, 0) });
+            }
+            MB.AddBitmap(flipped);
+            MB.WriteToStream(S);
         }
     }
 }

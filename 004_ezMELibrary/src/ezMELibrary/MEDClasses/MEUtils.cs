@@ -498,7 +498,7 @@ namespace ezMELibrary.MEDClasses
 		{
 			int i = text.IndexOf('\n');
 			string line;
-			if (i > 0)
+			if (i >= 0)
 				line = text.Substring(0, i);
 			else
 			{
@@ -753,7 +753,8 @@ namespace ezMELibrary.MEDClasses
 		public string GetRegKeyValue(string keyName, string valName)
 		{
 			RegistryKey key = null;
-			string regString = "";
+			// null for a missing key as for a missing value, the "not stored" the callers test for.
+			string regString = null;
 			
 			try
 			{
