@@ -89,6 +89,8 @@ namespace NetworkAssistor
 
         private void backgroundWorkerTest_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+                AddLog("Test failed: " + e.Error.Message);
             AddLog("Test finished.");
             buttonTest.Enabled = true;
         }
