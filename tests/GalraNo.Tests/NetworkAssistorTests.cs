@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -25,12 +26,28 @@ namespace GalraNo.Tests
         }
 
         /// <summary>
-        /// Clicks Test and pumps the form's messages until the background test is done; returns the log.
+        /// Keeps what the background test hands back to the form (progress, completion) for the
+        /// test's own thread, which owns the form: under Mono the WinForms context would hand it to
+        /// whichever thread made its first control.
+        /// </summary>
+        class FormThreadContext : SynchronizationContext
+        {
+            public readonly ConcurrentQueue<Tuple<SendOrPostCallback, object>> Posted = new ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                Posted.Enqueue(Tuple.Create(d, state));
+            }
+        }
+
+        /// <summary>
+        /// Clicks Test and runs the form's part until the background test is done; returns the log.
         /// </summary>
         static string RunTest(string ip, int port)
         {
             SynchronizationContext old = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            FormThreadContext context = new FormThreadContext();
+            SynchronizationContext.SetSynchronizationContext(context);
             try
             {
                 using (FormNetworkTest form = new FormNetworkTest(ip, port))
@@ -42,6 +59,9 @@ namespace GalraNo.Tests
                     DateTime end = DateTime.Now.AddSeconds(30);
                     while (!test.Enabled && DateTime.Now < end)
                     {
+                        Tuple<SendOrPostCallback, object> posted;
+                        while (context.Posted.TryDequeue(out posted))
+                            posted.Item1(posted.Item2);
                         Application.DoEvents();
                         Thread.Sleep(20);
                     }
