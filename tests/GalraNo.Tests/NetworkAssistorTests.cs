@@ -19,12 +19,6 @@ namespace GalraNo.Tests
     /// </summary>
     public class NetworkAssistorTests
     {
-        public NetworkAssistorTests()
-        {
-            // As Program.Main of GalraNo: the settings (and the error log's folder) first.
-            TokenLibrary.TokenLibrarySettings.InitSettings();
-        }
-
         /// <summary>
         /// Keeps what the background test hands back to the form (progress, completion) for the
         /// test's own thread, which owns the form: under Mono the WinForms context would hand it to
@@ -45,16 +39,17 @@ namespace GalraNo.Tests
         /// </summary>
         static string RunTest(string ip, int port)
         {
-            SynchronizationContext old = SynchronizationContext.Current;
-            FormThreadContext context = new FormThreadContext();
-            SynchronizationContext.SetSynchronizationContext(context);
-            try
+            using (FormNetworkTest form = new FormNetworkTest(ip, port))
             {
-                using (FormNetworkTest form = new FormNetworkTest(ip, port))
+                Button test = (Button)form.Controls.Find("buttonTest", true)[0];
+                ListBox log = (ListBox)form.Controls.Find("listBoxLog", true)[0];
+                form.Show();
+                // Set after the form is made: making it can put Mono's WinForms context in place.
+                SynchronizationContext old = SynchronizationContext.Current;
+                FormThreadContext context = new FormThreadContext();
+                SynchronizationContext.SetSynchronizationContext(context);
+                try
                 {
-                    Button test = (Button)form.Controls.Find("buttonTest", true)[0];
-                    ListBox log = (ListBox)form.Controls.Find("listBoxLog", true)[0];
-                    form.Show();
                     test.PerformClick();
                     DateTime end = DateTime.Now.AddSeconds(30);
                     while (!test.Enabled && DateTime.Now < end)
@@ -65,13 +60,13 @@ namespace GalraNo.Tests
                         Application.DoEvents();
                         Thread.Sleep(20);
                     }
-                    Assert.True(test.Enabled, "the test did not finish");
-                    return string.Join("\n", log.Items.Cast<string>());
                 }
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(old);
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(old);
+                }
+                Assert.True(test.Enabled, "the test did not finish: " + string.Join("\n", log.Items.Cast<string>()));
+                return string.Join("\n", log.Items.Cast<string>());
             }
         }
 
