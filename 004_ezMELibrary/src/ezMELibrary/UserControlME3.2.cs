@@ -6,9 +6,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.Drawing.Printing;
 using ezMELibrary.MEDClasses;
-using ezMELibrary.Ini;
-using ezMELibrary.FormsExt;
-using ezMELibrary.FXClasses;
 namespace ezMELibrary
 {
 	public partial class UserControlME3 : UserControl

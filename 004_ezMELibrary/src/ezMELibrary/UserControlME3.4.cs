@@ -442,8 +442,6 @@ namespace ezMELibrary
                 monthToolStripMenuItem.ToolTipText = utils.GetDateString("d4", dt);
                 dayNamefullToolStripMenuItem.ToolTipText = utils.GetDateString("d5", dt);
 
-                bg.OnRender += new MEDClasses.BackgroundWorker.OnRenderEventHandler(Form1_OnRender);
-
                 InitalizeFrameEditPanel(options.Editor.Zoom);
                 RepaintFrameEdit();
                 EnableDynamicDataControls(options.Editor.DynamicContent);

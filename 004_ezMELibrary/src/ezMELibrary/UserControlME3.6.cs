@@ -3,7 +3,6 @@ namespace ezMELibrary
     using DShowNET;
     using ezMELibrary.Properties;
     using ezMELibrary.MEDClasses;
-    using ezMELibrary.Timing.Profile;
     using EventLog;
     using System;
     using System.Collections.Generic;
@@ -71,7 +70,7 @@ namespace ezMELibrary
         #endregion
 
         #region Shutdown
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        public void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
                 // Options are saved before the save prompt, so they are kept even if closing is
                 // cancelled.

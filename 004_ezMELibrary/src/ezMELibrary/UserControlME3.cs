@@ -4,10 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using MediaDeviceControl = SampleGrabberSample.MediaDeviceControl;
-using ezMELibrary.Resources;
 using ezMELibrary.MEDClasses;
-using FBAUnZIPServices;
 using ezMELibrary;
 
 namespace ezMELibrary
@@ -52,8 +49,14 @@ namespace ezMELibrary
         private RtfEditor textEditor = new RtfEditor();
         private UserControlBMPTextEdit bmpTextEditor = new UserControlBMPTextEdit();
         private FrameSelectPanel framesSelect = new FrameSelectPanel();
-        private FormSplash splashScreen = new FormSplash();
         private ShadowSettings shadowSettings = new ShadowSettings();
+        private MovieFile medFile = null;
+        private int defaultWidth = 0;
+        private int defaultHeight = 0;
+        private int ExportMoiveSizeLimit = 0;
+        private MouseButtons mouseButton = MouseButtons.None;
+        private OnRenderEventHandler bg = null;
+        private ExportMovieToLibraryHandler bh = null;
  
         /// <summary>
         /// Frames per second used to convert a crawl distance in pixels into a duration.
@@ -94,7 +97,6 @@ namespace ezMELibrary
 		//refresh the recent movies
         public int RefreshRecentMoviesPanel()
         {
-            Tumbnail[] fileTum = new Tumbnail[5];
             pnlRecent.Controls.Clear();
             return 0;
         }

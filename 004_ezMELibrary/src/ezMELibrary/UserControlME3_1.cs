@@ -151,7 +151,7 @@ namespace ezMELibrary
                 framesSelect.panel.Controls[idx].Select();
 
                 timeLine1.Frame = SelectedFrame;
-                timeLine1.SelectedItem = (int)Timeline.SelectedObject.otFrame;
+                timeLine1.SelectedItem = (int)TimeLine.SelectedObject.otFrame;
                 timeLine1.InitializeView();
                 timeLine1.ShowSelection();
                 pnlFrames.Controls[idx].Select();
@@ -210,7 +210,7 @@ namespace ezMELibrary
                     InsertFrame(medFile.movie, selectedFrame);
 
                     RepaintMovieFrame(selectedFrame);
-                    timeLine1.SelectedItem = (int)Timeline.SelectedObject.otFrame;
+                    timeLine1.SelectedItem = (int)TimeLine.SelectedObject.otFrame;
                     SelectFrame(selectedFrame);
                 }
                 else if (e.Control)
@@ -229,7 +229,7 @@ namespace ezMELibrary
                         // The timeline switches to frame mode only when the paste actually added
                         // something.
                         if (PasteCopiedFrame())
-                            timeLine1.SelectedItem = (int)Timeline.SelectedObject.otFrame;
+                            timeLine1.SelectedItem = (int)TimeLine.SelectedObject.otFrame;
                     }
                     else if (e.KeyCode == Keys.W)
                     {
@@ -370,7 +370,7 @@ namespace ezMELibrary
             timeLine1.InitializeView();
             timeLine1.ShowSelection();
             frameWindow.FrameChanged = true;
-            timeLine1.SelectedItem = (int)Timeline.SelectedObject.otObject;
+            timeLine1.SelectedItem = (int)TimeLine.SelectedObject.otObject;
         }
          #region Object Change functions
         /// <summary>

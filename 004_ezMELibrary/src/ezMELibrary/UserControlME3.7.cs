@@ -1,5 +1,5 @@
 using ezMELibrary.MEDClasses;
-using ezMELibrary.MEDClasses.Transitions;
+using static ezMELibrary.MEDClasses.Transitions;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -7,7 +7,6 @@ using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Media;
-using ezMELibrary.MEDClasses.Base;
 using ezMELibrary.Properties;
 using Microsoft.VisualBasic;
 
