@@ -20,12 +20,12 @@ namespace ezMELibrary
         public UserControlBMPTextEdit()
         {
             InitializeComponent();
-            RefreshFonts();
         }
 
         public void RefreshFonts()
         {
-            artTextControl.GetFontFromDirectory(GalraNo.GalraNoSettings.FontDirectory);
+            if (System.IO.Directory.Exists(GalraNo.GalraNoSettings.FontDirectory))
+                artTextControl.GetFontFromDirectory(GalraNo.GalraNoSettings.FontDirectory);
         }
 
         public FontInfo GetBMPFontInfo()
@@ -37,6 +37,7 @@ namespace ezMELibrary
         {
             textObject = obj;
             setting = true;
+            if (obj != null) RefreshFonts();
             textBoxText.Text = obj == null ? "" : obj.Text;
             if (obj != null && obj.BMPFontInfo != null) artTextControl.SetFont(obj.BMPFontInfo);
             setting = false;
