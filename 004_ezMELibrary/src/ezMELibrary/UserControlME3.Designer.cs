@@ -1622,9 +1622,9 @@ namespace ezMELibrary
             // 
             // tabControl1
             // 
-            this.tabControl1.Controls.Add(this.tabPage2);
-            this.tabControl1.Controls.Add(this.tabPage3);
             this.tabControl1.Controls.Add(this.tabPage1);
+            this.tabControl1.Controls.Add(this.tabPage3);
+            this.tabControl1.Controls.Add(this.tabPage2);
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabControl1.AllowDrop = true;
@@ -1810,11 +1810,11 @@ namespace ezMELibrary
             // 
             // tabFrameProps
             // 
-            this.tabFrameProps.Controls.Add(this.tabTemplates);
-            this.tabFrameProps.Controls.Add(this.tabBmpTextEdit);
-            this.tabFrameProps.Controls.Add(this.tabTextEdit);
-            this.tabFrameProps.Controls.Add(this.tabDefault);
             this.tabFrameProps.Controls.Add(this.tabTimeline);
+            this.tabFrameProps.Controls.Add(this.tabDefault);
+            this.tabFrameProps.Controls.Add(this.tabTextEdit);
+            this.tabFrameProps.Controls.Add(this.tabBmpTextEdit);
+            this.tabFrameProps.Controls.Add(this.tabTemplates);
             this.tabFrameProps.Name = "tabFrameProps";
             this.tabFrameProps.Dock = System.Windows.Forms.DockStyle.Fill;
             // 
