@@ -168,7 +168,7 @@ namespace ezMELibrary
 			}
 			if(paint){
 				options.Object.SetShadowOffset(X, Y);
-				options.Object.shadowEnabled=(X==0 && Y==0);
+				options.Object.shadowEnabled=!(X==0 && Y==0);
 			}
 		}
 		////////////////////////////////////////

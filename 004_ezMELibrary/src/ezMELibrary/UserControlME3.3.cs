@@ -896,7 +896,8 @@ namespace ezMELibrary
             frm.Length = options.Frame.Length;
             frm.transition = (int)options.Frame.Transition;
             // The frame at the target index is deselected before the new frame takes its place.
-            DeselectFrame(index);
+            if (index >= 0 && index < pnlFrames.Controls.Count)
+                DeselectFrame(index);
             if (mov.FrameCount == 0 || index < 0)
             {
                 index = AddFrame(mov, frm);
@@ -988,6 +989,8 @@ namespace ezMELibrary
             if (medFile != null)
                 medFile = null;
             medFile = new MovieFile();
+            movFileName = "NewMovie.me3";
+            undoMgr.Clear();
             medFile.movie.SetWidthHeight(W, H);
             AddFrame(medFile.movie);
             SelectFrame(0);

@@ -454,8 +454,8 @@ namespace ezMELibrary
             transitionWindowDefault.OnTransitionClicked += new TransitionWindow.OnTransitionClickedEventHandler(TransitionPanel_OnTransitionClicked);
             transitionWindowDefault.OnTransitionDoubleClicked -= new TransitionWindow.OnTransitionDoubleClickedEventHandler(tw_OnTransitionDoubleClicked);
             transitionWindowDefault.OnTransitionDoubleClicked += new TransitionWindow.OnTransitionDoubleClickedEventHandler(tw_OnTransitionDoubleClicked);
-            transitionWindowDefault.OnTransitionChanged -= new TransitionWindow.OnTransitionChangedEventHandler(TransitionWindow_OnTransitionChanged);
-            transitionWindowDefault.OnTransitionChanged += new TransitionWindow.OnTransitionChangedEventHandler(TransitionWindow_OnTransitionChanged);
+            transitionWindowDefault.OnTransitionChanged -= new TransitionWindow.OnTransitionChangedEventHandler(transitionWindowDefault_OnTransitionChanged);
+            transitionWindowDefault.OnTransitionChanged += new TransitionWindow.OnTransitionChangedEventHandler(transitionWindowDefault_OnTransitionChanged);
         }
 
         private void EnableDynamicDataControls(bool enabled)
@@ -849,6 +849,7 @@ namespace ezMELibrary
             medFile = null;
             medFile = new ezMELibrary.MEDClasses.MovieFile();
             medFile.movie.OnLoadProgress += new ezMELibrary.MEDClasses.MovieObject.OnLoadProgressHandler(movie_OnLoadProgress);
+            undoMgr.Clear();
             return medFile.Load(FileName);
         }
 
@@ -950,8 +951,15 @@ namespace ezMELibrary
                     else
                         options.Editor.Zoom = zy;
                 }
-                // The frames are rebuilt even when loading fails, from whatever the new MovieFile
-                // holds.
+                else
+                {
+                    // A file that is not a movie leaves a new movie of one frame.
+                    formProgress.Hide();
+                    MessageBox.Show("Not a Media Editor Movie!", "Open Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    medFile.movie.SetWidthHeight(options.Sign.Width, options.Sign.Height);
+                    medFile.movie.AddFrame(new ezMELibrary.MEDClasses.FrameObject(medFile.movie));
+                    movFileName = "NewMovie.me3";
+                }
                 formProgress.Hide();
 
                 ShowMovieFrames();

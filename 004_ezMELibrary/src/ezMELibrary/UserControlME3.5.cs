@@ -100,7 +100,7 @@ namespace ezMELibrary
             {
                 frameWindow.FocusSprite.AddAppearFX(fx);
                 frameWindow.FocusSprite.AddAppearFX(scalef);
-                frameWindow.FocusSprite.AddAppearFX(fadef);
+                frameWindow.FocusSprite.AddAppearFX(rotf);
             }
             else
             {
@@ -114,7 +114,7 @@ namespace ezMELibrary
             spritesView.FocusSprite = null;
             spritesView.FocusSprite = frameWindow.FocusSprite;
             textEditor.SetSpriteObject(frameWindow.FocusSprite);
-
+            timeLine1.InitializeView();
         }
 
         private void AddDisappearFX_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -197,7 +197,7 @@ namespace ezMELibrary
             {
                 frameWindow.FocusSprite.AddDisappearFX(fx);
                 frameWindow.FocusSprite.AddDisappearFX(scalef);
-                frameWindow.FocusSprite.AddDisappearFX(fadef);
+                frameWindow.FocusSprite.AddDisappearFX(rotf);
             }
             else
             {
@@ -247,6 +247,7 @@ namespace ezMELibrary
             spritesView.FocusSprite = null;
             spritesView.FocusSprite = frameWindow.FocusSprite;
             textEditor.SetSpriteObject(frameWindow.FocusSprite);
+            timeLine1.InitializeView();
         }
         private void tsiFrameObjectPosition_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {

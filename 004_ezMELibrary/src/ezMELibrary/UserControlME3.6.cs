@@ -39,15 +39,14 @@ namespace ezMELibrary
                 // Playback is stopped before moving to another frame and started again afterwards,
                 // so the player never runs while the selection changes under it.
                 PlayStop();
-                // FrameClicked seems to take a one-based frame number, so adding 2 to the current
-                // zero-based index selects the next frame. The bound check stops this past the
-                // last frame.
-                if (renderer.CurrFrame < medFile.movie.FrameCount)
+                // FrameClicked takes a one-based frame number, so adding 2 to the current
+                // zero-based index selects the next frame. The bound check stops on the last frame.
+                if (renderer.CurrFrame < medFile.movie.FrameCount - 1)
                     FrameClicked(renderer.CurrFrame + 2);
                 PlayStart();
             }
             else
-               if (selectedFrame < medFile.movie.FrameCount)
+               if (selectedFrame < medFile.movie.FrameCount - 1)
                 FrameClicked(selectedFrame + 2);
         }
         #endregion
@@ -417,16 +416,6 @@ namespace ezMELibrary
         private void undoToolStripMenuItem_Click(object sender, EventArgs e)
         {
             PlayStop();
-            if (textEditor.textBox.Focused)
-            {
-                // With no selection, one character after the caret is selected, so clearing the
-                // selected text deletes that character. This happens before the undo stack is
-                // checked, so it runs even when there is nothing to undo.
-                if (textEditor.textBox.SelectionLength == 0)
-                    textEditor.textBox.SelectionLength = 1;
-                textEditor.textBox.SelectedText = "";
-            }
-
             if (undoMgr.Count == 0)
                 return;
 

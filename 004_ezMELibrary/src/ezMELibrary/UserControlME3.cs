@@ -269,8 +269,7 @@ namespace ezMELibrary
 		{
 			spritesView.Dock = DockStyle.Fill;
             // Each handler is removed before it is added, so re-running initialisation does not
-            // subscribe it twice. The undo and BMP text handlers further down lack this guard and
-            // stack up on every call.
+            // subscribe it twice.
             spritesView.OnPropertyValueChanged -= new SpritesView.OnPropertyValueChangedEventHandler(spritesView_OnPropertyValueChanged);
 			spritesView.OnPropertyValueChanged +=new SpritesView.OnPropertyValueChangedEventHandler(spritesView_OnPropertyValueChanged);
 			spritesView.OnBeforePropertyValueChange -= new SpritesView.OnPrePropertyValueChangedEventHandler(spritesView_OnBeforePropertyValueChange);
@@ -329,15 +328,13 @@ namespace ezMELibrary
 				{
 					if (selectedSprite.OwnerFrame().GetCrawlEffect(selectedSprite) != null)
 					{
-						// Removing at i while i keeps rising skips the element that slides into
-						// slot i. Adjacent crawl entries would need the loop to run downward to
-						// all be removed.
-						for (int i = 0; i < selectedSprite.AppFXCount; i++)
+						// The loops run downward, so removing at i skips no entry.
+						for (int i = selectedSprite.AppFXCount - 1; i >= 0; i--)
 						{
 							if (selectedSprite.GetAppearFX(i).effType == FXType.ftCroll)
 								selectedSprite.RemoveAppearFXAt(i);
 						}
-						for (int i = 0; i < selectedSprite.DisFXCount; i++)
+						for (int i = selectedSprite.DisFXCount - 1; i >= 0; i--)
 						{
 							if (selectedSprite.GetDisappearFX(i).effType == FXType.ftCroll)
 								selectedSprite.RemoveDisappearFXAt(i);
@@ -603,6 +600,7 @@ namespace ezMELibrary
 			frameWindow.GridX = options.Editor.GridX;
 			frameWindow.GridY = options.Editor.GridY;
 			frameWindow.undoMgr = undoMgr;
+			frameWindow.undoEvent -= new FrameWindow.UndoEventHandler(frameWindow_undoEvent);
 			frameWindow.undoEvent += new FrameWindow.UndoEventHandler(frameWindow_undoEvent);
 			RepositionFramePanel();
 			InitPropertiesView();
@@ -614,6 +612,7 @@ namespace ezMELibrary
 			InitTextEditView();
 			tabBmpTextEdit.Controls.Add(bmpTextEditor);
 			bmpTextEditor.Dock = DockStyle.Fill;
+			bmpTextEditor.OnBMPTextChanged -= new UserControlBMPTextEdit.OnBMPTextChangedEventHandler(bmpTextEditor_OnBMPTextChanged);
 			bmpTextEditor.OnBMPTextChanged += new UserControlBMPTextEdit.OnBMPTextChangedEventHandler(bmpTextEditor_OnBMPTextChanged);
 			bmpTextEditor.Enabled = false;
 		}
