@@ -245,5 +245,28 @@ namespace GalraNo.Tests
             Assert.False((bool)Call(uc, "OpenMovieFile", file));
             File.Delete(file);
         }
+    
+        [Fact]
+        public void Text_TwoFontsColoursAndAlignments()
+        {
+            UserControlME3 uc = Editor(96, 32);
+            Click(uc, "toolStripButton4_Click");
+            RtfEditor te = Get<RtfEditor>(uc, "textEditor");
+            Assert.Equal("NEW TEXT", te.textBox.Text);
+            te.textBox.Text = "AB\nCD";
+            te.textBox.Select(0, 1);
+            te.textBox.SelectionFont = new System.Drawing.Font("DejaVu Sans", 8);
+            te.textBox.SelectionColor = System.Drawing.Color.Red;
+            te.textBox.Select(1, 1);
+            te.textBox.SelectionFont = new System.Drawing.Font("DejaVu Serif", 10);
+            te.textBox.SelectionColor = System.Drawing.Color.Lime;
+            Call(uc, "textEditor_OnRtfTextChanged", te, EventArgs.Empty);
+            Call(uc, "textEditor_OnLineAlignmentChanged", te, EventArgs.Empty, 1, HorizontalAlignment.Right);
+            TextObject t = (TextObject)Canvas(uc).FocusSprite.DrawObj;
+            Assert.Equal(2, t.LineCount);
+            Assert.NotEqual(t.GetCharFont(0, 0).font.Name, t.GetCharFont(0, 1).font.Name);
+            Assert.Equal(System.Drawing.Color.Lime.ToArgb(), t.GetStyleArray()[t.GetLine(0).GetCodes()[1].StyleCode].fill.Color1.ToArgb());
+            Assert.Equal(TextAlignment.taRight, t.GetLine(1).lineAlignment);
+        }
     }
 }

@@ -48,7 +48,7 @@ namespace ezMELibrary
             if (spr != null && spr.DrawObj is ArtisticTextObject)
                 SetRichTextFromAto((ArtisticTextObject)spr.DrawObj);
             else if (spr != null && spr.DrawObj is TextObject)
-                textBox.Lines = ((TextObject)spr.DrawObj).Lines;
+                SetRichTextFromTextObject((TextObject)spr.DrawObj);
             else
                 textBox.Text = "";
             textBox.Enabled = spr != null && (spr.DrawObj is TextObject || spr.DrawObj is ArtisticTextObject);
@@ -66,6 +66,31 @@ namespace ezMELibrary
             textBox.SelectionColor = ato.Fill.Color1;
             textBox.Select(0, 0);
             initializing = init;
+        }
+
+        /// <summary>
+        /// Each character takes its font and fill colour, each line its alignment.
+        /// </summary>
+        private void SetRichTextFromTextObject(TextObject t)
+        {
+            MEUtils utils = new MEUtils();
+            textBox.Lines = t.Lines;
+            int pos = 0;
+            for (int m = 0; m < t.LineCount; m++)
+            {
+                CharArray codes = t.GetLine(m).GetCodes();
+                textBox.Select(pos, 0);
+                textBox.SelectionAlignment = utils.GetHorizontalAlignment(t.GetLine(m).lineAlignment);
+                for (int c = 0; c < codes.Count; c++)
+                {
+                    textBox.Select(pos + c, 1);
+                    MyFont f = t.GetCharFont(m, c);
+                    if (f != null && f.font != null) textBox.SelectionFont = f.font;
+                    textBox.SelectionColor = t.GetStyleArray()[codes[c].StyleCode].fill.Color1;
+                }
+                pos += codes.Count + 1;
+            }
+            textBox.Select(0, 0);
         }
 
         public int GetCurrentLineIndex()

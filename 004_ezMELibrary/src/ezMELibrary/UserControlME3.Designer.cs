@@ -229,8 +229,8 @@ namespace ezMELibrary
             this.linkImportTemplate = new System.Windows.Forms.LinkLabel();
             this.splitContainer6 = new System.Windows.Forms.SplitContainer();
             this.pnlFrameEdit = new System.Windows.Forms.Panel();
-            this.frameWindow = new ezMELibrary.FrameWindow();
             this.frameWindowShadow = new System.Windows.Forms.Panel();
+            this.frameWindow = new ezMELibrary.FrameWindow();
             this.xpPanelFrames = new System.Windows.Forms.Panel();
             this.splitContainer13 = new System.Windows.Forms.SplitContainer();
             this.tabFrameProps = new System.Windows.Forms.TabControl();
@@ -1761,8 +1761,8 @@ namespace ezMELibrary
             // 
             // pnlFrameEdit
             // 
-            this.pnlFrameEdit.Controls.Add(this.frameWindowShadow);
             this.pnlFrameEdit.Controls.Add(this.frameWindow);
+            this.pnlFrameEdit.Controls.Add(this.frameWindowShadow);
             this.pnlFrameEdit.Name = "pnlFrameEdit";
             this.pnlFrameEdit.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlFrameEdit.AutoScroll = true;
@@ -1772,6 +1772,13 @@ namespace ezMELibrary
             this.pnlFrameEdit.DragDrop += new System.Windows.Forms.DragEventHandler(this.pnlFrameEdit_DragDrop);
             this.pnlFrameEdit.DragEnter += new System.Windows.Forms.DragEventHandler(this.pnlFrameEdit_DragEnter);
             this.pnlFrameEdit.SizeChanged += new System.EventHandler(this.pnlFrameEdit_SizeChanged);
+            // 
+            // frameWindowShadow
+            // 
+            this.frameWindowShadow.Name = "frameWindowShadow";
+            this.frameWindowShadow.Location = new System.Drawing.Point(14, 14);
+            this.frameWindowShadow.Size = new System.Drawing.Size(160, 120);
+            this.frameWindowShadow.BackColor = System.Drawing.Color.Black;
             // 
             // frameWindow
             // 
@@ -1787,13 +1794,6 @@ namespace ezMELibrary
             this.frameWindow.OnFocusSpriteSize += new System.EventHandler(this.frameWindow_OnFocusSpriteSize);
             this.frameWindow.OnFrameClick += new System.EventHandler(this.frameWindow_OnFrameClick);
             this.frameWindow.OnFrameDoubleClick += new System.EventHandler(this.frameWindow_OnFrameDoubleClick);
-            // 
-            // frameWindowShadow
-            // 
-            this.frameWindowShadow.Name = "frameWindowShadow";
-            this.frameWindowShadow.Location = new System.Drawing.Point(14, 14);
-            this.frameWindowShadow.Size = new System.Drawing.Size(160, 120);
-            this.frameWindowShadow.BackColor = System.Drawing.Color.Black;
             // 
             // xpPanelFrames
             // 
@@ -2517,8 +2517,8 @@ namespace ezMELibrary
         private System.Windows.Forms.LinkLabel linkImportTemplate;
         private System.Windows.Forms.SplitContainer splitContainer6;
         private System.Windows.Forms.Panel pnlFrameEdit;
-        private ezMELibrary.FrameWindow frameWindow;
         private System.Windows.Forms.Panel frameWindowShadow;
+        private ezMELibrary.FrameWindow frameWindow;
         private System.Windows.Forms.Panel xpPanelFrames;
         private System.Windows.Forms.SplitContainer splitContainer13;
         private System.Windows.Forms.TabControl tabFrameProps;
