@@ -10,7 +10,8 @@ namespace ezMELibrary
 {
     /// <summary>
     /// Renders the movie frame by frame at the sign size and writes it as an uncompressed AVI
-    /// (RIFF, 24-bit frames, FramesPerSecond). VideoExported tells whether the file was written.
+    /// (RIFF, 24-bit frames, FramesPerSecond). A movie over MovieSizeLimit MB (when set) is not
+    /// written. VideoExported tells whether the file was written.
     /// </summary>
     public partial class ExportVideoForm : Form
     {
@@ -22,6 +23,7 @@ namespace ezMELibrary
         public bool watermark = false;
         public bool VideoExported = false;
         public int FramesPerSecond = 10;
+        public int MovieSizeLimit = 0;
         private VideoOutput output = VideoOutput.AVI;
 
         public ExportVideoForm()
@@ -72,6 +74,9 @@ namespace ezMELibrary
             int total = 0;
             for (int i = 0; i < movie.FrameCount; i++)
                 total += Math.Max(1, (int)Math.Round(movie.GetFrame(i).Duration * FramesPerSecond));
+            long size = 12 + 8 + (4 + (8 + 56) + (8 + 4 + (8 + 56) + (8 + 40))) + 8 + 4 + (long)total * (8 + frameBytes) + 8 + total * 16;
+            if (MovieSizeLimit > 0 && size > (long)MovieSizeLimit * 1024 * 1024)
+                throw new Exception(String.Format("The movie ({0:0.0} MB) is larger than the size limit of {1} MB.", size / 1048576.0, MovieSizeLimit));
             using (FileStream fs = new FileStream(FileName, FileMode.Create, FileAccess.Write))
             using (BinaryWriter bw = new BinaryWriter(fs))
             {

@@ -67,12 +67,12 @@ namespace ezMELibrary
 		        {
 			        SetObjectFillEffect(fefrm.Fill);
 			        frameWindow.UpdateImage(true);
-			        // The default object colour takes RGB from colorDialog1 rather than from the
-			        // chosen fill, and keeps its own alpha.
+			        // The default object colour takes RGB from the chosen fill and keeps its own
+			        // alpha.
 			        options.Object.Color = Color.FromArgb(options.Object.Color.A,
-				        colorDialog1.Color.R,
-				        colorDialog1.Color.G,
-				        colorDialog1.Color.B);
+				        fefrm.Fill.Color1.R,
+				        fefrm.Fill.Color1.G,
+				        fefrm.Fill.Color1.B);
 			        options.Object.fill.Assign(fefrm.Fill);
 		        }
 	        }
@@ -850,6 +850,8 @@ namespace ezMELibrary
             spr.Width = frm.GetWidth() + 1;
             spr.Height = frm.GetHeight() + 1;
             frm.AddSprite(spr);
+            RepaintMovieFrame(index);
+            framesSelect.UpdateImage(index);
             return true;
         }
         private int AddFrame(MovieObject mov, FrameObject frm)

@@ -435,8 +435,8 @@ namespace ezMELibrary
                 shadowSettings.OnOffsetChanged += new ShadowSettings.OnOffsetChangedEventHandler(shadowSettings_OnOffsetChanged);
 
                 DateTime dt = DateTime.Now.ToLocalTime();
-                longDateRegionalToolStripMenuItem.ToolTipText = utils.GetDateString("d0", dt);
-                shortDateRegionalToolStripMenuItem.ToolTipText = utils.GetDateString("d1", dt);
+                longDateRegionalToolStripMenuItem.ToolTipText = utils.GetDateString("d1", dt);
+                shortDateRegionalToolStripMenuItem.ToolTipText = utils.GetDateString("d0", dt);
                 yearAndMonthToolStripMenuItem.ToolTipText = utils.GetDateString("d2", dt);
                 monthNameabrevToolStripMenuItem.ToolTipText = utils.GetDateString("d3", dt);
                 monthToolStripMenuItem.ToolTipText = utils.GetDateString("d4", dt);
@@ -582,9 +582,8 @@ namespace ezMELibrary
                 // user as the error.
                 if (res == "OK")
                 {
-                    // On success PicOutDir is set to the full path of the saved file, not just its
-                    // folder.
-                    options.dirs.PicOutDir = System.IO.Path.GetFullPath(saveFileDialog1.FileName);
+                    // On success PicOutDir is set to the folder of the saved file.
+                    options.dirs.PicOutDir = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(saveFileDialog1.FileName));
                 }
                 else
                 {

@@ -825,24 +825,20 @@ namespace ezMELibrary
                 exVid = new ExportVideoForm();
 
             exVid.medFile = medFile;
+            // Inside GalraNo the movie goes to the media folder; on its own to the last export
+            // folder, or the startup folder when that does not exist.
             if (!GalraNo.GalraNoSettings.LaunchWithoutGalraNo)
-            {
-                try
-                {
-                    // If the settings cannot supply a media directory the export falls back to the
-                    // startup directory.
-                    exVid.FileName = GalraNo.GalraNoSettings.MediaDirectory;
-                }
-                catch
-                {
-                    exVid.FileName = options.dirs.StartupDir + "\\";
-                }
-            }
+                exVid.FileName = GalraNo.GalraNoSettings.MediaDirectory;
+            else if (Directory.Exists(options.dirs.AviOutDir))
+                exVid.FileName = options.dirs.AviOutDir;
+            else
+                exVid.FileName = options.dirs.StartupDir + "\\";
 
             // The export file name is the directory plus the movie's file name with its extension
             // changed to .avi.
             exVid.FileName = exVid.FileName + Path.ChangeExtension(Path.GetFileName(movFileName), ".avi");
             exVid.pixConfig = options.Sign.SignType;
+            exVid.MovieSizeLimit = ExportMoiveSizeLimit;
             
             // Playback is stopped before the export dialog so the renderer is not running during
             // the export.

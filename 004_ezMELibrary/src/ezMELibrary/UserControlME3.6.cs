@@ -168,7 +168,7 @@ namespace ezMELibrary
                 case "m/d/yyyy":
                     returnString = "{d6}";
                     break;
-                case "mm/dm/yy":
+                case "mm/dd/yy":
                     returnString = "{d7}";
                     break;
                 case "m/d":
@@ -201,9 +201,7 @@ namespace ezMELibrary
                 case "h:mm:ss am/pm":
                     returnString = "{t2}";
                     break;
-                // The case text must match the menu caption exactly, including its spelling, or
-                // this format will return an empty string.
-                case "hh:mm:ss amp/pm":
+                case "hh:mm:ss am/pm":
                     returnString = "{t3}";
                     break;
                 case "h:mm (24 hour)":

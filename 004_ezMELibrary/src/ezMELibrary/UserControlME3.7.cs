@@ -433,7 +433,6 @@ namespace ezMELibrary
             }
             //
             //
-            Bitmap dstBM = new Bitmap(nwidth, nheight, PixelFormat.Format32bppArgb);
             MEDClasses.JBitmap result = new MEDClasses.JBitmap();
             result.SetWidthHeight(nwidth, nheight);
             //
@@ -618,6 +617,8 @@ namespace ezMELibrary
                     impVideoForm.DlgVideoMode = false;
                     impVideoForm.ShowDialog(this); // Conversion Dialog
                     System.Drawing.Image bmp = impVideoForm.GetImage();
+                    if (bmp == null)
+                        return null;
                     // convert to JBitmap
                     MEDClasses.JBitmap tempbm = new MEDClasses.JBitmap((Bitmap)bmp);
                     bmp.Dispose();

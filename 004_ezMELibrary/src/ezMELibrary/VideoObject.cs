@@ -25,6 +25,7 @@ namespace ezMELibrary
 			public VideoObject(string FileName)
 			{
                 m_Type = DrawObjectType.dtAvi;
+                Name = "";
 
 			}
             public VideoObject()
@@ -76,13 +77,13 @@ namespace ezMELibrary
 
                     tCurr = ticks;
 
-                    // Frames are picked by elapsed time, not counted. For example, frameTime 40
-                    // gives 40000 ticks per frame, so ticks 100000 gives 2.5, which Math.Round
+                    // Frames are picked by elapsed time, not counted. For example, frameTime 0.04 s
+                    // gives 40 ticks (ms) per frame, so ticks 100 gives 2.5, which Math.Round
                     // rounds to even, giving frame 2.
                     int NextFrameIndex = (int)System.Math.Round((tCurr / AvgTimePerFrame));
 
-                    // Wraps past the last frame back to frame 0.
-                    if (AutoRewind)	NextFrameIndex = (NextFrameIndex % MyBm.FrameCount);
+                    // Wraps past the last frame back to frame 0; an empty clip has nothing to wrap.
+                    if (AutoRewind && MyBm.FrameCount > 0)	NextFrameIndex = (NextFrameIndex % MyBm.FrameCount);
 
                     if (CurrentFrame!=NextFrameIndex) SetFrameIndex(NextFrameIndex);
                 }
