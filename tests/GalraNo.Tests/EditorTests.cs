@@ -141,6 +141,7 @@ namespace GalraNo.Tests
             Click(uc, "regularToolStripMenuItem_Click");
             Call(uc, "shadowSettings_OnOffsetChanged", uc, EventArgs.Empty, 2, 3);
             Assert.True(Get<ProgramOptions>(uc, "options").Object.shadowEnabled);
+            Assert.Equal(new System.Drawing.Point(2, 3), (System.Drawing.Point)Call(uc, "GetObjectShadowOffset"));
         }
 
         [Fact]
@@ -267,6 +268,164 @@ namespace GalraNo.Tests
             Assert.NotEqual(t.GetCharFont(0, 0).font.Name, t.GetCharFont(0, 1).font.Name);
             Assert.Equal(System.Drawing.Color.Lime.ToArgb(), t.GetStyleArray()[t.GetLine(0).GetCodes()[1].StyleCode].fill.Color1.ToArgb());
             Assert.Equal(TextAlignment.taRight, t.GetLine(1).lineAlignment);
+        }
+    
+        [Fact]
+        public void DateToken_ShowsTodaysDate()
+        {
+            UserControlME3 uc = Editor(160, 32);
+            Item(uc, "tssbDates_DropDownItemClicked", Get<ToolStripItem>(uc, "longDateRegionalToolStripMenuItem"));
+            DrawObject obj = Canvas(uc).FocusSprite.DrawObj;
+            string text = obj is TextObject ? ((TextObject)obj).Text : string.Join("", ((ArtisticTextObject)obj).Lines);
+            Assert.Equal("{d1}", text.Trim());
+            bool rerender;
+            Assert.Equal(String.Format("{0:D}", DateTime.Now), new MEUtils().PutTokens(text.Trim(), 25, out rerender));
+        }
+
+        [Fact]
+        public void WordArt_TakesAGradientFill()
+        {
+            UserControlME3 uc = Editor(96, 32);
+            Click(uc, "toolStripArtisticText_Click");
+            ArtisticTextObject art = (ArtisticTextObject)Canvas(uc).FocusSprite.DrawObj;
+            FillEffect fill = new FillEffect();
+            fill.EffectType = FillEffect.FillEffectType.Gradient;
+            fill.Color1 = System.Drawing.Color.Red;
+            fill.Color2 = System.Drawing.Color.Blue;
+            Call(uc, "SetObjectFillEffect", fill);
+            Assert.Equal(FillEffect.FillEffectType.Gradient, art.Fill.EffectType);
+            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), art.Fill.Color2.ToArgb());
+        }
+
+        [Fact]
+        public void BmpText_InAFontFromTheFontFolder()
+        {
+            string old = ezME::GalraNo.GalraNoSettings.FontDirectory;
+            string folder = Directory.CreateDirectory(Tmp("")).FullName;
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Font", "Green_font_black_drop_shadow_12pt.ofn"), Path.Combine(folder, "green12.ofn"));
+            try
+            {
+                ezME::GalraNo.GalraNoSettings.FontDirectory = folder + "\\";
+                UserControlME3 uc = Editor(96, 32);
+                Click(uc, "toolStripButtonBMPFont_Click");
+                BmpArtTextObject txt = (BmpArtTextObject)Canvas(uc).FocusSprite.DrawObj;
+                Assert.NotNull(txt.BMPFontInfo);
+                Get<UserControlBMPTextEdit>(uc, "bmpTextEditor").textBoxText.Text = "HELLO";
+                Assert.Equal("HELLO", txt.Text);
+                Assert.Equal(txt.Width, Canvas(uc).FocusSprite.Width);
+            }
+            finally
+            {
+                ezME::GalraNo.GalraNoSettings.FontDirectory = old;
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void Templates_SpriteFrameAndEffects_AreImportedFromTheView()
+        {
+            UserControlME3 uc = Editor(64, 32);
+            Click(uc, "regularToolStripMenuItem_Click");
+            Item(uc, "AddAppearFX_DropDownItemClicked", Get<ToolStripItem>(uc, "FadeIn"));
+            string dir = Directory.CreateDirectory(Tmp("")).FullName;
+            Assert.True((bool)Call(uc, "ExportFocusSprite", Path.Combine(dir, "a_sprite.met")));
+            Assert.True((bool)Call(uc, "ExportSelectedFrame", Path.Combine(dir, "b_frame.met")));
+            Assert.True((bool)Call(uc, "ExportSelectedSpriteEffects", Path.Combine(dir, "c_effects.met")));
+            TemplatesView view = Get<TemplatesView>(uc, "templatesView");
+            view.InitializeView(dir);
+            Assert.Equal(3, view.pnlThumbnails.Controls.Count);
+            int index = view.pnlThumbnails.Controls.Cast<FrameWindowPanel>().ToList().FindIndex(f => f.FileName.EndsWith("b_frame.met"));
+            Call(uc, "templatesView_OnFileNameClicked", view, EventArgs.Empty, index);
+            Assert.Equal(2, Movie(uc).FrameCount);
+            Assert.Equal(1, Movie(uc).GetFrame(1).SpriteCount);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void Options_GridAndFrameRate_SurviveARestart()
+        {
+            ProgramOptions options = new ProgramOptions();
+            options.configurationFile = Tmp(".cfg");
+            FormOptions form = new FormOptions();
+            form.Options = options;
+            DotBits.Configuration.CustomClass prop = (DotBits.Configuration.CustomClass)Get<PropertyGrid>(form, "propertyGrid1").SelectedObject;
+            System.ComponentModel.PropertyDescriptorCollection props = prop.GetProperties();
+            props["Grid X"].SetValue(prop, 8);
+            props["FrameRate"].SetValue(prop, FrameRates.fps25);
+            options.Assign(form.Options);
+            options.SaveConfiguration();
+            ProgramOptions restarted = new ProgramOptions();
+            restarted.configurationFile = options.configurationFile;
+            restarted.LoadOptions();
+            Assert.Equal(8, restarted.Editor.GridX);
+            Assert.Equal(25f, restarted.Sign.PlayBackFrameRate);
+            File.Delete(options.configurationFile);
+        }
+
+        static int FfprobeFrames(string file)
+        {
+            System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo("ffprobe", "-v error -count_frames -select_streams v:0 -show_entries stream=nb_read_frames -of csv=p=0 \"" + file + "\"");
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return int.Parse(output.Trim());
+            }
+        }
+
+        [Fact]
+        public void ExportMovie_ToAvi_FfmpegReadsTheFrames()
+        {
+            UserControlME3 uc = Editor(32, 16);
+            Click(uc, "regularToolStripMenuItem_Click");
+            Link(uc, "linkLabel24_LinkClicked");
+            Movie(uc).GetFrame(0).Duration = 1.5f;
+            Movie(uc).GetFrame(1).Duration = 0.5f;
+            ExportVideoForm form = new ExportVideoForm(ExportVideoForm.VideoOutput.AVI);
+            form.medFile = Get<MovieFile>(uc, "medFile");
+            form.FileName = Tmp(".avi");
+            form.Export();
+            Assert.Equal(20, FfprobeFrames(form.FileName));
+            File.Delete(form.FileName);
+        }
+
+        [Fact]
+        public void ExportMovie_OverTheSizeLimitOrToAFolderThatCannotBeWritten_Fails()
+        {
+            UserControlME3 uc = Editor(320, 160);
+            ExportVideoForm form = new ExportVideoForm();
+            form.medFile = Get<MovieFile>(uc, "medFile");
+            form.FileName = Tmp(".avi");
+            form.MovieSizeLimit = 1;
+            Assert.Throws<Exception>(() => form.Export());
+            Assert.False(File.Exists(form.FileName));
+            form.MovieSizeLimit = 0;
+            form.FileName = "/proc/ed004_" + Guid.NewGuid().ToString("N") + ".avi";
+            Assert.ThrowsAny<Exception>(() => form.Export());
+        }
+
+        [Fact]
+        public void ImportPicture_WithACrop()
+        {
+            string file = Tmp(".png");
+            using (System.Drawing.Bitmap bm = new System.Drawing.Bitmap(40, 20)) bm.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            ImportVideo form = new ImportVideo();
+            form.FileName = file;
+            form.Size = new System.Drawing.Size(form.Width, form.Height);
+            Call(form, "ImportVideo_Load", form, EventArgs.Empty);
+            PictureBox pb = Get<PictureBox>(form, "pictureBox1");
+            float s = Math.Min(pb.Width / 40f, pb.Height / 20f);
+            int ox = (int)((pb.Width - 40 * s) / 2), oy = (int)((pb.Height - 20 * s) / 2);
+            Call(form, "pictureBox1_MouseDown", pb, new MouseEventArgs(MouseButtons.Left, 1, ox + (int)(5 * s) + 1, oy + (int)(2 * s) + 1, 0));
+            Call(form, "pictureBox1_MouseMove", pb, new MouseEventArgs(MouseButtons.Left, 0, ox + (int)(25 * s) + 1, oy + (int)(12 * s) + 1, 0));
+            Assert.Null(form.GetImage());
+            form.DialogResult = DialogResult.OK;
+            System.Drawing.Image img = form.GetImage();
+            Assert.Equal(20, img.Width);
+            Assert.Equal(10, img.Height);
+            File.Delete(file);
         }
     }
 }

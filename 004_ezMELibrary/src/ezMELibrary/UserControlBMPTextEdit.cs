@@ -30,6 +30,7 @@ namespace ezMELibrary
 
         public FontInfo GetBMPFontInfo()
         {
+            if (artTextControl.GetSelectedFont() == null) RefreshFonts();
             return artTextControl.GetSelectedFont();
         }
 

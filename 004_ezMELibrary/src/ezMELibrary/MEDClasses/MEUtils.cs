@@ -37,20 +37,21 @@ namespace ezMELibrary.MEDClasses
 
 		public bool CtrlKeyIsDown()
 		{ 
-			return GetKeyState(CTRL_KEY) < 0;
+			// Control.ModifierKeys reads the same key state where user32's GetKeyState is missing (Mono).
+			return (Control.ModifierKeys & Keys.Control) != 0;
 		}
 
 		// return ture if alt key is down
 
 		public bool AltKeyIsDown()
 		{
-			return GetKeyState(ALT_KEY) < 0;
+			return (Control.ModifierKeys & Keys.Alt) != 0;
 		}
 
 		// return ture if shift key is down
 		public bool ShiftKeyIsDown()
 		{
-			return GetKeyState(SHIFT_KEY) < 0;
+			return (Control.ModifierKeys & Keys.Shift) != 0;
 		}
 
 		// convert a 32 bit color into a 16 bit color
