@@ -29,6 +29,21 @@ namespace GalraNo
         public MainForm()
         {
             InitializeComponent();
+            InitMediaEditorTab();
+        }
+
+        // The "Media Editor" tab hosts 004's editor; closing the window asks it to save.
+        private ezMELibrary.UserControlME3 userControlME3;
+
+        private void InitMediaEditorTab()
+        {
+            TabPage tabPageMediaEditor = new TabPage("Media Editor");
+            tabPageMediaEditor.Name = "tabPageMediaEditor";
+            this.userControlME3 = new ezMELibrary.UserControlME3();
+            this.userControlME3.Dock = DockStyle.Fill;
+            tabPageMediaEditor.Controls.Add(this.userControlME3);
+            this.tabControlMain.TabPages.Add(tabPageMediaEditor);
+            this.FormClosing += new FormClosingEventHandler(this.userControlME3.Form1_FormClosing);
         }
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
