@@ -8,7 +8,8 @@ namespace ezMELibrary
     /// <summary>
     /// Import of a picture or a video for a frame. Still mode shows the picture and lets a
     /// rectangle be dragged to crop it (GetImage; null when cancelled). Video mode converts the
-    /// clip into MyBitmaps frames through DirectShow; mbm stays null when that is not done.
+    /// clip into MyBitmaps frames through DirectShow (FilterGraphObject); mbm stays null when
+    /// the clip cannot be read.
     /// </summary>
     public partial class ImportVideo : Form
     {
@@ -33,15 +34,40 @@ namespace ezMELibrary
         {
             if (DlgVideoMode)
             {
-                // The conversion of a clip into MyBitmaps frames through DirectShow is not
-                // written yet (DirectShow cannot be created on this system): mbm stays null.
                 label1.Text = FileName;
+                ImportClip();
                 this.DialogResult = mbm != null ? DialogResult.OK : DialogResult.Cancel;
                 return;
             }
             using (Bitmap bm = new Bitmap(FileName))
                 picture = new Bitmap(bm);
             pictureBox1.Image = picture;
+        }
+
+        /// <summary>
+        /// Grabs every frame of the clip at the frame size the resize options give.
+        /// </summary>
+        private void ImportClip()
+        {
+            FilterGraphObject graph = new FilterGraphObject(FileName, 0);
+            if (graph.SetupGraph())
+            {
+                int vw = graph.VideoWidth, vh = graph.VideoHeight;
+                ResizeOption opt = (vw > FrameWidth || vh > FrameHeight) ? resizeIfBigger : resizeIfSmaller;
+                float s = Math.Min((float)FrameWidth / vw, (float)FrameHeight / vh);
+                if (opt == ResizeOption.Stretch)
+                    graph.SetDestinationRectangle(0, 0, FrameWidth, FrameHeight);
+                else if (opt == ResizeOption.Zoom)
+                    graph.SetDestinationRectangle(0, 0, (float)Math.Round(vw * s), (float)Math.Round(vh * s));
+                graph.CaptureFrames = true;
+                if (graph.ImportFile() && graph.Bitmaps != null && graph.Bitmaps.FrameCount > 0)
+                {
+                    mbm = graph.Bitmaps;
+                    mbm.Duration = graph.Duration;
+                }
+            }
+            graph.Close();
+            graph.Dispose();
         }
 
         /// <summary>
