@@ -290,11 +290,16 @@ namespace GalraNo.Tests
             ArtisticTextObject art = (ArtisticTextObject)Canvas(uc).FocusSprite.DrawObj;
             FillEffect fill = new FillEffect();
             fill.EffectType = FillEffect.FillEffectType.Gradient;
+            fill.EffectColorsType = FillEffect.GradientFillType.TwoColors;
             fill.Color1 = System.Drawing.Color.Red;
             fill.Color2 = System.Drawing.Color.Blue;
             Call(uc, "SetObjectFillEffect", fill);
             Assert.Equal(FillEffect.FillEffectType.Gradient, art.Fill.EffectType);
             Assert.Equal(System.Drawing.Color.Blue.ToArgb(), art.Fill.Color2.ToArgb());
+            System.Drawing.Bitmap bm = art.GetBitmap().GetBitmap();
+            var pixels = Enumerable.Range(0, bm.Width).SelectMany(x => Enumerable.Range(0, bm.Height).Select(y => bm.GetPixel(x, y))).Where(c => c.A > 0).ToList();
+            // Both colours reach the text (a solid fill would leave no blue).
+            Assert.Contains(pixels, c => c.R > 60 && c.B > 60);
         }
 
         [Fact]

@@ -27,6 +27,9 @@ namespace ezMELibrary
             this.btnColor1 = new System.Windows.Forms.Button();
             this.btnColor2 = new System.Windows.Forms.Button();
             this.cbDirection = new System.Windows.Forms.ComboBox();
+            this.chkTwoColors = new System.Windows.Forms.CheckBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.numPattern = new System.Windows.Forms.NumericUpDown();
             this.btnPicture = new System.Windows.Forms.Button();
             this.pbPreview = new System.Windows.Forms.PictureBox();
             this.btnOK = new System.Windows.Forms.Button();
@@ -66,6 +69,29 @@ namespace ezMELibrary
             this.cbDirection.Size = new System.Drawing.Size(160, 21);
             this.cbDirection.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbDirection.SelectedIndexChanged += new System.EventHandler(this.fill_Changed);
+            // 
+            // chkTwoColors
+            // 
+            this.chkTwoColors.Name = "chkTwoColors";
+            this.chkTwoColors.Location = new System.Drawing.Point(12, 104);
+            this.chkTwoColors.Size = new System.Drawing.Size(160, 20);
+            this.chkTwoColors.Text = "Two colors";
+            this.chkTwoColors.CheckedChanged += new System.EventHandler(this.fill_Changed);
+            // 
+            // label1
+            // 
+            this.label1.Name = "label1";
+            this.label1.Location = new System.Drawing.Point(12, 131);
+            this.label1.Size = new System.Drawing.Size(50, 20);
+            this.label1.Text = "Pattern";
+            // 
+            // numPattern
+            // 
+            this.numPattern.Name = "numPattern";
+            this.numPattern.Location = new System.Drawing.Point(70, 129);
+            this.numPattern.Size = new System.Drawing.Size(60, 20);
+            this.numPattern.Maximum = new decimal(new int[] { 52, 0, 0, 0 });
+            this.numPattern.ValueChanged += new System.EventHandler(this.fill_Changed);
             // 
             // btnPicture
             // 
@@ -119,6 +145,9 @@ namespace ezMELibrary
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.pbPreview);
             this.Controls.Add(this.btnPicture);
+            this.Controls.Add(this.numPattern);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.chkTwoColors);
             this.Controls.Add(this.cbDirection);
             this.Controls.Add(this.btnColor2);
             this.Controls.Add(this.btnColor1);
@@ -134,6 +163,9 @@ namespace ezMELibrary
         private System.Windows.Forms.Button btnColor1;
         private System.Windows.Forms.Button btnColor2;
         private System.Windows.Forms.ComboBox cbDirection;
+        private System.Windows.Forms.CheckBox chkTwoColors;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.NumericUpDown numPattern;
         private System.Windows.Forms.Button btnPicture;
         private System.Windows.Forms.PictureBox pbPreview;
         private System.Windows.Forms.Button btnOK;

@@ -6,8 +6,8 @@ using ezMELibrary.MEDClasses;
 namespace ezMELibrary
 {
     /// <summary>
-    /// Edits a fill: solid colour, gradient (two colours and a direction), pattern, texture or
-    /// picture (loaded from a file into the fill's texture). The result is in Fill.
+    /// Edits a fill: solid colour, gradient (one or two colours and a direction), pattern (hatch
+    /// style), texture or picture (loaded from a file into the fill's texture). The result is in Fill.
     /// </summary>
     public partial class FillEffectsForm : Form
     {
@@ -28,6 +28,8 @@ namespace ezMELibrary
         {
             cbType.SelectedIndex = (int)Fill.EffectType;
             cbDirection.SelectedIndex = (int)Fill.EffectDirection;
+            chkTwoColors.Checked = Fill.EffectColorsType == FillEffect.GradientFillType.TwoColors;
+            numPattern.Value = Fill.PatternVariant;
             openFileDialog1.InitialDirectory = TexturesDir;
             ShowPreview();
         }
@@ -36,6 +38,8 @@ namespace ezMELibrary
         {
             if (cbType.SelectedIndex >= 0) Fill.EffectType = (FillEffect.FillEffectType)cbType.SelectedIndex;
             if (cbDirection.SelectedIndex >= 0) Fill.EffectDirection = (FillEffect.GradientFillDirection)cbDirection.SelectedIndex;
+            Fill.EffectColorsType = chkTwoColors.Checked ? FillEffect.GradientFillType.TwoColors : FillEffect.GradientFillType.OneColor;
+            Fill.PatternVariant = (byte)numPattern.Value;
             ShowPreview();
         }
 
@@ -66,6 +70,8 @@ namespace ezMELibrary
                 else if (Fill.EffectType == FillEffect.FillEffectType.Gradient)
                     using (System.Drawing.Drawing2D.LinearGradientBrush b = new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(0, 0, bm.Width, bm.Height), Fill.Color1, Fill.Color2, Fill.EffectDirection == FillEffect.GradientFillDirection.Vertical ? 90f : 0f))
                         g.FillRectangle(b, 0, 0, bm.Width, bm.Height);
+                else if (Fill.EffectType == FillEffect.FillEffectType.Pattern)
+                    Fill.FillPattern(bm, new RectangleF(0, 0, bm.Width, bm.Height), Fill.Color1, Fill.Color2, Fill.PatternVariant);
                 else
                     g.Clear(Fill.Color1);
             }
