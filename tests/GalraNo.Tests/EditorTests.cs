@@ -432,5 +432,38 @@ namespace GalraNo.Tests
             Assert.Equal(10, img.Height);
             File.Delete(file);
         }
+    
+        [Fact]
+        public void ExportInGalraNo_LandsInTheVideoLibrary()
+        {
+            string link = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "ffmpeg", "bin", "ffmpeg.exe");
+            if (!File.Exists(link))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(link));
+                System.Diagnostics.Process.Start("ln", "-sf /usr/bin/ffmpeg " + link).WaitForExit();
+            }
+            GalraNo.MainForm main = new GalraNo.MainForm();
+            UserControlME3 uc = Get<UserControlME3>(main, "userControlME3");
+            Call(uc, "NewMovie", 32, 16);
+            ExportVideoForm form = new ExportVideoForm();
+            form.medFile = Get<MovieFile>(uc, "medFile");
+            // As ExportVideo names it: the media folder with a backslash, then the movie's name.
+            string dir = Directory.CreateDirectory(Tmp("")).FullName;
+            form.FileName = dir + "\\" + Path.GetFileName(Tmp(".avi"));
+            form.Export();
+            uc.FireExportToMovieLibraryEvent(form.FileName);
+            GalraNo.Video.DBVideoContentManager mgr = new GalraNo.Video.DBVideoContentManager();
+            GalraNo.Video.VideoContent vc = mgr.FindVideoByName(form.FileName.Substring(dir.Length + 1));
+            try
+            {
+                Assert.NotNull(vc);
+                Assert.Equal(5, vc.Duration);
+            }
+            finally
+            {
+                if (vc != null) mgr.deleteVideoContentByID(vc.ID);
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
