@@ -34,14 +34,14 @@ namespace ezMELibrary
             this.propertyGrid1.ToolbarVisible = false;
             this.propertyGrid1.Location = new System.Drawing.Point(0, 0);
             this.propertyGrid1.Name = "propertyGrid1";
-            this.propertyGrid1.Size = new System.Drawing.Size(200, 180);
+            this.propertyGrid1.Size = new System.Drawing.Size(200, 320);
             this.propertyGrid1.TabIndex = 0;
             this.propertyGrid1.SelectedGridItemChanged += new System.Windows.Forms.SelectedGridItemChangedEventHandler(this.propertyGrid1_SelectedGridItemChanged);
             this.propertyGrid1.PropertyValueChanged += new System.Windows.Forms.PropertyValueChangedEventHandler(this.propertyGrid1_PropertyValueChanged);
             // 
             // listEffects
             // 
-            this.listEffects.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.listEffects.Dock = System.Windows.Forms.DockStyle.Right;
             this.listEffects.Items.AddRange(new object[] {
             "Move In",
             "Move Out",
@@ -53,9 +53,9 @@ namespace ezMELibrary
             "Rotate",
             "Sparkle In",
             "Crawl"});
-            this.listEffects.Location = new System.Drawing.Point(0, 180);
+            this.listEffects.Location = new System.Drawing.Point(200, 0);
             this.listEffects.Name = "listEffects";
-            this.listEffects.Size = new System.Drawing.Size(200, 140);
+            this.listEffects.Size = new System.Drawing.Size(90, 320);
             this.listEffects.TabIndex = 1;
             this.listEffects.DoubleClick += new System.EventHandler(this.listEffects_DoubleClick);
             // 
@@ -64,7 +64,7 @@ namespace ezMELibrary
             this.Controls.Add(this.propertyGrid1);
             this.Controls.Add(this.listEffects);
             this.Name = "SpritesView";
-            this.Size = new System.Drawing.Size(200, 320);
+            this.Size = new System.Drawing.Size(290, 320);
             this.ResumeLayout(false);
         }
 

@@ -1806,7 +1806,7 @@ namespace ezMELibrary
             this.splitContainer13.Panel1.Controls.Add(this.tabFrameProps);
             this.splitContainer13.Name = "splitContainer13";
             this.splitContainer13.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.splitContainer13.SplitterDistance = 560;
+            this.splitContainer13.SplitterDistance = 520;
             // 
             // tabFrameProps
             // 
