@@ -557,7 +557,7 @@ namespace ezMELibrary
             // playToolStripButton
             // 
             this.playToolStripButton.Name = "playToolStripButton";
-            this.playToolStripButton.Text = "Animate Transitions";
+            this.playToolStripButton.Text = "Still Transitions";
             this.playToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.playToolStripButton.Click += new System.EventHandler(this.playToolStripButton_Click);
             // 
