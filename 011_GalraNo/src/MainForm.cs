@@ -50,6 +50,32 @@ namespace GalraNo
             comboBoxTimeMode.SelectedIndex = 0;
             controllerListManager = userControlSignCommView.ControllerManager;
             MainForm_CurrentControllerChanged(null, EventArgs.Empty);
+            InitMediaEditorTab();
+        }
+
+        // The "Media Editor" tab hosts 004's editor; closing the window asks it to save.
+        private ezMELibrary.UserControlME3 userControlME3;
+
+        private void InitMediaEditorTab()
+        {
+            TabPage tabPageMediaEditor = new TabPage("Media Editor");
+            tabPageMediaEditor.Name = "tabPageMediaEditor";
+            this.userControlME3 = new ezMELibrary.UserControlME3();
+            this.userControlME3.Dock = DockStyle.Fill;
+            tabPageMediaEditor.Controls.Add(this.userControlME3);
+            this.tabControlMain.TabPages.Add(tabPageMediaEditor);
+            this.FormClosing += new FormClosingEventHandler(this.userControlME3.Form1_FormClosing);
+            this.userControlME3.OnExportMovieLibrary += new ezMELibrary.UserControlME3.ExportMovieToLibraryHandler(userControlME3_OnExportMovieLibrary);
+        }
+
+        /// <summary>
+        /// An exported movie joins the video library (the video lists read it when they open).
+        /// </summary>
+        private void userControlME3_OnExportMovieLibrary(string FileName)
+        {
+            GalraNo.Video.VideoContent video = GalraNo.Video.FFMpegVideoModule.GetBasicInfoFromVideo(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar));
+            if (video != null)
+                new GalraNo.Video.DBVideoContentManager().AddVideo(video);
         }
 
         #region Schedules

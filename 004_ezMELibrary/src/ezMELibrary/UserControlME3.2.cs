@@ -6,9 +6,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.Drawing.Printing;
 using ezMELibrary.MEDClasses;
-using ezMELibrary.Ini;
-using ezMELibrary.FormsExt;
-using ezMELibrary.FXClasses;
 namespace ezMELibrary
 {
 	public partial class UserControlME3 : UserControl
@@ -171,7 +168,7 @@ namespace ezMELibrary
 			}
 			if(paint){
 				options.Object.SetShadowOffset(X, Y);
-				options.Object.shadowEnabled=(X==0 && Y==0);
+				options.Object.shadowEnabled=!(X==0 && Y==0);
 			}
 		}
 		////////////////////////////////////////

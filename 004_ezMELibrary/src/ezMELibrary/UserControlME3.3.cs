@@ -67,12 +67,12 @@ namespace ezMELibrary
 		        {
 			        SetObjectFillEffect(fefrm.Fill);
 			        frameWindow.UpdateImage(true);
-			        // The default object colour takes RGB from colorDialog1 rather than from the
-			        // chosen fill, and keeps its own alpha.
+			        // The default object colour takes RGB from the chosen fill and keeps its own
+			        // alpha.
 			        options.Object.Color = Color.FromArgb(options.Object.Color.A,
-				        colorDialog1.Color.R,
-				        colorDialog1.Color.G,
-				        colorDialog1.Color.B);
+				        fefrm.Fill.Color1.R,
+				        fefrm.Fill.Color1.G,
+				        fefrm.Fill.Color1.B);
 			        options.Object.fill.Assign(fefrm.Fill);
 		        }
 	        }
@@ -850,6 +850,8 @@ namespace ezMELibrary
             spr.Width = frm.GetWidth() + 1;
             spr.Height = frm.GetHeight() + 1;
             frm.AddSprite(spr);
+            RepaintMovieFrame(index);
+            framesSelect.UpdateImage(index);
             return true;
         }
         private int AddFrame(MovieObject mov, FrameObject frm)
@@ -896,7 +898,8 @@ namespace ezMELibrary
             frm.Length = options.Frame.Length;
             frm.transition = (int)options.Frame.Transition;
             // The frame at the target index is deselected before the new frame takes its place.
-            DeselectFrame(index);
+            if (index >= 0 && index < pnlFrames.Controls.Count)
+                DeselectFrame(index);
             if (mov.FrameCount == 0 || index < 0)
             {
                 index = AddFrame(mov, frm);
@@ -988,6 +991,8 @@ namespace ezMELibrary
             if (medFile != null)
                 medFile = null;
             medFile = new MovieFile();
+            movFileName = "NewMovie.me3";
+            undoMgr.Clear();
             medFile.movie.SetWidthHeight(W, H);
             AddFrame(medFile.movie);
             SelectFrame(0);

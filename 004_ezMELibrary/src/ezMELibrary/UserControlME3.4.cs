@@ -435,14 +435,12 @@ namespace ezMELibrary
                 shadowSettings.OnOffsetChanged += new ShadowSettings.OnOffsetChangedEventHandler(shadowSettings_OnOffsetChanged);
 
                 DateTime dt = DateTime.Now.ToLocalTime();
-                longDateRegionalToolStripMenuItem.ToolTipText = utils.GetDateString("d0", dt);
-                shortDateRegionalToolStripMenuItem.ToolTipText = utils.GetDateString("d1", dt);
+                longDateRegionalToolStripMenuItem.ToolTipText = utils.GetDateString("d1", dt);
+                shortDateRegionalToolStripMenuItem.ToolTipText = utils.GetDateString("d0", dt);
                 yearAndMonthToolStripMenuItem.ToolTipText = utils.GetDateString("d2", dt);
                 monthNameabrevToolStripMenuItem.ToolTipText = utils.GetDateString("d3", dt);
                 monthToolStripMenuItem.ToolTipText = utils.GetDateString("d4", dt);
                 dayNamefullToolStripMenuItem.ToolTipText = utils.GetDateString("d5", dt);
-
-                bg.OnRender += new MEDClasses.BackgroundWorker.OnRenderEventHandler(Form1_OnRender);
 
                 InitalizeFrameEditPanel(options.Editor.Zoom);
                 RepaintFrameEdit();
@@ -456,8 +454,8 @@ namespace ezMELibrary
             transitionWindowDefault.OnTransitionClicked += new TransitionWindow.OnTransitionClickedEventHandler(TransitionPanel_OnTransitionClicked);
             transitionWindowDefault.OnTransitionDoubleClicked -= new TransitionWindow.OnTransitionDoubleClickedEventHandler(tw_OnTransitionDoubleClicked);
             transitionWindowDefault.OnTransitionDoubleClicked += new TransitionWindow.OnTransitionDoubleClickedEventHandler(tw_OnTransitionDoubleClicked);
-            transitionWindowDefault.OnTransitionChanged -= new TransitionWindow.OnTransitionChangedEventHandler(TransitionWindow_OnTransitionChanged);
-            transitionWindowDefault.OnTransitionChanged += new TransitionWindow.OnTransitionChangedEventHandler(TransitionWindow_OnTransitionChanged);
+            transitionWindowDefault.OnTransitionChanged -= new TransitionWindow.OnTransitionChangedEventHandler(transitionWindowDefault_OnTransitionChanged);
+            transitionWindowDefault.OnTransitionChanged += new TransitionWindow.OnTransitionChangedEventHandler(transitionWindowDefault_OnTransitionChanged);
         }
 
         private void EnableDynamicDataControls(bool enabled)
@@ -584,9 +582,8 @@ namespace ezMELibrary
                 // user as the error.
                 if (res == "OK")
                 {
-                    // On success PicOutDir is set to the full path of the saved file, not just its
-                    // folder.
-                    options.dirs.PicOutDir = System.IO.Path.GetFullPath(saveFileDialog1.FileName);
+                    // On success PicOutDir is set to the folder of the saved file.
+                    options.dirs.PicOutDir = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(saveFileDialog1.FileName));
                 }
                 else
                 {
@@ -851,6 +848,7 @@ namespace ezMELibrary
             medFile = null;
             medFile = new ezMELibrary.MEDClasses.MovieFile();
             medFile.movie.OnLoadProgress += new ezMELibrary.MEDClasses.MovieObject.OnLoadProgressHandler(movie_OnLoadProgress);
+            undoMgr.Clear();
             return medFile.Load(FileName);
         }
 
@@ -952,8 +950,15 @@ namespace ezMELibrary
                     else
                         options.Editor.Zoom = zy;
                 }
-                // The frames are rebuilt even when loading fails, from whatever the new MovieFile
-                // holds.
+                else
+                {
+                    // A file that is not a movie leaves a new movie of one frame.
+                    formProgress.Hide();
+                    MessageBox.Show("Not a Media Editor Movie!", "Open Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    medFile.movie.SetWidthHeight(options.Sign.Width, options.Sign.Height);
+                    medFile.movie.AddFrame(new ezMELibrary.MEDClasses.FrameObject(medFile.movie));
+                    movFileName = "NewMovie.me3";
+                }
                 formProgress.Hide();
 
                 ShowMovieFrames();

@@ -3,7 +3,6 @@ namespace ezMELibrary
     using DShowNET;
     using ezMELibrary.Properties;
     using ezMELibrary.MEDClasses;
-    using ezMELibrary.Timing.Profile;
     using EventLog;
     using System;
     using System.Collections.Generic;
@@ -40,15 +39,14 @@ namespace ezMELibrary
                 // Playback is stopped before moving to another frame and started again afterwards,
                 // so the player never runs while the selection changes under it.
                 PlayStop();
-                // FrameClicked seems to take a one-based frame number, so adding 2 to the current
-                // zero-based index selects the next frame. The bound check stops this past the
-                // last frame.
-                if (renderer.CurrFrame < medFile.movie.FrameCount)
+                // FrameClicked takes a one-based frame number, so adding 2 to the current
+                // zero-based index selects the next frame. The bound check stops on the last frame.
+                if (renderer.CurrFrame < medFile.movie.FrameCount - 1)
                     FrameClicked(renderer.CurrFrame + 2);
                 PlayStart();
             }
             else
-               if (selectedFrame < medFile.movie.FrameCount)
+               if (selectedFrame < medFile.movie.FrameCount - 1)
                 FrameClicked(selectedFrame + 2);
         }
         #endregion
@@ -71,7 +69,7 @@ namespace ezMELibrary
         #endregion
 
         #region Shutdown
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        public void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
                 // Options are saved before the save prompt, so they are kept even if closing is
                 // cancelled.
@@ -170,7 +168,7 @@ namespace ezMELibrary
                 case "m/d/yyyy":
                     returnString = "{d6}";
                     break;
-                case "mm/dm/yy":
+                case "mm/dd/yy":
                     returnString = "{d7}";
                     break;
                 case "m/d":
@@ -203,9 +201,7 @@ namespace ezMELibrary
                 case "h:mm:ss am/pm":
                     returnString = "{t2}";
                     break;
-                // The case text must match the menu caption exactly, including its spelling, or
-                // this format will return an empty string.
-                case "hh:mm:ss amp/pm":
+                case "hh:mm:ss am/pm":
                     returnString = "{t3}";
                     break;
                 case "h:mm (24 hour)":
@@ -418,16 +414,6 @@ namespace ezMELibrary
         private void undoToolStripMenuItem_Click(object sender, EventArgs e)
         {
             PlayStop();
-            if (textEditor.textBox.Focused)
-            {
-                // With no selection, one character after the caret is selected, so clearing the
-                // selected text deletes that character. This happens before the undo stack is
-                // checked, so it runs even when there is nothing to undo.
-                if (textEditor.textBox.SelectionLength == 0)
-                    textEditor.textBox.SelectionLength = 1;
-                textEditor.textBox.SelectedText = "";
-            }
-
             if (undoMgr.Count == 0)
                 return;
 

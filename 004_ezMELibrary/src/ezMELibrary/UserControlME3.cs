@@ -4,10 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using MediaDeviceControl = SampleGrabberSample.MediaDeviceControl;
-using ezMELibrary.Resources;
 using ezMELibrary.MEDClasses;
-using FBAUnZIPServices;
 using ezMELibrary;
 
 namespace ezMELibrary
@@ -52,8 +49,14 @@ namespace ezMELibrary
         private RtfEditor textEditor = new RtfEditor();
         private UserControlBMPTextEdit bmpTextEditor = new UserControlBMPTextEdit();
         private FrameSelectPanel framesSelect = new FrameSelectPanel();
-        private FormSplash splashScreen = new FormSplash();
         private ShadowSettings shadowSettings = new ShadowSettings();
+        private MovieFile medFile = null;
+        private int defaultWidth = 0;
+        private int defaultHeight = 0;
+        private int ExportMoiveSizeLimit = 0;
+        private MouseButtons mouseButton = MouseButtons.None;
+        private OnRenderEventHandler bg = null;
+        private ExportMovieToLibraryHandler bh = null;
  
         /// <summary>
         /// Frames per second used to convert a crawl distance in pixels into a duration.
@@ -94,7 +97,6 @@ namespace ezMELibrary
 		//refresh the recent movies
         public int RefreshRecentMoviesPanel()
         {
-            Tumbnail[] fileTum = new Tumbnail[5];
             pnlRecent.Controls.Clear();
             return 0;
         }
@@ -267,8 +269,7 @@ namespace ezMELibrary
 		{
 			spritesView.Dock = DockStyle.Fill;
             // Each handler is removed before it is added, so re-running initialisation does not
-            // subscribe it twice. The undo and BMP text handlers further down lack this guard and
-            // stack up on every call.
+            // subscribe it twice.
             spritesView.OnPropertyValueChanged -= new SpritesView.OnPropertyValueChangedEventHandler(spritesView_OnPropertyValueChanged);
 			spritesView.OnPropertyValueChanged +=new SpritesView.OnPropertyValueChangedEventHandler(spritesView_OnPropertyValueChanged);
 			spritesView.OnBeforePropertyValueChange -= new SpritesView.OnPrePropertyValueChangedEventHandler(spritesView_OnBeforePropertyValueChange);
@@ -327,15 +328,13 @@ namespace ezMELibrary
 				{
 					if (selectedSprite.OwnerFrame().GetCrawlEffect(selectedSprite) != null)
 					{
-						// Removing at i while i keeps rising skips the element that slides into
-						// slot i. Adjacent crawl entries would need the loop to run downward to
-						// all be removed.
-						for (int i = 0; i < selectedSprite.AppFXCount; i++)
+						// The loops run downward, so removing at i skips no entry.
+						for (int i = selectedSprite.AppFXCount - 1; i >= 0; i--)
 						{
 							if (selectedSprite.GetAppearFX(i).effType == FXType.ftCroll)
 								selectedSprite.RemoveAppearFXAt(i);
 						}
-						for (int i = 0; i < selectedSprite.DisFXCount; i++)
+						for (int i = selectedSprite.DisFXCount - 1; i >= 0; i--)
 						{
 							if (selectedSprite.GetDisappearFX(i).effType == FXType.ftCroll)
 								selectedSprite.RemoveDisappearFXAt(i);
@@ -601,6 +600,7 @@ namespace ezMELibrary
 			frameWindow.GridX = options.Editor.GridX;
 			frameWindow.GridY = options.Editor.GridY;
 			frameWindow.undoMgr = undoMgr;
+			frameWindow.undoEvent -= new FrameWindow.UndoEventHandler(frameWindow_undoEvent);
 			frameWindow.undoEvent += new FrameWindow.UndoEventHandler(frameWindow_undoEvent);
 			RepositionFramePanel();
 			InitPropertiesView();
@@ -612,6 +612,7 @@ namespace ezMELibrary
 			InitTextEditView();
 			tabBmpTextEdit.Controls.Add(bmpTextEditor);
 			bmpTextEditor.Dock = DockStyle.Fill;
+			bmpTextEditor.OnBMPTextChanged -= new UserControlBMPTextEdit.OnBMPTextChangedEventHandler(bmpTextEditor_OnBMPTextChanged);
 			bmpTextEditor.OnBMPTextChanged += new UserControlBMPTextEdit.OnBMPTextChangedEventHandler(bmpTextEditor_OnBMPTextChanged);
 			bmpTextEditor.Enabled = false;
 		}

@@ -1,5 +1,5 @@
 using ezMELibrary.MEDClasses;
-using ezMELibrary.MEDClasses.Transitions;
+using static ezMELibrary.MEDClasses.Transitions;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -7,7 +7,6 @@ using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Media;
-using ezMELibrary.MEDClasses.Base;
 using ezMELibrary.Properties;
 using Microsoft.VisualBasic;
 
@@ -434,7 +433,6 @@ namespace ezMELibrary
             }
             //
             //
-            Bitmap dstBM = new Bitmap(nwidth, nheight, PixelFormat.Format32bppArgb);
             MEDClasses.JBitmap result = new MEDClasses.JBitmap();
             result.SetWidthHeight(nwidth, nheight);
             //
@@ -619,6 +617,8 @@ namespace ezMELibrary
                     impVideoForm.DlgVideoMode = false;
                     impVideoForm.ShowDialog(this); // Conversion Dialog
                     System.Drawing.Image bmp = impVideoForm.GetImage();
+                    if (bmp == null)
+                        return null;
                     // convert to JBitmap
                     MEDClasses.JBitmap tempbm = new MEDClasses.JBitmap((Bitmap)bmp);
                     bmp.Dispose();
