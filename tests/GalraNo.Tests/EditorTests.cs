@@ -142,6 +142,14 @@ namespace GalraNo.Tests
             Call(uc, "shadowSettings_OnOffsetChanged", uc, EventArgs.Empty, 2, 3);
             Assert.True(Get<ProgramOptions>(uc, "options").Object.shadowEnabled);
             Assert.Equal(new System.Drawing.Point(2, 3), (System.Drawing.Point)Call(uc, "GetObjectShadowOffset"));
+
+            // The sprite's extent makes room for the shadow on either side.
+            SpriteObject s = Canvas(uc).FocusSprite;
+            Call(uc, "ShadowOffsetChange", 0, 0);
+            float w = s.exWidth, h = s.exHeight;
+            Call(uc, "ShadowOffsetChange", -3, -2);
+            Assert.Equal(w + 3, s.exWidth);
+            Assert.Equal(h + 2, s.exHeight);
         }
 
         [Fact]

@@ -111,8 +111,8 @@ namespace ezMELibrary
 						frameWindow.FocusSprite.exHeight-=Math.Abs(rectobj.shadow.Offset.Y);
 						rectobj.shadow.Offset.X=X;
 						rectobj.shadow.Offset.Y=Y;
-						frameWindow.FocusSprite.exWidth+=X;
-						frameWindow.FocusSprite.exHeight+=Y;
+						frameWindow.FocusSprite.exWidth+=Math.Abs(X);
+						frameWindow.FocusSprite.exHeight+=Math.Abs(Y);
 						// The object is resized to the new extent before its bitmap is rebuilt, so
 						// the shadow has room to draw.
 						rectobj.SetSize(frameWindow.FocusSprite.exWidth,frameWindow.FocusSprite.exHeight);
@@ -128,8 +128,8 @@ namespace ezMELibrary
 						frameWindow.FocusSprite.exHeight-=Math.Abs(shapeobj.shadow.Offset.Y);
 						shapeobj.shadow.Offset.X=X;
 						shapeobj.shadow.Offset.Y=Y;
-						frameWindow.FocusSprite.exWidth+=X;
-						frameWindow.FocusSprite.exHeight+=Y;
+						frameWindow.FocusSprite.exWidth+=Math.Abs(X);
+						frameWindow.FocusSprite.exHeight+=Math.Abs(Y);
 						shapeobj.SetSize(frameWindow.FocusSprite.exWidth,frameWindow.FocusSprite.exHeight);
 						shapeobj.PrepareBitmap();
 					}
@@ -143,8 +143,8 @@ namespace ezMELibrary
 						frameWindow.FocusSprite.exHeight-=Math.Abs(artisticobj.shadow.Offset.Y);
 						artisticobj.shadow.Offset.X=X;
 						artisticobj.shadow.Offset.Y=Y;
-						frameWindow.FocusSprite.exWidth+=X;
-						frameWindow.FocusSprite.exHeight+=Y;
+						frameWindow.FocusSprite.exWidth+=Math.Abs(X);
+						frameWindow.FocusSprite.exHeight+=Math.Abs(Y);
 						artisticobj.SetSize(frameWindow.FocusSprite.exWidth,frameWindow.FocusSprite.exHeight);
 						artisticobj.PrepareBitmap();
 						if(artisticobj.AutoSize)
