@@ -14,6 +14,7 @@ using SignController;
 using TokenLibrary;
 using TokenLibrary.MEProTokenCtrls;
 using Xunit;
+using static GalraNo.Tests.FormDriver;
 
 namespace GalraNo.Tests
 {
@@ -103,30 +104,8 @@ namespace GalraNo.Tests
             return outb.ToArray();
         }
 
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-        }
 
-        static void Click(object o, string handler)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
-        }
 
-        static Timer WhenShown<T>(Action<T> act) where T : Form
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null) return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
-            return timer;
-        }
 
         UserControlQuickMediaItem Tile()
         {

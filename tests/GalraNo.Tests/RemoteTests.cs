@@ -15,6 +15,7 @@ using GalraNo.VideoOutput;
 using RemoteDisplay;
 using SignController;
 using Xunit;
+using static GalraNo.Tests.FormDriver;
 
 namespace GalraNo.Tests
 {
@@ -71,15 +72,7 @@ namespace GalraNo.Tests
                 return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
         }
 
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
 
-        static void Click(object o, string handler)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
-        }
 
         UserControlLiveVideoSchedule Layout()
         {

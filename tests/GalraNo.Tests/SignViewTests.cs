@@ -10,6 +10,7 @@ using DevComponents.AdvTree;
 using GalraNo.VgaCommincation;
 using SignController;
 using Xunit;
+using static GalraNo.Tests.FormDriver;
 
 namespace GalraNo.Tests
 {
@@ -62,33 +63,7 @@ namespace GalraNo.Tests
             Directory.Delete(folder, true);
         }
 
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
 
-        static void Click(object o, string handler)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
-        }
-
-        /// <summary>
-        /// Runs act on the first open form of type T once the modal loop shows it.
-        /// </summary>
-        static Timer WhenShown<T>(Action<T> act) where T : Form
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null) return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
-            return timer;
-        }
 
         /// <summary>
         /// The sign list as MainForm hosts it, with the first sign selected.
