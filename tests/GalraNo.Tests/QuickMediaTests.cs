@@ -104,9 +104,6 @@ namespace GalraNo.Tests
             return outb.ToArray();
         }
 
-
-
-
         UserControlQuickMediaItem Tile()
         {
             UserControlQuickMediaItem tile = new UserControlQuickMediaItem();

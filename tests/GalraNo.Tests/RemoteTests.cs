@@ -72,8 +72,6 @@ namespace GalraNo.Tests
                 return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
         }
 
-
-
         UserControlLiveVideoSchedule Layout()
         {
             UserControlLiveVideoSchedule c = new UserControlLiveVideoSchedule();

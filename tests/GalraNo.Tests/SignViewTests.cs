@@ -63,8 +63,6 @@ namespace GalraNo.Tests
             Directory.Delete(folder, true);
         }
 
-
-
         /// <summary>
         /// The sign list as MainForm hosts it, with the first sign selected.
         /// </summary>
