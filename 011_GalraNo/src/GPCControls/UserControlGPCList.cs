@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DalmeRio.GPCControls;
 using GalraNo.EventLog;
+using GalraNo.Utilities;
 
 namespace GalraNo.GPCControls
 {
@@ -46,24 +47,7 @@ namespace GalraNo.GPCControls
         /// </summary>
         public List<GPCContent> GetCurrentSelectedGPCs()
         {
-            List<GPCContent> selectedlist = new List<GPCContent>();
-            foreach (DataGridViewRow dr in dataGridViewXGPC.Rows)
-            {
-                try
-                {
-                    if (Convert.ToBoolean(dr.Cells[0].Value))
-                    {
-                        if (dr.Tag is GPCContent)
-                            selectedlist.Add((GPCContent)dr.Tag);
-                        dr.Cells[0].Value = false;
-                    }
-                }
-                catch (Exception ex)
-                {
-                    EventLogManager.AddNewLog(new EventLogItem(ex.Message, EventLogItem.LogType.Error, ex.StackTrace, ex.Source));
-                }
-            }
-            return selectedlist;
+            return GalraNoUtilities.TakeCheckedRows<GPCContent>(dataGridViewXGPC);
         }
 
         private void dataGridViewXGPC_CellValueChanged(object sender, DataGridViewCellEventArgs e)

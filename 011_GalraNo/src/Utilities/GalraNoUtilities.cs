@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -6,6 +7,8 @@ using System.Runtime.InteropServices;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Text;
+using System.Windows.Forms;
+using GalraNo.EventLog;
 
 namespace GalraNo.Utilities
 {
@@ -334,6 +337,33 @@ namespace GalraNo.Utilities
             {
                 return new Bitmap(Image.FromStream(ms));
             }
+        }
+    
+
+        /// <summary>
+        /// The items (Row.Tag) of the grid's checked rows (check box in column 0); reading the
+        /// selection also clears it, as in the token list.
+        /// </summary>
+        public static List<T> TakeCheckedRows<T>(DataGridView grid) where T : class
+        {
+            List<T> selectedlist = new List<T>();
+            foreach (DataGridViewRow dr in grid.Rows)
+            {
+                try
+                {
+                    if (Convert.ToBoolean(dr.Cells[0].Value))
+                    {
+                        if (dr.Tag is T)
+                            selectedlist.Add((T)dr.Tag);
+                        dr.Cells[0].Value = false;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    EventLogManager.AddNewLog(new EventLogItem(ex.Message, EventLogItem.LogType.Error, ex.StackTrace, ex.Source));
+                }
+            }
+            return selectedlist;
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using GalraNo.EventLog;
+using GalraNo.Utilities;
 
 namespace GalraNo.Video
 {
@@ -70,24 +71,7 @@ namespace GalraNo.Video
         /// </summary>
         public List<VideoContent> GetCurrentSelectedVideos()
         {
-            List<VideoContent> selectedlist = new List<VideoContent>();
-            foreach (DataGridViewRow dr in dataGridViewXVideo.Rows)
-            {
-                try
-                {
-                    if (Convert.ToBoolean(dr.Cells[0].Value))
-                    {
-                        if (dr.Tag is VideoContent)
-                            selectedlist.Add((VideoContent)dr.Tag);
-                        dr.Cells[0].Value = false;
-                    }
-                }
-                catch (Exception ex)
-                {
-                    EventLogManager.AddNewLog(new EventLogItem(ex.Message, EventLogItem.LogType.Error, ex.StackTrace, ex.Source));
-                }
-            }
-            return selectedlist;
+            return GalraNoUtilities.TakeCheckedRows<VideoContent>(dataGridViewXVideo);
         }
 
         private void buttonXImport_Click(object sender, EventArgs e)
