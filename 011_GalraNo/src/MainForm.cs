@@ -79,7 +79,7 @@ namespace GalraNo
         }
 
         #region Schedules
-        private GalraNo.VgaCommincation.ControllerListManager controllerListManager = new GalraNo.VgaCommincation.ControllerListManager();
+        private GalraNo.VgaCommincation.ControllerListManager controllerListManager;
 
         /// <summary>
         /// Both views are given the very collection of the current sign, which their saves write.
