@@ -83,6 +83,8 @@ namespace GalraNo
 
         /// <summary>
         /// Both views are given the very collection of the current sign, which their saves write.
+        /// They are filled again whenever the user turns to another tab, so an edit made in one
+        /// view shows in the other and no stale row is edited.
         /// </summary>
         private void MainForm_CurrentControllerChanged(object sender, EventArgs e)
         {
@@ -100,21 +102,24 @@ namespace GalraNo
         }
 
         /// <summary>
-        /// Zoom of the timeline: a day of 24 hours, a week, 40 days, or 12 months of 30 days.
+        /// Zoom of the timeline: a day of 24 hours, a week, 40 days, or 12 months of 30 days, its
+        /// cells sized so the whole range fits into a row's bar.
         /// </summary>
         private void comboBoxTimeMode_SelectedIndexChanged(object sender, EventArgs e)
         {
             int mode = Math.Max(0, comboBoxTimeMode.SelectedIndex);
-            int[] cellWidths = { 40, 120, 24, 80 };
+            int[] cells = { 24, 7, 40, 12 };
             int[] days = { 1, 7, 40, 360 };
             columnPanel1.setTimeMode(mode);
-            columnPanel1.setCellWidth(cellWidths[mode]);
+            if (columnPanel1.Controls.Count > 0)
+                columnPanel1.setCellWidth(((GalraNo.Scheduler.ItemControl)columnPanel1.getControlAtRow(0)).pictureBox1.Width / cells[mode]);
             columnPanel1.DrawTimeLine(DateTime.Today, DateTime.Today.AddDays(days[mode]));
         }
 
         private void columnPanel1_Resize(object sender, EventArgs e)
         {
             columnPanel1.setRowWidth(columnPanel1.Width);
+            comboBoxTimeMode_SelectedIndexChanged(null, EventArgs.Empty);
         }
 
         private bool HaveCurrentSign()
@@ -175,10 +180,10 @@ namespace GalraNo
             string path = System.IO.Path.Combine(GalraNoSettings.TemplateDirectory, "CURRSCHE");
             GalraNo.VgaCommincation.FormReceiveFile frmReceive = new GalraNo.VgaCommincation.FormReceiveFile(CurrControllerInfo.IPAddr, CurrControllerInfo.Port);
             frmReceive.ReceiveScheduleFile(path);
-            frmReceive.ShowDialog(this);
-            // The sign's schedule replaces the current one only when the file came and reads.
+            // The sign's schedule replaces the current one only when this receive brought the file
+            // (the dialog closes with OK once all is downloaded) and it reads.
             GalraNo.Scheduler.ScheduleCollection received = new GalraNo.Scheduler.ScheduleCollection("");
-            if (received.fromSignEndScheduleFile(path))
+            if (frmReceive.ShowDialog(this) == DialogResult.OK && received.fromSignEndScheduleFile(path))
             {
                 CurrControllerInfo.Schedule.ListSchedule.Clear();
                 CurrControllerInfo.Schedule.ListSchedule.AddRange(received.ListSchedule);
