@@ -298,5 +298,72 @@ namespace GalraNo.Tests
             Assert.Empty(((DataGridView)Field(view, "dataGridView1")).Rows);
             Assert.DoesNotContain("Successful", status);
         }
+
+        /// <summary>
+        /// Advanced Configs ▸ Remote Update SignEnd with patch files beside the program (made by
+        /// PatchAssistFileMgr; with corrupted, SignPatch.exe no longer matches SignPatch.ver):
+        /// message boxes are answered, the activation dialog is backed out of, and the wizard is
+        /// closed once its upload thread is done and its button reads failed (or after 20 s).
+        /// Returns the wizard and its button's last text.
+        /// </summary>
+        Tuple<FormSignUpdate, string> RunUpdateWizard(bool corrupted)
+        {
+            string dir = Path.GetDirectoryName(Application.ExecutablePath);
+            string[] files = { "SignLoad.exe", "SignPatch.exe", "SignPatch.ver" };
+            File.WriteAllText(Path.Combine(dir, files[0]), "loader");
+            File.WriteAllText(Path.Combine(dir, files[1]), "patch");
+            SignPatcher.PatchAssistFileMgr.SetFileInfoToFile(Path.Combine(dir, files[1]), new Version(3, 2, 240, 1), new Version(3, 0));
+            if (corrupted)
+                File.WriteAllText(Path.Combine(dir, files[1]), "patcH");
+            UserControlSignCommView view = View();
+            FormSignUpdate wizard = null;
+            string text = null;
+            DateTime until = DateTime.Now.AddSeconds(20);
+            Timer answer = new Timer();
+            answer.Interval = 100;
+            answer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f is FormSignActivate || f.Text == "Error")
+                        f.Close();
+                    else if (f is FormSignUpdate && f.Visible)
+                    {
+                        wizard = (FormSignUpdate)f;
+                        text = ((Control)Field(f, "buttonXCancel")).Text;
+                        System.Threading.Thread upload = (System.Threading.Thread)Field(f, "CommThread");
+                        if ((text == "Update Process failed, Close." && !upload.IsAlive) || DateTime.Now > until)
+                            Click(f, "buttonXCancel_Click");
+                    }
+                }
+            };
+            answer.Start();
+            try
+            {
+                Click(view, "buttonXUpdate_Click");
+            }
+            finally
+            {
+                answer.Stop();
+                foreach (string file in files)
+                    File.Delete(Path.Combine(dir, file));
+            }
+            return Tuple.Create(wizard, text);
+        }
+
+        [Fact]
+        public void BackingOutOfActivationSendsNothing()
+        {
+            RunUpdateWizard(false);
+            Assert.False(Directory.Exists(sign.Folder) && Directory.EnumerateFiles(sign.Folder).Any());
+        }
+
+        [Fact]
+        public void CorruptedPatchShowsTheFailedStateAndTheClosedWizardStops()
+        {
+            Tuple<FormSignUpdate, string> run = RunUpdateWizard(true);
+            Assert.Equal("Update Process failed, Close.", run.Item2);
+            Assert.True(run.Item1.IsDisposed);
+        }
     }
 }

@@ -559,7 +559,7 @@ namespace GalraNo.VgaCommincation
                         if (this.vgaCommCtrl.VgaInfo.Actived == false)
                         {
                             // An inactive sign needs a dialog on the UI thread. If the user backs
-                            // out, the stage becomes -1, but the upload below still runs.
+                            // out, the stage becomes -1 and nothing is sent.
                             MethodInvoker g = () =>
                             {
                                 FormSignActivate A = new FormSignActivate(vgaCommCtrl);
@@ -570,6 +570,8 @@ namespace GalraNo.VgaCommincation
                                 }
                             };
                             this.Invoke(g);
+                            if (this.currentStage == -1)
+                                return;
                         }
                     }
                 }
@@ -725,8 +727,10 @@ namespace GalraNo.VgaCommincation
                 try
                 {
                     // Bytes from files already finished plus bytes of the current file, as a
-                    // percentage of all bytes. For example, 3000 + 500 of 7000 gives 50.
-                    progressBarXUpload.Value = (int)Math.Round(((vgaCommCtrl.TotalUploadBytesSent + vgaCommCtrl.TransferStatus.TotalBytesSend) * 100d / vgaCommCtrl.TotalUploadBytes));
+                    // percentage of all bytes. For example, 3000 + 500 of 7000 gives 50. Until
+                    // a size is known (nothing was uploaded), the bar stays as it is.
+                    if (vgaCommCtrl.TotalUploadBytes > 0)
+                        progressBarXUpload.Value = (int)Math.Round(((vgaCommCtrl.TotalUploadBytesSent + vgaCommCtrl.TransferStatus.TotalBytesSend) * 100d / vgaCommCtrl.TotalUploadBytes));
                     labelXStep1Response.Text = vgaCommCtrl.TransferStatus.Status;
 
                     //Close Button
@@ -745,7 +749,8 @@ namespace GalraNo.VgaCommincation
             {
                 try
                 {
-                    progressBarXUpload.Value = (int)Math.Round(((vgaCommCtrl.TotalUploadBytesSent + vgaCommCtrl.TransferStatus.TotalBytesSend) * 100d / vgaCommCtrl.TotalUploadBytes));
+                    if (vgaCommCtrl.TotalUploadBytes > 0)
+                        progressBarXUpload.Value = (int)Math.Round(((vgaCommCtrl.TotalUploadBytesSent + vgaCommCtrl.TransferStatus.TotalBytesSend) * 100d / vgaCommCtrl.TotalUploadBytes));
                     labelXStep1Response.Text = vgaCommCtrl.TransferStatus.Status;
 
                 }

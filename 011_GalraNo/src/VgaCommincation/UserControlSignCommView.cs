@@ -835,8 +835,9 @@ namespace GalraNo.VgaCommincation
         private void buttonXUpdate_Click(object sender, EventArgs e)
         {
 
-            FormSignUpdate formSignUpdate = new FormSignUpdate(MainForm.CurrControllerInfo.IPAddr,MainForm.CurrControllerInfo.Port);
-            formSignUpdate.ShowDialog();
+            // Disposed once closed, so its timer stops with it.
+            using (FormSignUpdate formSignUpdate = new FormSignUpdate(MainForm.CurrControllerInfo.IPAddr,MainForm.CurrControllerInfo.Port))
+                formSignUpdate.ShowDialog();
         }
 
         private void buttonXGetTemperature_Click(object sender, EventArgs e)
