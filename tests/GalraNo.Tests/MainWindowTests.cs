@@ -121,12 +121,14 @@ namespace GalraNo.Tests
             tabs.SelectedIndex = 0;
             Assert.Equal(new[] { "Timeline edit", "second" }, ScheduleTabNames(main));
 
-            ListView list = (ListView)Field(Field(main, "scheManagerClassicView1"), "listViewExSche");
+            ScheManagerClassicView schedules = (ScheManagerClassicView)Field(main, "scheManagerClassicView1");
+            ListView list = (ListView)Field(schedules, "listViewExSche");
             list.Items[1].Selected = true;
             EditWith(f => Rename(f, "Schedule edit"));
+            // Two presses within 200 ms are the list's double-click.
+            System.Reflection.MethodInfo press = typeof(ScheManagerClassicView).GetMethod("listViewExSche_MouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             for (int i = 0; i < 2; i++)
-                Field(main, "scheManagerClassicView1").GetType().GetMethod("listViewExSche_MouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(Field(main, "scheManagerClassicView1"), new object[] { list, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                press.Invoke(schedules, new object[] { list, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
             tabs.SelectedIndex = 1;
             Assert.Equal("Schedule edit", Row(main, 1).m_scheData.scheName);
             // Accepting the Timeline's row unchanged keeps the other view's edit.
