@@ -353,16 +353,16 @@ namespace SignController
                     case 10:
                         Log("registration requested");
                         break;
-                    case 11:    // brightness: magic, mode, 35, temperature, 100, 12 levels
+                    case 11:    // brightness: magic, mode, 35, level chosen, 100, 12 levels
                         {
                             if (r.ReadUInt32() != 0x55AAFF01)
                                 return;
                             st.BrightnessHardware = r.ReadInt32() == 170;
                             r.ReadInt32();
-                            st.BrightnessTemperature = r.ReadInt32();
+                            st.BrightnessSetting = r.ReadInt32();
                             r.ReadInt32();
                             st.BrightnessLevels = r.ReadBytes(12);
-                            st.BrightnessAuto = false;
+                            st.BrightnessAuto = st.BrightnessSetting == -1;
                             Log("brightness " + st.Brightness + "% (" + (st.BrightnessHardware ? "hardware" : "software") + ")");
                         }
                         break;

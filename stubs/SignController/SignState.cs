@@ -17,11 +17,12 @@ namespace SignController
         // Position and size (file command 3).
         public int X = 0, Y = 0, Width = 320, Height = 160;
 
-        // Brightness (file command 11): hardware/software mode and 12 two-hour levels.
+        // Brightness (file command 11): hardware/software mode, the level chosen (a percent, -1 for the dimmer
+        // table, -2 for the two-hour schedule) and the schedule's 12 levels.
         public bool BrightnessHardware = true;
         public bool BrightnessAuto = true;
         public byte[] BrightnessLevels = { 80, 80, 80, 80, 80, 80, 80, 80, 80, 80, 80, 80 };
-        public int BrightnessTemperature = 0;
+        public int BrightnessSetting = -1;
 
         // Dimmer table (request 15) and the light sensor reading.
         public ushort[] Thresholds = { 50, 100, 200, 300, 400, 500, 600, 700, 800, 900 };
@@ -58,9 +59,21 @@ namespace SignController
         public DateTime Now { get { return DateTime.UtcNow + ClockOffset; } }
 
         /// <summary>
-        /// The level of the current two-hour slot (of the sign's own clock).
+        /// The brightness in percent: the level chosen, or the level (0..255) of the current two-hour slot (of the
+        /// sign's own clock) or of the dimmer table's highest threshold that the light reading reaches.
         /// </summary>
-        public byte Brightness { get { return BrightnessLevels[(Now.Hour / 2) % 12]; } }
+        public byte Brightness
+        {
+            get
+            {
+                if (BrightnessSetting >= 0)
+                    return (byte)BrightnessSetting;
+                if (BrightnessSetting == -2)
+                    return (byte)(BrightnessLevels[(Now.Hour / 2) % 12] * 100 / 255);
+                int i = Array.FindLastIndex(Thresholds, t => t <= DimmerReading);
+                return (byte)(i < 0 ? 0 : Levels[i] * 100 / 255);
+            }
+        }
 
         public string CurrentPlayFile
         {

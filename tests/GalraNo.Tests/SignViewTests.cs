@@ -226,20 +226,28 @@ namespace GalraNo.Tests
             ((ComboBox)Field(view, "comboBoxExBr")).SelectedIndex = 5;
             Click(view, "buttonXBrModeSw_Click");
             Click(view, "buttonXBRSet_Click");
-            Assert.False(sign.State.BrightnessHardware);
-            Assert.False(sign.State.BrightnessAuto);
-            Assert.Equal(50, sign.State.BrightnessTemperature);
+            Click(view, "buttonXSignInfoRefresh_Click");
+            DataGridView info = (DataGridView)Field(view, "dataGridView1");
+            Func<string, object> row = name => info.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Cells[1].Value;
+            Assert.Equal("Software", row("Brightness Control:"));
+            Assert.Equal("50%", row("Brightness:"));
         }
 
         [Fact]
         public void AutoTableIsReadAndSet()
         {
             UserControlSignCommView view = View();
+            byte[] levels = (byte[])sign.State.Levels.Clone();
             Click(view, "buttonXBrTableGet_Click");
             Assert.Equal(sign.State.Thresholds, (ushort[])Field(view, "brThreshold"));
             ((ushort[])Field(view, "brThreshold"))[9] = 1000;
             Click(view, "buttonXBrTableSet_Click");
             Assert.Equal(1000, sign.State.Thresholds[9]);
+            // Levels shown but not edited go back as they came; an edited percent changes its level.
+            Assert.Equal(levels, sign.State.Levels);
+            ((DataGridView)Field(view, "dataGridViewXBrTable")).Rows[1].Cells[0].Value = "50";
+            Click(view, "buttonXBrTableSet_Click");
+            Assert.Equal(new byte[] { 127 }.Concat(levels.Skip(1)), sign.State.Levels);
         }
 
         [Fact]
@@ -251,6 +259,16 @@ namespace GalraNo.Tests
             Assert.Equal("Success", ((Label)Field(form, "labelXSignComm")).Text);
             Click(form, "buttonXOk_Click");
             Assert.Equal("1234", info.AccessCode);
+        }
+
+        [Fact]
+        public void SettingsDialogKeepsANumberTypedOverTheOneShown()
+        {
+            ControllerInfo info = new ControllerInfo(id, "Main Street", "127.0.0.1", sign.Port, new Point(0, 0), new Point(96, 48), ControllerInfo.ControllerStatus.Off, "", 100);
+            FormSignCommSettings form = new FormSignCommSettings(info);
+            ((NumericUpDown)Field(form, "integerInputX")).Controls.OfType<TextBox>().Single().Text = "8";
+            Click(form, "buttonXOk_Click");
+            Assert.Equal(new Point(8, 0), info.Position);
         }
 
         [Fact]

@@ -479,12 +479,12 @@ namespace GalraNo.VgaCommincation
                         if (val > 100)
                         {
                             // A value above 100 is rejected by writing back the stored percent.
-                            // That write raises this event again, which stores the shown percent
-                            // once more; for example, 51 shows as 20 and is stored again as 51.
                             dataGridViewXBrTable.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = brSchedule[e.ColumnIndex]*100/255;
                         }
-                        else
+                        else if (val != brSchedule[e.ColumnIndex] * 100 / 255)
                         {
+                            // Only a percent other than the stored level's own changes the level:
+                            // the cells written from the levels leave them as they are.
                             brSchedule[e.ColumnIndex] = (byte)((val * 255) / 100);
                         }
                     }
@@ -507,7 +507,7 @@ namespace GalraNo.VgaCommincation
                         {
                             if (val > 100)
                                 dataGridViewXBrTable.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = brLevel[e.ColumnIndex] * 100 / 255;
-                            else
+                            else if (val != brLevel[e.ColumnIndex] * 100 / 255)
                                 brLevel[e.ColumnIndex] = (byte)((val * 255) / 100);
                         }
                     }
@@ -559,8 +559,6 @@ namespace GalraNo.VgaCommincation
             dataGridViewXBrTable.Rows[0].HeaderCell.Value = "Brightness";
             for (int i = 0; i < 12; i++)
             {
-                // Writing these cells raises CellValueChanged, so each byte is re-derived from its
-                // whole percent: 127 shows as 49 and comes back as 124.
                 dataGridViewXBrTable.Rows[0].Cells[i].Value = brSchedule[i] * 100 / 255;
             }
         }
@@ -655,7 +653,6 @@ namespace GalraNo.VgaCommincation
                     brThreshold[i] = formCommand.VgaInfo.Threshold[i];
                     brLevel[i] = formCommand.VgaInfo.BrLevel[i];
                 }
-                // Redraws the grid, and its cell writes re-derive each level from a whole percent.
                 updateAutoBrSettings();
             }
         }

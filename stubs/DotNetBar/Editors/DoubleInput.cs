@@ -1,36 +1,16 @@
 // Stand-in for DevComponents DotNetBar (a commercial control suite that no registry serves):
-// DoubleInput is a WinForms NumericUpDown that edits a double Value.
-using System.ComponentModel;
-using System.Windows.Forms;
-using DevComponents.DotNetBar;
+// DoubleInput is a NumberInput that edits a double Value.
 
 namespace DevComponents.Editors
 {
-    public class DoubleInput : NumericUpDown
+    public class DoubleInput : NumberInput
     {
-        private readonly ElementStyle backgroundStyle = new ElementStyle();
-        private readonly InputButtonSettings buttonFreeText = new InputButtonSettings();
-
         public DoubleInput()
         {
             Minimum = decimal.MinValue;
             Maximum = decimal.MaxValue;
             DecimalPlaces = 2;
         }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public ElementStyle BackgroundStyle
-        {
-            get { return backgroundStyle; }
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public InputButtonSettings ButtonFreeText
-        {
-            get { return buttonFreeText; }
-        }
-
-        public bool ShowUpDown { get; set; }
 
         public new double Value
         {
