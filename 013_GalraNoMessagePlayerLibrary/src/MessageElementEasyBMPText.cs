@@ -610,14 +610,16 @@ namespace GalraNoMessagePlayerLibrary
 			// filp on demand
 			updateContent();
 
-			// The canvas is rebuilt only when the element size has changed. Sizes of 0 or less are
-			// raised to 1 first, because a Bitmap cannot have a zero or negative dimension.
+			// The canvas and its buffer are rebuilt when the element size has changed (as after
+			// fromStream, which reads the size into a layer made at another size). Sizes of 0 or
+			// less are raised to 1 first, because a Bitmap cannot have a zero or negative dimension.
 			if(	MessageCanvas.Width != m_W || MessageCanvas.Height != m_H)
 			{
 				//判定值必须大于等于1
 				if (m_W <= 0) m_W = 1;
 				if (m_H <= 0) m_H = 1;
 				MessageCanvas = new Bitmap(m_W,m_H);
+				CanvasBuf = new Bitmap(m_W,m_H);
 			}
 			
 			int	txtwidth = 0;

@@ -14,6 +14,13 @@ namespace TokenLibrary
         public static String TemplateDirectory = @".\Template\";
         public static String LogDirectory = @".\Log\";
 
+        // The folders are the data root's from the first use, as GalraNoSettings' are, so a
+        // library caller that never calls InitSettings logs there too.
+        static TokenLibrarySettings()
+        {
+            InitSettings();
+        }
+
         public static void InitSettings()
         {
             String RootPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "UserEnd");

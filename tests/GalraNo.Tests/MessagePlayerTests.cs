@@ -69,6 +69,29 @@ namespace GalraNo.Tests
         }
 
         [Fact]
+        public void LoadedScrollingTextIsDrawnOnTheSignsWholeWidth()
+        {
+            MessageCollection msg = new MessageCollection(96, 7);
+            msg.AddBlankMessageFrame();
+            foreach (char c in "SCROLLING BY IN 4x7")
+                msg.MessageList[0].TextLayer.RichText.Add(new RichTextItem(MessageElement.Message_Text, c));
+            msg.MessageList[0].TextLayer.DisplayOption = MessageElement.ElementDisplayOption.HScroll;
+            string file = Save(msg);
+            MessageCollection back = new MessageCollection();
+            using (FileStream s = File.OpenRead(file))
+                Assert.True(back.fromStream(s));
+            File.Delete(file);
+
+            back.MessageList[0].BuildImage();
+            Bitmap shown = back.MessageList[0].Image;
+            bool litPast64 = false;
+            for (int x = 64; x < 96; x++)
+                for (int y = 0; y < 7; y++)
+                    litPast64 |= Lit(shown, x, y);
+            Assert.True(litPast64, "\"4x7\" lies past the 64 px of a frame made by new MessageFrame()");
+        }
+
+        [Fact]
         public void FramesPlayInTurnAndTheNextEntersOverTheLastPicture()
         {
             MessageCollection msg = Message(90, "I", "-");

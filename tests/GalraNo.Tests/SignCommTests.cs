@@ -4,7 +4,9 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using GalraNo.Utlilities;
 using GalraNo.VgaCommincation;
 using SignController;
@@ -71,6 +73,45 @@ namespace GalraNo.Tests
             Assert.Equal("DVI Box", ci.Device);
             Assert.Equal(31, ci.ExternalTemp);
             Assert.False(ci.SignIssue, ci.SignDiagMessage);
+        }
+
+        /// <summary>
+        /// 012's VgaSignController as a library caller uses it: in a fresh AppDomain (nothing has
+        /// set the token library's folders there) started in an empty folder.
+        /// </summary>
+        static void WakeUpAClosedPort()
+        {
+            AppDomain domain = AppDomain.CurrentDomain;
+            domain.SetData("answered", new VgaSignTransferModule.VgaSignController().SendWakeUp("127.0.0.1", (int)domain.GetData("port")));
+        }
+
+        [Fact]
+        public void LibraryCallersFailedWakeUpIsLoggedUnderTheDataRoot()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            string log = TokenLibrary.TokenLibrarySettings.LogDirectory + "EventLogs_" + DateTime.Now.Month + "_" + DateTime.Now.Day + ".log";
+            Func<int> refused = () => File.Exists(log) ? Regex.Matches(File.ReadAllText(log), "Connection refused").Count : 0;
+            int before = refused();
+            string cwd = Environment.CurrentDirectory;
+            string empty = Path.Combine(folder, "empty");
+            Directory.CreateDirectory(empty);
+            AppDomain domain = AppDomain.CreateDomain("caller", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                Environment.CurrentDirectory = empty;
+                domain.SetData("port", port);
+                domain.DoCallBack(WakeUpAClosedPort);
+                Assert.False((bool)domain.GetData("answered"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                AppDomain.Unload(domain);
+            }
+            Assert.True(refused() > before, "no log line in " + log);
         }
 
         [Fact]
