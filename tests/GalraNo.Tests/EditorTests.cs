@@ -355,6 +355,22 @@ namespace GalraNo.Tests
         }
 
         [Fact]
+        public void Templates_WordArtObject_IsShownAndUsedAsAnObject()
+        {
+            UserControlME3 uc = Editor(64, 32);
+            Click(uc, "toolStripArtisticText_Click");
+            string dir = Directory.CreateDirectory(Tmp("")).FullName;
+            Assert.True((bool)Call(uc, "ExportFocusSprite", Path.Combine(dir, "wordart.met")));
+            TemplatesView view = Get<TemplatesView>(uc, "templatesView");
+            view.InitializeView(dir);
+            FrameWindowPanel fw = (FrameWindowPanel)view.pnlThumbnails.Controls[0];
+            Assert.IsType<ArtisticTextObject>(((SpriteObject)fw.frame.Sprites[0]).DrawObj);
+            Call(uc, "templatesView_OnFileNameClicked", view, EventArgs.Empty, 0);
+            Assert.Equal(2, Movie(uc).GetFrame(0).SpriteCount);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void Options_GridAndFrameRate_SurviveARestart()
         {
             ProgramOptions options = new ProgramOptions();
@@ -375,32 +391,39 @@ namespace GalraNo.Tests
             File.Delete(options.configurationFile);
         }
 
-        static int FfprobeFrames(string file)
+        static string[] FrameHashes(string file)
         {
-            System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo("ffprobe", "-v error -count_frames -select_streams v:0 -show_entries stream=nb_read_frames -of csv=p=0 \"" + file + "\"");
+            System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo("ffmpeg", "-v error -i \"" + file + "\" -f framemd5 -");
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
             using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(psi))
             {
                 string output = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
-                return int.Parse(output.Trim());
+                return output.Split('\n').Where(l => l.Length > 0 && l[0] != '#').Select(l => l.Split(',').Last().Trim()).ToArray();
             }
         }
 
         [Fact]
-        public void ExportMovie_ToAvi_FfmpegReadsTheFrames()
+        public void ExportMovie_ToAvi_PlaysEffectsAndTransitions()
         {
             UserControlME3 uc = Editor(32, 16);
             Click(uc, "regularToolStripMenuItem_Click");
+            Item(uc, "AddAppearFX_DropDownItemClicked", Get<ToolStripItem>(uc, "MoveIn"));
             Link(uc, "linkLabel24_LinkClicked");
+            ((TransitionWindow)((Panel)Get<Panel>(uc, "pnlFrames").Controls[1]).Controls[0]).DropTransition((int)Transitions.Reveal.fromLeft);
             Movie(uc).GetFrame(0).Duration = 1.5f;
             Movie(uc).GetFrame(1).Duration = 0.5f;
             ExportVideoForm form = new ExportVideoForm(ExportVideoForm.VideoOutput.AVI);
             form.medFile = Get<MovieFile>(uc, "medFile");
             form.FileName = Tmp(".avi");
             form.Export();
-            Assert.Equal(20, FfprobeFrames(form.FileName));
+            // As Play steps it at 10 fps: a tick to start each frame and its transition, 0.5 s of
+            // wipe, then the frame for its length.
+            string[] frames = FrameHashes(form.FileName);
+            Assert.True(frames.Take(17).Distinct().Count() > 3, "the object moves in");
+            Assert.True(frames.Skip(17).Take(6).Distinct().Count() > 3, "the second frame wipes in");
+            Assert.Equal(17 + 12, frames.Length);
             File.Delete(form.FileName);
         }
 

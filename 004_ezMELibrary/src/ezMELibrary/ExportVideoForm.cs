@@ -9,9 +9,9 @@ using ezMELibrary.MEDClasses;
 namespace ezMELibrary
 {
     /// <summary>
-    /// Renders the movie frame by frame at the sign size and writes it as an uncompressed AVI
-    /// (RIFF, 24-bit frames, FramesPerSecond). A movie over MovieSizeLimit MB (when set) is not
-    /// written. VideoExported tells whether the file was written.
+    /// Plays the movie at the sign size and writes it as an uncompressed AVI (RIFF, 24-bit
+    /// frames, FramesPerSecond). A movie over MovieSizeLimit MB (when set) is not kept.
+    /// VideoExported tells whether the file was written.
     /// </summary>
     public partial class ExportVideoForm : Form
     {
@@ -63,7 +63,9 @@ namespace ezMELibrary
         }
 
         /// <summary>
-        /// Writes each frame for its duration, FramesPerSecond pictures per second.
+        /// Plays the movie through the editor's renderer, stepped as Form1_OnRender steps it at
+        /// this frame rate, and writes each picture it shows. The header, which holds the picture
+        /// count, is written last; a movie that passes the size limit is deleted again.
         /// </summary>
         public void Export()
         {
@@ -71,17 +73,47 @@ namespace ezMELibrary
             int w = movie.GetWidth(), h = movie.GetHeight();
             int stride = (w * 3 + 3) & ~3;
             int frameBytes = stride * h;
+            int hdrlSize = 4 + (8 + 56) + (8 + 4 + (8 + 56) + (8 + 40));
+            long limit = MovieSizeLimit > 0 ? (long)MovieSizeLimit * 1024 * 1024 : long.MaxValue;
+            long size = 12 + (8 + hdrlSize) + 12 + 8;
             int total = 0;
-            for (int i = 0; i < movie.FrameCount; i++)
-                total += Math.Max(1, (int)Math.Round(movie.GetFrame(i).Duration * FramesPerSecond));
-            long size = 12 + 8 + (4 + (8 + 56) + (8 + 4 + (8 + 56) + (8 + 40))) + 8 + 4 + (long)total * (8 + frameBytes) + 8 + total * 16;
-            if (MovieSizeLimit > 0 && size > (long)MovieSizeLimit * 1024 * 1024)
-                throw new Exception(String.Format("The movie ({0:0.0} MB) is larger than the size limit of {1} MB.", size / 1048576.0, MovieSizeLimit));
+            Renderer renderer = new Renderer();
+            renderer.movie = movie;
+            renderer.TargetFrameRate = FramesPerSecond;
+            renderer.Initialize();
+            renderer.State = PlayerObject.PlayerStates.Playing;
+            int period = (int)Math.Round(1000.0 / FramesPerSecond);
             using (FileStream fs = new FileStream(FileName, FileMode.Create, FileAccess.Write))
             using (BinaryWriter bw = new BinaryWriter(fs))
             {
+                fs.Position = size - 8;
+                byte[] dib = new byte[frameBytes];
+                for (long ticks = period; size <= limit; ticks += period)
+                {
+                    renderer.UpdateMovieTicks(ticks);
+                    renderer.RenderMedia();
+                    if (renderer.State == PlayerObject.PlayerStates.Done) break;
+                    Bitmap bm = renderer.DisplayImage.GetBitmap();
+                    for (int y = 0; y < h; y++)
+                        for (int x = 0; x < w; x++)
+                        {
+                            Color c = bm.GetPixel(x, y);
+                            int o = (h - 1 - y) * stride + x * 3;
+                            dib[o] = c.B; dib[o + 1] = c.G; dib[o + 2] = c.R;
+                        }
+                    Fourcc(bw, "00db"); bw.Write(frameBytes); bw.Write(dib);
+                    total++;
+                    size += 8 + frameBytes + 16;
+                    progressBar1.Value = Math.Min(100, renderer.CurrFrame * 100 / movie.FrameCount);
+                    Application.DoEvents();
+                }
+                Fourcc(bw, "idx1"); bw.Write(total * 16);
+                for (int k = 0; k < total; k++)
+                {
+                    Fourcc(bw, "00db"); bw.Write(0x10); bw.Write(4 + k * (8 + frameBytes)); bw.Write(frameBytes);
+                }
+                fs.Position = 0;
                 int moviSize = 4 + total * (8 + frameBytes);
-                int hdrlSize = 4 + (8 + 56) + (8 + 4 + (8 + 56) + (8 + 40));
                 Fourcc(bw, "RIFF"); bw.Write(4 + (8 + hdrlSize) + (8 + moviSize) + (8 + total * 16)); Fourcc(bw, "AVI ");
                 Fourcc(bw, "LIST"); bw.Write(hdrlSize); Fourcc(bw, "hdrl");
                 Fourcc(bw, "avih"); bw.Write(56);
@@ -96,36 +128,11 @@ namespace ezMELibrary
                 bw.Write(40); bw.Write(w); bw.Write(h); bw.Write((short)1); bw.Write((short)24); bw.Write(0); bw.Write(frameBytes);
                 bw.Write(0); bw.Write(0); bw.Write(0); bw.Write(0);
                 Fourcc(bw, "LIST"); bw.Write(moviSize); Fourcc(bw, "movi");
-                byte[] row = new byte[stride];
-                int written = 0;
-                for (int i = 0; i < movie.FrameCount; i++)
-                {
-                    FrameObject frame = movie.GetFrame(i);
-                    frame.SetWidthHeight(w, h);
-                    frame.RenderStaticFrame(true);
-                    Bitmap bm = frame.DisplayBitmap.GetBitmap();
-                    int n = Math.Max(1, (int)Math.Round(frame.Duration * FramesPerSecond));
-                    byte[] dib = new byte[frameBytes];
-                    for (int y = 0; y < h; y++)
-                        for (int x = 0; x < w; x++)
-                        {
-                            Color c = bm.GetPixel(x, y);
-                            int o = (h - 1 - y) * stride + x * 3;
-                            dib[o] = c.B; dib[o + 1] = c.G; dib[o + 2] = c.R;
-                        }
-                    for (int k = 0; k < n; k++)
-                    {
-                        Fourcc(bw, "00db"); bw.Write(frameBytes); bw.Write(dib);
-                        written++;
-                    }
-                    progressBar1.Value = Math.Min(100, written * 100 / total);
-                    Application.DoEvents();
-                }
-                Fourcc(bw, "idx1"); bw.Write(total * 16);
-                for (int k = 0; k < total; k++)
-                {
-                    Fourcc(bw, "00db"); bw.Write(0x10); bw.Write(4 + k * (8 + frameBytes)); bw.Write(frameBytes);
-                }
+            }
+            if (size > limit)
+            {
+                File.Delete(FileName);
+                throw new Exception(String.Format("The movie is larger than the size limit of {0} MB.", MovieSizeLimit));
             }
         }
 

@@ -31,11 +31,13 @@ namespace ezMELibrary
             this.label1 = new System.Windows.Forms.Label();
             this.numPattern = new System.Windows.Forms.NumericUpDown();
             this.btnPicture = new System.Windows.Forms.Button();
+            this.btnVideo = new System.Windows.Forms.Button();
             this.pbPreview = new System.Windows.Forms.PictureBox();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.colorDialog1 = new System.Windows.Forms.ColorDialog();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
+            this.openFileDialog2 = new System.Windows.Forms.OpenFileDialog();
             this.SuspendLayout();
             // 
             // cbType
@@ -101,6 +103,14 @@ namespace ezMELibrary
             this.btnPicture.Size = new System.Drawing.Size(75, 23);
             this.btnPicture.Click += new System.EventHandler(this.btnPicture_Click);
             // 
+            // btnVideo
+            // 
+            this.btnVideo.Name = "btnVideo";
+            this.btnVideo.Text = "Video...";
+            this.btnVideo.Location = new System.Drawing.Point(12, 168);
+            this.btnVideo.Size = new System.Drawing.Size(75, 23);
+            this.btnVideo.Click += new System.EventHandler(this.btnVideo_Click);
+            // 
             // pbPreview
             // 
             this.pbPreview.Name = "pbPreview";
@@ -131,6 +141,10 @@ namespace ezMELibrary
             // 
             this.openFileDialog1.Filter = "Pictures|*.bmp;*.jpg;*.jpeg;*.png;*.gif";
             // 
+            // openFileDialog2
+            // 
+            this.openFileDialog2.Filter = "All Supported Files|*.avi;*.mpg;*.mpeg;*.m1v;*.mov;*.qt;*.opv";
+            // 
             // FillEffectsForm
             // 
             this.ClientSize = new System.Drawing.Size(314, 203);
@@ -144,6 +158,7 @@ namespace ezMELibrary
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.pbPreview);
+            this.Controls.Add(this.btnVideo);
             this.Controls.Add(this.btnPicture);
             this.Controls.Add(this.numPattern);
             this.Controls.Add(this.label1);
@@ -167,10 +182,12 @@ namespace ezMELibrary
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.NumericUpDown numPattern;
         private System.Windows.Forms.Button btnPicture;
+        private System.Windows.Forms.Button btnVideo;
         private System.Windows.Forms.PictureBox pbPreview;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.ColorDialog colorDialog1;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
+        private System.Windows.Forms.OpenFileDialog openFileDialog2;
     }
 }

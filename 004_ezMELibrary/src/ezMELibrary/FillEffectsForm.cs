@@ -7,7 +7,8 @@ namespace ezMELibrary
 {
     /// <summary>
     /// Edits a fill: solid colour, gradient (one or two colours and a direction), pattern (hatch
-    /// style), texture or picture (loaded from a file into the fill's texture). The result is in Fill.
+    /// style), texture or picture (loaded from a file into the fill's texture) or video (a clip
+    /// converted by ImportVideo, through DirectShow, into the fill's video). The result is in Fill.
     /// </summary>
     public partial class FillEffectsForm : Form
     {
@@ -31,6 +32,7 @@ namespace ezMELibrary
             chkTwoColors.Checked = Fill.EffectColorsType == FillEffect.GradientFillType.TwoColors;
             numPattern.Value = Fill.PatternVariant;
             openFileDialog1.InitialDirectory = TexturesDir;
+            openFileDialog2.InitialDirectory = AnimatedBackgrounsDir;
             ShowPreview();
         }
 
@@ -58,6 +60,28 @@ namespace ezMELibrary
                 Fill.Texture = new JBitmap(new Bitmap(bm));
             if (Fill.EffectType != FillEffect.FillEffectType.Image) cbType.SelectedIndex = (int)FillEffect.FillEffectType.Texture;
             ShowPreview();
+        }
+
+        private void btnVideo_Click(object sender, EventArgs e)
+        {
+            if (openFileDialog2.ShowDialog(this) != DialogResult.OK) return;
+            ImportVideo impVideoForm = new ImportVideo();
+            impVideoForm.FileName = openFileDialog2.FileName;
+            impVideoForm.FrameWidth = sprite.Width;
+            impVideoForm.FrameHeight = sprite.Height;
+            impVideoForm.DlgVideoMode = true;
+            impVideoForm.ShowDialog(this);
+            if (impVideoForm.mbm == null) return;
+            Fill.Video = new VideoObject();
+            Fill.Video.SetWidth(impVideoForm.mbm.GetWidth());
+            Fill.Video.SetHeight(impVideoForm.mbm.GetHeight());
+            Fill.Video.MyBm = impVideoForm.mbm;
+            Fill.Video.Duration = impVideoForm.mbm.Duration;
+            Fill.Video.frameTime = impVideoForm.mbm.FrameTime;
+            Fill.Video.StartFrame = 0;
+            Fill.Video.EndFrame = impVideoForm.mbm.FrameCount - 1;
+            Fill.Video.SetFrameIndex(0);
+            cbType.SelectedIndex = (int)FillEffect.FillEffectType.Video;
         }
 
         private void ShowPreview()

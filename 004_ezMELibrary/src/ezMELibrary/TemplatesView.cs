@@ -34,9 +34,19 @@ namespace ezMELibrary
                 fw.FrameNumber = pnlThumbnails.Controls.Count;
                 try
                 {
-                    // A frame template shows its frame; sprite and effect templates show none.
+                    // Each template is read as the kind it was saved as: a frame template shows its
+                    // frame, an object template its object on an empty frame, an effects template none.
                     MovieObject movie = new MovieObject(FrameWidth, FrameHeight);
-                    fw.frame = movie.ImportFrame(file);
+                    switch (movie.GetTemplateType(file))
+                    {
+                        case MovieObject.TemplateTypes.Frame:
+                            fw.frame = movie.ImportFrame(file);
+                            break;
+                        case MovieObject.TemplateTypes.Sprite:
+                            fw.frame = movie.GetFrame(movie.AddFrame(new FrameObject(movie)));
+                            fw.frame.AddSprite(movie.ImportSprite(file, 0));
+                            break;
+                    }
                     fw.UpdateImage(true);
                 }
                 catch
