@@ -144,7 +144,7 @@ namespace GalraNo.Tests
         [Fact]
         public void ManualBrightnessIsSet()
         {
-            Controller().SendManualBrightness(false, 0, Enumerable.Repeat((byte)40, 12).ToArray());
+            Controller().SendManualBrightness(false, -2, Enumerable.Repeat((byte)102, 12).ToArray());
             VgaSignInfo info = ReadSignInfo();
             Assert.Equal(40, info.SoftSigninfo.sign_brightness);
             Assert.Equal(242, info.SoftSigninfo.sin_br_ctrl);
