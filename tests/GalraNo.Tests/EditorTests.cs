@@ -375,6 +375,25 @@ namespace GalraNo.Tests
             File.Delete(options.configurationFile);
         }
 
+        [Fact]
+        public void OptionsOk_KeepsTheColours_AndNewWordArtAndTextTakeThem()
+        {
+            UserControlME3 uc = Editor(96, 32);
+            ProgramOptions options = Get<ProgramOptions>(uc, "options");
+            options.Object.fill.Color1 = System.Drawing.Color.Yellow;
+            Click(uc, "toolStripButton4_Click");
+            // Options ▸ OK as signPropertyToolStripMenuItem_Click takes it (its dialog's owner
+            // would start the editor's access prompt here).
+            FormOptions form = new FormOptions();
+            form.Options = options;
+            options.Assign(form.Options);
+            Assert.Equal(System.Drawing.Color.Yellow.ToArgb(), options.Object.fill.Color1.ToArgb());
+            Click(uc, "toolStripArtisticText_Click");
+            Assert.Equal(System.Drawing.Color.Yellow.ToArgb(), ((ArtisticTextObject)Canvas(uc).FocusSprite.DrawObj).Fill.Color1.ToArgb());
+            Click(uc, "toolStripButton4_Click");
+            Assert.Equal(System.Drawing.Color.Yellow.ToArgb(), ((TextObject)Canvas(uc).FocusSprite.DrawObj).Fill.Color1.ToArgb());
+        }
+
         static int FfprobeFrames(string file)
         {
             System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo("ffprobe", "-v error -count_frames -select_streams v:0 -show_entries stream=nb_read_frames -of csv=p=0 \"" + file + "\"");

@@ -122,8 +122,8 @@ namespace ezMELibrary
             // 
             this.Size = new System.Drawing.Size(430, 160);
             this.pnlTools.Controls.AddRange(new System.Windows.Forms.Control[] { this.cbFont, this.numSize, this.chkBold, this.chkItalic, this.btnLeft, this.btnCenter, this.btnRight, this.numLineOffset });
-            this.Controls.Add(this.pnlTools);
             this.Controls.Add(this.textBox);
+            this.Controls.Add(this.pnlTools);
             this.Name = "RtfEditor";
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -427,11 +427,12 @@ namespace ezMELibrary
             // Clearing the focus sprite first keeps the new text from being written into the
             // previously selected object.
             frameWindow.SetFocusSprite(null);  //So that new text is not associated with anything
+            // The Text tab shows first: a hidden rich text box takes no colours.
+            tabFrameProps.SelectTab(2);
             textEditor.textBox.Font = options.Object.Font.font;
             textEditor.textBox.Text = "NEW TEXT";
             NewText(textEditor.textBox.Lines);
             textEditor.textBox.Enabled = true;
-            tabFrameProps.SelectTab(2);
         }
         #endregion
 

@@ -114,6 +114,8 @@ namespace ezMELibrary
 		{
 			try
 			{
+				// The host form's closing asks to save (Form1_FormClosing).
+				this.FindForm().Close();
 			}
 			catch (Exception ex)
 			{

@@ -1492,8 +1492,8 @@ namespace ezMELibrary
             // 
             // pnlPalette
             // 
-            this.pnlPalette.Controls.Add(this.cbPalettes);
             this.pnlPalette.Controls.Add(this.toolStripPalette);
+            this.pnlPalette.Controls.Add(this.cbPalettes);
             this.pnlPalette.Name = "pnlPalette";
             this.pnlPalette.Dock = System.Windows.Forms.DockStyle.Top;
             this.pnlPalette.Size = new System.Drawing.Size(800, 27);
@@ -1646,10 +1646,10 @@ namespace ezMELibrary
             // 
             // tabPage2
             // 
+            this.tabPage2.Controls.Add(this.pnlFrames);
             this.tabPage2.Controls.Add(this.pnlFrameLinks);
             this.tabPage2.Controls.Add(this.listBoxTransitions);
             this.tabPage2.Controls.Add(this.pnlTransitions);
-            this.tabPage2.Controls.Add(this.pnlFrames);
             this.tabPage2.Name = "tabPage2";
             this.tabPage2.Text = "Frames";
             // 

@@ -599,6 +599,7 @@ namespace ezMELibrary
 			frameWindow.SnapToGridOnResize = options.Editor.SnapToGridOnResize;
 			frameWindow.GridX = options.Editor.GridX;
 			frameWindow.GridY = options.Editor.GridY;
+			frameWindow.Pixelated = options.Editor.Pixelated;
 			frameWindow.undoMgr = undoMgr;
 			frameWindow.undoEvent -= new FrameWindow.UndoEventHandler(frameWindow_undoEvent);
 			frameWindow.undoEvent += new FrameWindow.UndoEventHandler(frameWindow_undoEvent);

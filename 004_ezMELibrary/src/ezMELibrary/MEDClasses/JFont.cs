@@ -60,18 +60,15 @@ namespace ezMELibrary.MEDClasses
 		}
 
 		/// <summary>
-		/// Both constructors set font, so Dispose here always has a target. Callers must not keep
-		/// using the old Font.
+		/// Neither Assign disposes the old Font: a control may still show it (the text box's font).
 		/// </summary>
 		public void Assign(MyFont val)
 		{
-			font.Dispose();
 			font=new Font(val.font.Name,val.font.SizeInPoints,val.font.Style,val.font.Unit);
 		}
 
 		public void Assign(System.Drawing.Font val)
 		{
-			font.Dispose();
 			font=new Font(val.Name,val.SizeInPoints,val.Style,val.Unit);
 		}
 	}

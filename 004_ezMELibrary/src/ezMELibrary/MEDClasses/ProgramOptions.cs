@@ -124,10 +124,11 @@ namespace ezMELibrary.MEDClasses
         /// <summary>
         /// Parses an HTML colour string, such as "#FF0000" or a known colour name. Any text
         /// FromHtml rejects yields black instead of an error, so a damaged colour entry never stops
-        /// loading.
+        /// loading. A Color, as the property grid hands it back, is taken as it is.
         /// </summary>
         private Color GetColorValue(object val)
         {
+            if (val is Color) return (Color)val;
             Color c = Color.FromKnownColor(KnownColor.Black);
             string sKnownColor = val.ToString();
             try
