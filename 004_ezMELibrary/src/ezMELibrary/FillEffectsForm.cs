@@ -72,15 +72,7 @@ namespace ezMELibrary
             impVideoForm.DlgVideoMode = true;
             impVideoForm.ShowDialog(this);
             if (impVideoForm.mbm == null) return;
-            Fill.Video = new VideoObject();
-            Fill.Video.SetWidth(impVideoForm.mbm.GetWidth());
-            Fill.Video.SetHeight(impVideoForm.mbm.GetHeight());
-            Fill.Video.MyBm = impVideoForm.mbm;
-            Fill.Video.Duration = impVideoForm.mbm.Duration;
-            Fill.Video.frameTime = impVideoForm.mbm.FrameTime;
-            Fill.Video.StartFrame = 0;
-            Fill.Video.EndFrame = impVideoForm.mbm.FrameCount - 1;
-            Fill.Video.SetFrameIndex(0);
+            Fill.Video = new VideoObject(impVideoForm.mbm);
             cbType.SelectedIndex = (int)FillEffect.FillEffectType.Video;
         }
 

@@ -566,15 +566,7 @@ namespace ezMELibrary
                     //
                     fe = new MEDClasses.FillEffect();
                     fe.EffectType = MEDClasses.FillEffect.FillEffectType.Video;
-                    fe.Video = new VideoObject();
-                    fe.Video.SetWidth(impVideoForm.mbm.GetWidth());
-                    fe.Video.SetHeight(impVideoForm.mbm.GetHeight());
-                    fe.Video.MyBm = impVideoForm.mbm;
-                    fe.Video.Duration = impVideoForm.mbm.Duration;
-                    fe.Video.frameTime = impVideoForm.mbm.FrameTime;
-                    fe.Video.StartFrame = 0;
-                    fe.Video.EndFrame = impVideoForm.mbm.FrameCount - 1;
-                    fe.Video.SetFrameIndex(0);
+                    fe.Video = new VideoObject(impVideoForm.mbm);
                 }
             }
             else

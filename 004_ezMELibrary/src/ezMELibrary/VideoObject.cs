@@ -33,6 +33,21 @@ namespace ezMELibrary
                 m_Type = DrawObjectType.dtAvi;
                 Name = "";
             }
+
+            /// <summary>
+            /// A video of the frames ImportVideo converted, from its first frame to its last.
+            /// </summary>
+            public VideoObject(MyBitmaps bm) : this()
+            {
+                SetWidth(bm.GetWidth());
+                SetHeight(bm.GetHeight());
+                MyBm = bm;
+                Duration = bm.Duration;
+                frameTime = bm.FrameTime;
+                StartFrame = 0;
+                EndFrame = bm.FrameCount - 1;
+                SetFrameIndex(0);
+            }
 			
 
 			public void  SetFrameIndex(int Index)
