@@ -53,6 +53,15 @@ namespace GalraNo
             InitMediaEditorTab();
         }
 
+        /// <summary>
+        /// Centred on a screen narrower than the window, the window is cut to the screen, so its
+        /// menus and the sign view on the left stay on it.
+        /// </summary>
+        private void MainForm_Load(object sender, EventArgs e)
+        {
+            Bounds = System.Drawing.Rectangle.Intersect(Bounds, Screen.FromControl(this).WorkingArea);
+        }
+
         // The "Media Editor" tab hosts 004's editor; closing the window asks it to save.
         private ezMELibrary.UserControlME3 userControlME3;
 

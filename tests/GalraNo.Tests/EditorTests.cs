@@ -54,6 +54,38 @@ namespace GalraNo.Tests
         static void Item(UserControlME3 uc, string handler, string caption) { Item(uc, handler, new ToolStripMenuItem(caption)); }
 
         [Fact]
+        public void AccessCode_ATypedCodeGivesNoOk()
+        {
+            using (AccessCodeEntry entry = new AccessCodeEntry())
+            {
+                // The user types a code and presses OK; a second hand answers the message, then Cancel.
+                string told = null;
+                Timer typing = FormDriver.WhenShown<AccessCodeEntry>(f =>
+                {
+                    f.txtAccessCode.Text = "1234-5678";
+                    Get<Button>(f, "btnOK").PerformClick();
+                });
+                Timer answer = new Timer();
+                answer.Interval = 100;
+                answer.Tick += delegate
+                {
+                    Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != entry);
+                    if (message != null)
+                    {
+                        told = message.Text;
+                        message.Close();
+                    }
+                    else if (told != null)
+                        Get<Button>(entry, "btnCancel").PerformClick();
+                };
+                answer.Start();
+                Assert.NotEqual(DialogResult.OK, entry.ShowDialog());
+                answer.Stop();
+                Assert.Equal(entry.Text, told);
+            }
+        }
+
+        [Fact]
         public void NewMovie_HasOneFrameOfTheSignSize()
         {
             UserControlME3 uc = Editor(96, 48);

@@ -156,6 +156,8 @@ namespace GalraNo.Tests
         {
             SaveSchedules(("evening", DateTime.Today.AddHours(18), 1), ("day six", DateTime.Today.AddDays(6).AddHours(10), 2));
             MainForm main = Main();
+            // The window's designed width, whatever the test screen cut it to.
+            main.Width = 1575;
             ((TabControl)Field(main, "tabControlMain")).SelectedIndex = 1;
             Assert.True(BarShows(Row(main, 0)));
 
@@ -163,6 +165,21 @@ namespace GalraNo.Tests
             main.Width -= 200;
             Application.DoEvents();
             Assert.True(BarShows(Row(main, 1)));
+        }
+
+        [Fact]
+        public void AfterATabChangeEachScheduleHasItsOwnLine()
+        {
+            SaveSchedules(("evening news", DateTime.Today, 1), ("day six", DateTime.Today, 1), ("morning news", DateTime.Today, 1));
+            MainForm main = Main();
+            ((TabControl)Field(main, "tabControlMain")).SelectedIndex = 1;
+            Application.DoEvents();
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Equal(0, Row(main, i).Left);
+                if (i > 0)
+                    Assert.True(Row(main, i).Top >= Row(main, i - 1).Bottom);
+            }
         }
 
         [Fact]

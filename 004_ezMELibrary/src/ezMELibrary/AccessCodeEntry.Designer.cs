@@ -64,7 +64,7 @@ namespace ezMELibrary
             this.btnOK.Text = "OK";
             this.btnOK.Location = new System.Drawing.Point(104, 72);
             this.btnOK.Size = new System.Drawing.Size(75, 23);
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
             // btnCancel
             // 

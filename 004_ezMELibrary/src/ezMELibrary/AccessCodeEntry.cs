@@ -12,5 +12,14 @@ namespace ezMELibrary
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// No rule for a valid code is known here, so no typed code is taken: the user is told and
+        /// the dialog stays open, giving the caller no OK.
+        /// </summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            MessageBox.Show(this, "The access code is not accepted.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
     }
 }

@@ -1750,8 +1750,8 @@ namespace ezMELibrary
             // 
             // splitContainer6
             // 
-            this.splitContainer6.Panel1.Controls.Add(this.xpPanelFrames);
             this.splitContainer6.Panel1.Controls.Add(this.pnlFrameEdit);
+            this.splitContainer6.Panel1.Controls.Add(this.xpPanelFrames);
             this.splitContainer6.Panel2.Controls.Add(this.splitContainer13);
             this.splitContainer6.Name = "splitContainer6";
             this.splitContainer6.Dock = System.Windows.Forms.DockStyle.Fill;

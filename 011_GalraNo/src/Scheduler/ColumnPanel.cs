@@ -109,6 +109,9 @@ namespace GalraNo.Scheduler
             // rows added later match the settings from setCellWidth and setTimeMode.
             item.CellWidth = cellWidth;
             item.TimeMode = timeMode;
+            // Sized to the panel before it is added, so the panel's scroll area never takes the
+            // row's designed width and each row keeps a line of its own.
+            item.setWidth(Width);
             Controls.Add(item);
             if (rowCount % 2 == 0)
                 item.setBackColor(Color.White);
