@@ -141,6 +141,8 @@ namespace ezMELibrary.MEDClasses
             this.version = value.version;
             this.Wait = value.Wait;
             this.text = value.Text;
+            this.hspace = value.hspace;
+            this.vspace = value.vspace;
 
             this.bitmap.SetWidthHeight(value.GetBitmap().Width, value.GetBitmap().Height);
 
@@ -281,8 +283,8 @@ namespace ezMELibrary.MEDClasses
 
             UnicodeEncoding EN = new UnicodeEncoding();
             // The length prefix is a byte count in UTF-16, not a character count: "Hi" writes 4.
-            w.Write(EN.GetByteCount(this.text));
-            w.Write(EN.GetBytes(this.text));
+            w.Write(EN.GetByteCount(this.text ?? ""));
+            w.Write(EN.GetBytes(this.text ?? ""));
 
             w.Write(EN.GetByteCount(bmpfontinfo.FontName));
             w.Write(EN.GetBytes(bmpfontinfo.FontName));
