@@ -369,5 +369,21 @@ namespace GalraNo.Tests
             Assert.Null(utils.GetRegKeyValue("Software\\med004_" + Guid.NewGuid().ToString("N") + "\\", "AccessCode"));
             Assert.True(utils.GetLogicalDriveSerialNum('/') != 0);
         }
+
+        [Fact]
+        public void BmpTextTakesTheFallbackFontWhenTheFontFolderIsMissing()
+        {
+            string old = ezME::GalraNo.GalraNoSettings.FontDirectory;
+            ezME::GalraNo.GalraNoSettings.FontDirectory = Tmp("") + "\\";
+            try
+            {
+                BmpArtTextObject bmpText = new BmpArtTextObject();
+                bmpText.BMPFontInfo = new GalraNoMessagePlayerLibrary.FontInfo { FontName = "med004 missing", FontSize = 9 };
+                bmpText.Text = "bmp";
+                bmpText.PrepareBitmap();
+                Assert.Equal(new Size(3 * 6, 12), bmpText.GetBitmap().GetBitmap().Size);
+            }
+            finally { ezME::GalraNo.GalraNoSettings.FontDirectory = old; }
+        }
     }
 }

@@ -88,6 +88,10 @@ namespace ezMELibrary.MEDClasses
             }
             catch (Exception)
             {
+                if (info != null)
+                {
+                    return GetFont(null);
+                }
             }
             return null;
         }
