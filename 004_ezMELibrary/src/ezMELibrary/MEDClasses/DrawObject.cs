@@ -152,11 +152,13 @@ namespace ezMELibrary.MEDClasses
         // draws the object to bitmap
         public void DrawTo(Bitmap bm32, Rectangle dr, Rectangle sr)
         {
-            Graphics mybm32 = Graphics.FromImage(bm32);
-            Graphics BitmapOriginal = Graphics.FromImage(bitmap.GetBitmap());
-            // Copies the sr part of the bitmap into dr in bm32, scaling when the two rectangles
-            // differ in size.
-            mybm32.DrawImage(bitmap.GetBitmap(), dr, sr, GraphicsUnit.Pixel);
+            using (Graphics mybm32 = Graphics.FromImage(bm32))
+            using (Graphics BitmapOriginal = Graphics.FromImage(bitmap.GetBitmap()))
+            {
+                // Copies the sr part of the bitmap into dr in bm32, scaling when the two rectangles
+                // differ in size.
+                mybm32.DrawImage(bitmap.GetBitmap(), dr, sr, GraphicsUnit.Pixel);
+            }
         }
 
         //write this as opposed to the whole obect
