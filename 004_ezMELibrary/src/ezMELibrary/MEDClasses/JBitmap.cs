@@ -485,9 +485,11 @@ namespace ezMELibrary.MEDClasses {
 		public void WriteToStream (Stream S) {
 			BinaryWriter bw = new BinaryWriter (S); 
 			int magic = 0x4d42594d;	// MYBM 
-			byte[] buf = new byte[Width*Height*4]; 
+			int bpp = (bitmap.PixelFormat == PixelFormat.Format24bppRgb) ? 3 : 4; 
+			byte[] buf = new byte[Width*Height*bpp]; 
 			Lock (); 
-			System.Runtime.InteropServices.Marshal.Copy(_bitmapData.Scan0, buf, 0, Width*Height*4); 
+			for (int y=0;y<Height;y++) 
+				System.Runtime.InteropServices.Marshal.Copy(new IntPtr(_bitmapData.Scan0.ToInt64() + (long)y * _bitmapData.Stride), buf, y*Width*bpp, Width*bpp); 
 			Unlock (); 
 			byte[] data = ZLibCompressor.Compress(buf); 
 			bw.Write(magic); 
@@ -800,9 +802,9 @@ namespace ezMELibrary.MEDClasses {
 				layoutRect = new RectangleF(0f, 0f, 0f, 0f); 
 				return new RectangleF(0f, 0f, 0f, 0f); 
 			} 
-			CharacterRange[] ranges=new CharacterRange[text.Length];
+			CharacterRange[] ranges=new CharacterRange[Math.Min(text.Length, 32)];
 			int i = 0; 
-			for (; i < text.Length; i++) 
+			for (; i < ranges.Length; i++) 
 				ranges[i] = new CharacterRange(i,1); 
   			StringFormat format=new StringFormat();
 			format.FormatFlags = StringFormatFlags.NoClip;  
@@ -891,6 +893,7 @@ namespace ezMELibrary.MEDClasses {
 			Pen pen = new Pen(br, (int)linewidth); 
 			System.Drawing.Drawing2D.Matrix M = new System.Drawing.Drawing2D.Matrix(); 
 			M.Translate(x, y);
+			g.Transform = M;
 			g.DrawPath(pen, path); 
 			pen.Dispose(); 
 			br.Dispose();
@@ -1204,9 +1207,9 @@ namespace ezMELibrary.MEDClasses {
 		
 		private byte GetBumpMapPixel (JBitmap bmp, int x, int y) {
 			if (x < 0) x=0; 
-			if (x>bitmap.Width-1) x = bitmap.Width-1; 
+			if (x>bmp.Width-1) x = bmp.Width-1; 
 			if (y < 0) y=0; 
-			if (y>bitmap.Height-1) y = bitmap.Height-1; 
+			if (y>bmp.Height-1) y = bmp.Height-1; 
 			return bmp.GetIntensity(x, y); 
 		} 
 		
@@ -1247,6 +1250,7 @@ namespace ezMELibrary.MEDClasses {
 					arg+=dx*lx; 
 					arg+=dy*ly;
 					arg+=dz*lz;
+					if (arg < 0) arg = 0; 
 					Color C = GetPixel(j,i); 
 					float R = C.R; 
 					float G = C.G; 
@@ -1258,7 +1262,7 @@ namespace ezMELibrary.MEDClasses {
 					byte red = (byte)System.Math.Min (System.Math.Round (R), 255); 
 					byte grn = (byte)System.Math.Min (System.Math.Round (G), 255); 
 					byte blu = (byte)System.Math.Min (System.Math.Round (B), 255); 
-					byte alpha = bumpmap.GetPixel(j, i).A;  
+					byte alpha = bumpmap.GetPixel(System.Math.Min(j, bumpmap.Width-1), System.Math.Min(i, bumpmap.Height-1)).A;  
 					this.SetPixel (j, i, Color.FromArgb (alpha, red, grn, blu)); 
 				} 
 			} 
