@@ -64,12 +64,12 @@ namespace ezMELibrary.MEDClasses
 		/// </summary>
 		public void Assign(MyFont val)
 		{
-			font=new Font(val.font.Name,val.font.SizeInPoints,val.font.Style,val.font.Unit);
+			font=new Font(val.font.Name,val.font.Size,val.font.Style,val.font.Unit);
 		}
 
 		public void Assign(System.Drawing.Font val)
 		{
-			font=new Font(val.Name,val.SizeInPoints,val.Style,val.Unit);
+			font=new Font(val.Name,val.Size,val.Style,val.Unit);
 		}
 	}
 
