@@ -385,5 +385,27 @@ namespace GalraNo.Tests
             }
             finally { ezME::GalraNo.GalraNoSettings.FontDirectory = old; }
         }
+
+        [Fact]
+        public void PictureSpriteIsNotExportedAndTheRestOfTheFrameReadsBack()
+        {
+            MovieObject movie = BuildMovie().movie;
+            FrameObject frame = new FrameObject(movie);
+            movie.AddFrame(frame);
+            JBitmap pic = new JBitmap();
+            pic.SetWidthHeight(4, 4);
+            SpriteObject picture = Add(frame, new BitmapObject(pic), 0, 0);
+            Add(frame, Shape(SimpleShape.ShapeType.Oval, FillEffect.FillEffectType.SolidColor, 10, 10), 4, 4);
+            string path = Tmp(".met");
+            try
+            {
+                Assert.False(movie.ExportSprite(picture, path));
+                Assert.True(movie.ExportFrame(frame, path));
+                FrameObject copy = movie.ImportFrame(path);
+                Assert.Equal(1, copy.SpriteCount);
+                Assert.Equal(DrawObject.DrawObjectType.dtShape, ((SpriteObject)copy.Sprites[0]).DrawObj.GetDrawObjectType());
+            }
+            finally { File.Delete(path); }
+        }
     }
 }

@@ -391,6 +391,9 @@ namespace ezMELibrary.MEDClasses
 						shape.WriteToStream(S);
 						sprite.WriteToStream(S);
 						break;
+					default:
+						w.Write((byte)DrawObject.DrawObjectType.dtNone);
+						return false;
 					case DrawObject.DrawObjectType.dtBMPText:
 						BmpArtTextObject btxt = (BmpArtTextObject)sprite.DrawObj;
 						btxt.WriteToStream(S);
