@@ -41,6 +41,9 @@ namespace ezMELibrary.MEDClasses
    this.m_Type=value.m_Type;
    this.outline.Assign(value.outline);
    this.RoundCorners=value.RoundCorners;
+   this.Color=value.Color;
+   this.CornersSize=value.CornersSize;
+   this.Fill.Assign(value.Fill);
    this.shadow.Assign(value.shadow);
    this.Smooth=value.Smooth;
    this.StartFrame=value.StartFrame;
