@@ -407,5 +407,17 @@ namespace GalraNo.Tests
             }
             finally { File.Delete(path); }
         }
+
+        [Fact]
+        public void RotationWithANonzeroStartTurnsOnToItsEnd()
+        {
+            SpriteObject sprite = (SpriteObject)BuildMovie().movie.GetFrame(0).Sprites[0];
+            RotateFX rot = new RotateFX(sprite);
+            rot.startAngle = 90; rot.endAngle = 180;
+            Assert.False(rot.ContinueFX(500));
+            Assert.Equal(135f, sprite.Angle);
+            Assert.True(rot.ContinueFX(1001));
+            Assert.Equal(180f, sprite.Angle);
+        }
     }
 }

@@ -215,8 +215,8 @@ namespace ezMELibrary.MEDClasses
 
 			CurrentAngle	= startAngle + n*((float)endAngle - startAngle); 
 			// Clamps by magnitude so a late tick cannot turn the owner past the target sweep.
-			if (Math.Abs(CurrentAngle) > Math.Abs(RotationAngle))
-				CurrentAngle = RotationAngle;
+			if (Math.Abs(CurrentAngle - startAngle) > Math.Abs(RotationAngle))
+				CurrentAngle = endAngle;
 
 			double cos,sin;
 			switch(rotationType)
