@@ -419,5 +419,14 @@ namespace GalraNo.Tests
             Assert.True(rot.ContinueFX(1001));
             Assert.Equal(180f, sprite.Angle);
         }
+
+        [Fact]
+        public void ShapeWithAShadowUpAndLeftReloadsAtItsSize()
+        {
+            ShapeObject shape = Shape(SimpleShape.ShapeType.Rectangle, FillEffect.FillEffectType.SolidColor, 20, 10);
+            shape.shadow.Offset = new Point(-2, -1);
+            shape.SetSize(20, 10);
+            Assert.Equal(shape.Shape.Path.GetBounds(), Reload(shape).Shape.Path.GetBounds());
+        }
     }
 }

@@ -273,7 +273,7 @@ namespace ezMELibrary.MEDClasses
 
 			// Rebuilds the geometry at the loaded size less the shadow offset, keeping the loaded
 			// type and parameters, and then redraws.
-			Shape.CreateShape(Shape.Type,new Rectangle(0,0,(int)Width-shadow.Offset.X,(int)Height-shadow.Offset.Y) ,Shape.Parameter1, Shape.Parameter2);
+			Shape.CreateShape(Shape.Type,new Rectangle(0,0,(int)Width-Math.Abs(shadow.Offset.X),(int)Height-Math.Abs(shadow.Offset.Y)) ,Shape.Parameter1, Shape.Parameter2);
 
 			PrepareBitmap();
 		}
