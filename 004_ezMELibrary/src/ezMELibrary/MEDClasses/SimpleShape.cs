@@ -89,8 +89,8 @@ namespace ezMELibrary.MEDClasses
    PointF p=new PointF(rect.Right-1,rect.Bottom-1);
    Path.Reset();
    Path.AddLine(new PointF(rect.Left,p.Y),new PointF(p.X,p.Y));
-   // Parameter1 is the absolute x of the apex: half the width gives an isosceles triangle, 0 a
-   // right triangle.
+   // Parameter1 is the absolute x of the apex: the horizontal centre gives an isosceles triangle,
+   // the left edge a right triangle.
    Path.AddLine(new PointF(p.X,p.Y),new PointF(Parameter1,rect.Top));
    Path.CloseFigure();
   }
@@ -121,9 +121,9 @@ namespace ezMELibrary.MEDClasses
   {
    PointF p=new PointF(rect.Right-1,rect.Bottom-1);
    Path.Reset();
-   Path.AddLine(new PointF((p.X-rect.Left)/2,p.Y),new PointF(p.X,(p.Y-rect.Top)/2));
-   Path.AddLine(new PointF(p.X,(p.Y-rect.Top)/2),new PointF((p.X-rect.Left)/2,rect.Top));
-   Path.AddLine(new PointF((p.X-rect.Left)/2,rect.Top),new PointF(rect.Left,(p.Y-rect.Top)/2));
+   Path.AddLine(new PointF((p.X+rect.Left)/2,p.Y),new PointF(p.X,(p.Y+rect.Top)/2));
+   Path.AddLine(new PointF(p.X,(p.Y+rect.Top)/2),new PointF((p.X+rect.Left)/2,rect.Top));
+   Path.AddLine(new PointF((p.X+rect.Left)/2,rect.Top),new PointF(rect.Left,(p.Y+rect.Top)/2));
    Path.CloseFigure();
   }
 
@@ -136,8 +136,8 @@ namespace ezMELibrary.MEDClasses
    Path.Reset();
    Path.AddLine(new PointF(rect.Left + Parameter2,p.Y),new PointF(p.X - Parameter2,p.Y));
    Path.AddLine(new PointF(p.X - Parameter2,p.Y),new PointF(p.X,rect.Top+Parameter1));
-   Path.AddLine(new PointF(p.X,rect.Top+Parameter1),new PointF((p.X-rect.Left)/2,rect.Top));
-   Path.AddLine(new PointF((p.X-rect.Left)/2,rect.Top),new PointF(rect.Left,rect.Top+Parameter1));
+   Path.AddLine(new PointF(p.X,rect.Top+Parameter1),new PointF((p.X+rect.Left)/2,rect.Top));
+   Path.AddLine(new PointF((p.X+rect.Left)/2,rect.Top),new PointF(rect.Left,rect.Top+Parameter1));
    Path.CloseFigure();
   }
 
@@ -148,10 +148,10 @@ namespace ezMELibrary.MEDClasses
    if (Parameter1>rect.Width/2)Parameter1=rect.Width/2;
    Path.Reset();
    Path.AddLine(new PointF(rect.Left + Parameter1,p.Y),new PointF(p.X-Parameter1,p.Y));
-   Path.AddLine(new PointF(p.X-Parameter1,p.Y),new PointF(p.X,(p.Y-rect.Top)/2));
-   Path.AddLine(new PointF(p.X,(p.Y-rect.Top)/2),new PointF(p.X - Parameter1,rect.Top));
+   Path.AddLine(new PointF(p.X-Parameter1,p.Y),new PointF(p.X,(p.Y+rect.Top)/2));
+   Path.AddLine(new PointF(p.X,(p.Y+rect.Top)/2),new PointF(p.X - Parameter1,rect.Top));
    Path.AddLine(new PointF(p.X - Parameter1,rect.Top),new PointF(rect.Left + Parameter1,rect.Top));
-   Path.AddLine(new PointF(rect.Left + Parameter1,rect.Top),new PointF(rect.Left,(p.Y-rect.Top)/2));
+   Path.AddLine(new PointF(rect.Left + Parameter1,rect.Top),new PointF(rect.Left,(p.Y+rect.Top)/2));
    Path.CloseFigure();
   }
 
@@ -205,7 +205,7 @@ namespace ezMELibrary.MEDClasses
    // A positive angle bends the top edge upward, a negative one downward, by moving the circle's
    // centre to the other side of the chord.
    if (ang>=0)
-    Path.AddArc(p.X/2-r,rect.Y,r*2,r*2,(float)(270+ang/2),-(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2-r,rect.Y,r*2,r*2,(float)(270+ang/2),-(float)(ang));
    else
     Path.AddArc(p.X/2-r,rect.Y+H-r*2,r*2,r*2,(float)(90+ang/2),-(float)(ang));
    Path.CloseFigure();
@@ -343,11 +343,11 @@ namespace ezMELibrary.MEDClasses
     case ShapeType.Triangle:
      // This overload fills in default parameters for each type before building; the par1/par2
      // overload uses the given values as they are.
-     Parameter1=(rect.Right-rect.Left)/2f;
+     Parameter1=rect.Left+rect.Width/2f;
      CreateTriangle(rect);
      break;
     case ShapeType.RightTriangle:
-     Parameter1=0;
+     Parameter1=rect.Left;
      CreateTriangle(rect);
      break;
     case ShapeType.Parallelogram:
@@ -379,12 +379,12 @@ namespace ezMELibrary.MEDClasses
      break;
     case ShapeType.ArcUpper:
      Parameter1=rect.Width>rect.Height?rect.Height:rect.Width;
-     Parameter1/=4;
+     Parameter1=50;
      CreateArcUpper(rect);
      break;
     case ShapeType.ArcLower:
      Parameter1=rect.Width>rect.Height?rect.Height:rect.Width;
-     Parameter1/=4;
+     Parameter1=50;
      CreateArcLower(rect);
      break;
     case ShapeType.Arch:
