@@ -428,5 +428,27 @@ namespace GalraNo.Tests
             shape.SetSize(20, 10);
             Assert.Equal(shape.Shape.Path.GetBounds(), Reload(shape).Shape.Path.GetBounds());
         }
+
+        [Fact]
+        public void TextSavedInTheOlderLayoutKeepsItsText()
+        {
+            MemoryStream ms = new MemoryStream();
+            new TextObject().WriteToStream(ms);
+            byte[] saved = ms.ToArray();
+            int marker = 0;
+            while (BitConverter.ToUInt32(saved, marker) != 0x54585441) marker++;
+            ms = new MemoryStream();
+            ms.Write(saved, 0, marker);
+            BinaryWriter w = new BinaryWriter(ms);
+            w.Write(false); w.Write((byte)0); w.Write(false); w.Write(0); w.Write(400); w.Write((byte)0);
+            w.Write(5); w.Write(System.Text.Encoding.ASCII.GetBytes("Arial"));
+            w.Write(3); w.Write(System.Text.Encoding.ASCII.GetBytes("OLD"));
+            w.Write(false);
+            ms.Position = 0;
+            TextObject text = new TextObject();
+            text.LoadFromStream(ms);
+            Assert.Equal(ms.Length, ms.Position);
+            Assert.Equal("OLD", text.Text);
+        }
     }
 }

@@ -981,6 +981,10 @@ namespace ezMELibrary.MEDClasses
 				string Line = ascii.GetString(buf);
 				bool CanClip = sr.ReadBoolean();
 
+				m_FontArray.Add(new MyFont(Name, 8.25F, Italic ? FontStyle.Italic : FontStyle.Regular));
+				m_StyleArray.Add(new CharStyle());
+				SetText(Line);
+
 				PrepareBitmap();
 			}
 
