@@ -450,5 +450,20 @@ namespace GalraNo.Tests
             Assert.Equal(ms.Length, ms.Position);
             Assert.Equal("OLD", text.Text);
         }
+
+        [Fact]
+        public void ExpandFromTopRightGrowsTheNewPictureFromThatCorner()
+        {
+            Transitions tr = new Transitions();
+            JBitmap a = new JBitmap(), b = new JBitmap(), screen = new JBitmap();
+            a.SetWidthHeight(40, 20); a.Clear(Color.Black);
+            b.SetWidthHeight(40, 20); b.Clear(Color.Red);
+            b.FillRect(new Rectangle(20, 0, 20, 20), Color.Blue);
+            screen.SetWidthHeight(40, 20);
+            tr.EffectProc((int)Transitions.Expand.fromTopRight, screen, a, b, new RectangleF(0, 0, 40, 20), 1, 50);
+            Assert.Equal(Color.Red.ToArgb(), screen.GetBitmap().GetPixel(22, 5).ToArgb());
+            Assert.Equal(Color.Blue.ToArgb(), screen.GetBitmap().GetPixel(37, 5).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), screen.GetBitmap().GetPixel(37, 15).ToArgb());
+        }
     }
 }

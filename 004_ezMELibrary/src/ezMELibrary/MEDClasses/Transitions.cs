@@ -675,6 +675,7 @@ namespace ezMELibrary.MEDClasses
 
             RectangleF source = Rect;
             source.X = W - X;
+            source.Width = X;
             source.Height = Y;
             Image.DrawTo(Screen, source, Rect);
         }
