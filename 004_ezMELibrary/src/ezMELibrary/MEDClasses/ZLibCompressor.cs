@@ -6,8 +6,7 @@ namespace ezMELibrary.MEDClasses
 	internal class ZLibCompressor
 	{
 		/// <summary>
-		/// Copies in 2000-byte chunks until Read returns 0. A failed write is logged, and the loop
-		/// goes on to the next chunk.
+		/// Copies in 2000-byte chunks until Read returns 0. A failed write is logged and rethrown.
 		/// </summary>
 		public static void CopyStream(Stream input, Stream output) 
 		{
@@ -25,6 +24,7 @@ namespace ezMELibrary.MEDClasses
 						new EventLog.EventLogItem(
 						ex.Message, EventLog.EventLogItem.LogType.Error,
 						ex.StackTrace, ex.Source));
+					throw;
 				}
 			}
 			output.Flush();
