@@ -861,8 +861,17 @@ namespace ezMELibrary.MEDClasses
 				GetFrameStepInterface();
 				mediaPos.get_Duration(out Duration);	
 				basicVideo.AvgTimePerFrame(out frameTime);
-				// Duration and frameTime are both in seconds, e.g. 10 s / 0.04 s = 250 frames.
-				NumFrames = (int) Math.Round(Duration / frameTime);
+				if( frameTime == 0d)
+				{
+					NumFrames = GetNumFrames();
+					// Fails when the decoder reports neither a frame time nor a frame count.
+					if( NumFrames == 0)
+						return false;
+					frameTime = Duration / NumFrames;
+				}
+				else
+					// Duration and frameTime are both in seconds, e.g. 10 s / 0.04 s = 250 frames.
+					NumFrames = (int) Math.Round(Duration / frameTime);
 
 				mediaSeek.GetPositions(out tStart, out tEnd);
 				Guid orgFormat = new Guid();
