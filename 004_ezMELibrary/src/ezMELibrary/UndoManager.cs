@@ -441,6 +441,17 @@ namespace ezMELibrary
                         theMovie.AddFrame(frame);
                     }
                     break;
+                case UndoManager.UndoType.AllObjects:
+                    //frames link objects by index: read them back against the restored objects
+                    MemoryStream frames = new MemoryStream();
+                    for (i = 0; i < theMovie.FrameCount; i++)
+                        theMovie.GetFrame(i).WriteToStream(frames);
+                    //read in object manager
+                    theMovie.DrawObjManager.LoadFromStream(stream);
+                    frames.Position = 0;
+                    for (i = 0; i < theMovie.FrameCount; i++)
+                        theMovie.GetFrame(i).LoadFromStream(frames);
+                    break;
                 case UndoManager.UndoType.EntireMovie:
                     frameIndex = br.ReadInt32();
                     spriteIndex = br.ReadInt32();
