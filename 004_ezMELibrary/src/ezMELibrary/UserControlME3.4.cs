@@ -465,6 +465,8 @@ namespace ezMELibrary
             tssbTime.Visible = enabled;
         }
 
+        private Bitmap playBitmap;
+
         private void Form1_OnRender(long period)
         {
             if (renderer.State == ezMELibrary.MEDClasses.PlayerObject.PlayerStates.Playing)
@@ -493,6 +495,10 @@ namespace ezMELibrary
                     bmOut = renderer.DisplayImage.ZoomedBitmap((int)Math.Round((double)frameWindow.Zoom), frameWindow.Pixelated, options.Sign.SignType);
                     frameWindow.pictureBox1.Image = bmOut;
                 }
+                // The bitmap shown by the previous render tick is no longer displayed.
+                if (playBitmap != null && playBitmap != bmOut)
+                    playBitmap.Dispose();
+                playBitmap = bmOut;
                 
                 isRendering = false;
             }
