@@ -107,6 +107,8 @@ namespace ezMELibrary
         {
             // The list is cleared before the null check, so with no file loaded the Frame tab
             // stays empty and shows no stale rows.
+            for (int i = pnlFrames.Controls.Count - 1; i >= 0; i--)
+                pnlFrames.Controls[i].Dispose();
             pnlFrames.Controls.Clear();
             if (medFile == null)
                 return;
