@@ -92,8 +92,9 @@ namespace DalmeRio.GPCControls
                         // The Image blob is decoded into a Bitmap while the stream is still open,
                         // inside the using block.
                         using (MemoryStream stream1 = new MemoryStream((byte[])(sqltable.Rows[i]["Image"])))
+                        using (Bitmap decoded = new Bitmap(stream1))
                         {
-                            content.Image = new Bitmap(stream1);
+                            content.Image = new Bitmap(decoded);
                         }
                         using (MemoryStream stream1 = new MemoryStream((byte[])(sqltable.Rows[i]["Data"])))
                         {
