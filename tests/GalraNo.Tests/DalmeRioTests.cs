@@ -177,5 +177,21 @@ namespace GalraNo.Tests
                 Assert.Equal("Station 7", dialog.GPCName);
             }
         }
+
+        [Fact]
+        public void TextAlignedToTheBottomOfATallElementIsDrawnAtTheBottom()
+        {
+            MessageElementText text = new MessageElementText(0, 0, 40, 40, "A");
+            text.MessageFormat.LineAlignment = StringAlignment.Far;
+            text.UpdateCanvas();
+
+            Bitmap canvas = text.getCanvas();
+            int top = canvas.Height;
+            for (int y = canvas.Height - 1; y >= 0; y--)
+                for (int x = 0; x < canvas.Width; x++)
+                    if (canvas.GetPixel(x, y).A != 0)
+                        top = y;
+            Assert.InRange(top, 20, 39);
+        }
     }
 }

@@ -633,8 +633,7 @@ namespace MessageEditor
             // space.
             int w = (int)Math.Round(fm.Width + OutlineSize * 2 + ShadowOffset.X);//获取宽度，带有四舍六入
             int h = (int)Math.Round(fm.Height + OutlineSize * 2 + ShadowOffset.Y);
-            // CanvasBuf only grows, never shrinks, so it can be larger than w by h; later steps
-            // that use CanvasBuf.Height rather than h see that larger size.
+            // CanvasBuf only grows, never shrinks, so it can be larger than w by h.
             if (CanvasBuf.Size.Height < h || CanvasBuf.Size.Width < w)
                 CanvasBuf = new Bitmap(w, h);
             Graphics newGraphics = Graphics.FromImage(CanvasBuf);//建立新的画布
@@ -679,9 +678,9 @@ namespace MessageEditor
                 if (MessageFormat.LineAlignment == StringAlignment.Near)
                     controlPositionY = 0;
                 else if (MessageFormat.LineAlignment == StringAlignment.Center)
-                    controlPositionY = MessageCanvas.Height / 2 - CanvasBuf.Height / 2;
+                    controlPositionY = MessageCanvas.Height / 2 - h / 2;
                 else if (MessageFormat.LineAlignment == StringAlignment.Far)
-                    controlPositionY = MessageCanvas.Height - CanvasBuf.Height;
+                    controlPositionY = MessageCanvas.Height - h;
                 graphics.DrawImageUnscaled(CanvasBuf, controlPositionX, controlPositionY);
             }
             else
