@@ -193,5 +193,15 @@ namespace GalraNo.Tests
                         top = y;
             Assert.InRange(top, 20, 39);
         }
+
+        [Fact]
+        public void EasyTextWithAShadowOffsetToTheLeftIsDrawn()
+        {
+            MessageElementEasyText text = new MessageElementEasyText(0, 0, 40, 16, "AB");
+            text.ShadowEnabled = true;
+            text.ShadowOffset = new Point(-2, 2);
+            text.UpdateCanvas();
+            Assert.NotNull(text.getCanvas());
+        }
     }
 }

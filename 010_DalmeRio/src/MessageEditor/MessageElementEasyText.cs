@@ -900,8 +900,8 @@ namespace MessageEditor
             Bitmap temp = (Bitmap)CanvasBuf.Clone();
             Color shadow = Color.FromArgb(ShadowTransparency, ShadowColor.R, ShadowColor.G, ShadowColor.B);
             Color none = Color.FromArgb(0, 0, 0, 0);
-            for (int i = 0; i < CanvasBuf.Width - ShadowOffset.X; i++)
-                for (int j = 0; j < CanvasBuf.Height - ShadowOffset.Y; j++)
+            for (int i = Math.Max(0, -ShadowOffset.X); i < CanvasBuf.Width - Math.Max(0, ShadowOffset.X); i++)
+                for (int j = Math.Max(0, -ShadowOffset.Y); j < CanvasBuf.Height - Math.Max(0, ShadowOffset.Y); j++)
                 {
                     // Only a pixel whose ARGB is exactly 0 counts as empty; any partly transparent
                     // anti-aliased edge also casts shadow.
