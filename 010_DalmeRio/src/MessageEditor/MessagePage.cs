@@ -326,8 +326,8 @@ namespace MessageEditor
         }
 
         /// <summary>
-        /// Clears the current contents first, so a failed read leaves a partly filled page. The
-        /// shown code always returns false.
+        /// Clears the current contents first, so a failed read leaves a partly filled page. It
+        /// returns true once the whole page has been read.
         /// </summary>
         public bool fromStream(Stream s)
         {
@@ -402,7 +402,7 @@ namespace MessageEditor
             // show the page content.
             canvas = new Bitmap(m_intWidth, m_intHeight);
 
-            return false;
+            return true;
         }
 
         /// <summary>
