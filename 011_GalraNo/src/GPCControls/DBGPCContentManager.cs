@@ -84,8 +84,9 @@ namespace GalraNo.GPCControls
                         GPC.Group = data.Rows[i]["Group"].ToString();
                         GPC.Duration = Convert.ToInt32(data.Rows[i]["Duration"]);
                         using (MemoryStream stream = new MemoryStream((byte[])data.Rows[i]["Image"]))
+                        using (Bitmap loaded = new Bitmap(stream))
                         {
-                            GPC.Image = new Bitmap(stream);
+                            GPC.Image = new Bitmap(loaded);
                         }
                         using (MemoryStream stream = new MemoryStream((byte[])data.Rows[i]["Data"]))
                         {
