@@ -338,5 +338,29 @@ namespace GalraNo.Tests
             }
         }
         #endregion
+
+        [Fact]
+        public void GroupWithCommentAndControllersWithoutIDLoads()
+        {
+            string saved = GalraNoSettings.ControllerInfoXML;
+            GalraNoSettings.ControllerInfoXML = Path.Combine(folder, "Controllercfg.xml");
+            try
+            {
+                string ctrl = " IP=\"127.0.0.1\" Port=\"8331\" X=\"0\" Y=\"0\" W=\"96\" H=\"48\" Pass=\"\" ScheduleSynced=\"False\" />";
+                File.WriteAllText(GalraNoSettings.ControllerInfoXML,
+                    "<ControllerList><Group GroupName=\"Lobby\"><!-- lobby signs -->" +
+                    "<Controller Name=\"Door\"" + ctrl + "<Controller Name=\"Hall\"" + ctrl +
+                    "</Group></ControllerList>");
+                ControllerListManager list = new ControllerListManager();
+                list.LoadControllerListDetail();
+
+                Assert.Equal("Door", list.FindNodeByID(1).Info.Name);
+                Assert.Equal("Hall", list.FindNodeByID(2).Info.Name);
+            }
+            finally
+            {
+                GalraNoSettings.ControllerInfoXML = saved;
+            }
+        }
     }
 }

@@ -155,11 +155,11 @@ namespace GalraNo.VgaCommincation
                         // false; only this detail view lets groups be selected.
                         gNode.Selectable = true;
                         //nodes belongs to this node group
-                        foreach (XmlElement ctrlNode in node.ChildNodes)
+                        foreach (XmlNode ctrlNode in node.ChildNodes)
                         {
                             if (ctrlNode.NodeType == XmlNodeType.Element && ctrlNode.Name == "Controller")
                             {
-                                ControllerInfo info = ReadCtrlInfoFromXMLNode(ctrlNode);
+                                ControllerInfo info = ReadCtrlInfoFromXMLNode((XmlElement)ctrlNode);
                                 if (info != null)
                                 {
                                     // A missing schedule file is skipped, and the controller is
@@ -633,7 +633,12 @@ namespace GalraNo.VgaCommincation
                 if (xmlnode.HasAttribute("ID"))
                     if (!int.TryParse(xmlnode.Attributes["ID"].Value, out id)) id = -1;
                 if (id == -1)
+                {
                     id = this.GenerateNewControllerID();
+                    while (FindNodeByID(id) != null || SiblingHasID(xmlnode, id))
+                        id++;
+                    xmlnode.SetAttribute("ID", id.ToString());
+                }
                 ctrl = new ControllerInfo(id, xmlnode.Attributes["Name"].Value, xmlnode.Attributes["IP"].Value, port,
                     new Point(x, y), new Point(w, h), ControllerInfo.ControllerStatus.Unknown, xmlnode.Attributes["Pass"].Value, 0);
                 if (xmlnode.Attributes["PhoneNumber"] != null)
@@ -668,6 +673,17 @@ namespace GalraNo.VgaCommincation
                 Console.WriteLine(ex.StackTrace);
             }
             return ctrl;
+        }
+
+        private static Boolean SiblingHasID(XmlElement xmlnode, int id)
+        {
+            for (XmlNode n = xmlnode.PreviousSibling; n != null; n = n.PreviousSibling)
+            {
+                XmlElement e = n as XmlElement;
+                if (e != null && e.GetAttribute("ID") == id.ToString())
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>
