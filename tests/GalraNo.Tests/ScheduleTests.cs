@@ -190,5 +190,32 @@ namespace GalraNo.Tests
                 two.Stop();
             }
         }
+
+        [Fact]
+        public void CancelBeforeTheTransferStartsSendsNothing()
+        {
+            SignControllerServer one = new SignControllerServer(IPAddress.Loopback, 0, Path.Combine(folder, "one"));
+            bool reached = false;
+            one.Log = s => reached = true;
+            one.Start();
+            try
+            {
+                ScheduleCollection coll = new ScheduleCollection("");
+                coll.ListSchedule.Add(TwoPictures("both", 127));
+                List<ControllerInfo> signs = new List<ControllerInfo>();
+                signs.Add(new ControllerInfo(9000 + one.Port, "sign" + one.Port, "127.0.0.1", one.Port, new Point(0, 0), new Point(320, 160), ControllerInfo.ControllerStatus.Unknown, "", 0));
+                using (FormTransferForMultipleSign form = new FormTransferForMultipleSign())
+                {
+                    form.SendSchedule(signs, coll);
+                    FormDriver.Click(form, "buttonXCancel_Click");
+                    Thread.Sleep(2000);
+                }
+                Assert.False(reached);
+            }
+            finally
+            {
+                one.Stop();
+            }
+        }
     }
 }

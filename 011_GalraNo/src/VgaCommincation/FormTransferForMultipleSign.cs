@@ -154,7 +154,7 @@ namespace GalraNo.VgaCommincation
         }
 
         private List<FileSender> FileSenderList = new List<FileSender>();
-        private bool dlgEnd = false;
+        private volatile bool dlgEnd = false;
 
         public FormTransferForMultipleSign()
         {
@@ -202,6 +202,8 @@ namespace GalraNo.VgaCommincation
                     // The dispatcher polls every 500 ms for a free slot. A controller waits here
                     // until the previous transfer thread has ended.
                     Thread.Sleep(500);
+                    if (dlgEnd == true)
+                        break;
                     for (int j = 0; j < CommThread.Length; j++)
                     {
                         if ((CommThread[j] == null) || (CommThread[j].IsAlive == false))
