@@ -235,7 +235,14 @@ namespace GalraNo.VgaCommincation
             if (lenToRead < 0 || (fstream.CanSeek && lenToRead > fstream.Length - fstream.Position))
                 throw new InvalidDataException("Invalid file buffer length.");
             ReceivedBuf = new byte[lenToRead];
-            reader.Read(ReceivedBuf, 0, lenToRead);
+            int totalRead = 0;
+            while (totalRead < lenToRead)
+            {
+                int n = reader.Read(ReceivedBuf, totalRead, lenToRead - totalRead);
+                if (n == 0)
+                    throw new EndOfStreamException();
+                totalRead += n;
+            }
         }
 
         public void receiveVariables(FileStream fstream)
