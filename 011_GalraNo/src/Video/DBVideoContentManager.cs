@@ -101,7 +101,10 @@ namespace GalraNo.Video
                             {
                                 // Bytes that do not decode as an image give a blank 16x16 bitmap,
                                 // and the row is still kept.
-                                vc.Image = new Bitmap(stream);
+                                using (Bitmap loaded = new Bitmap(stream))
+                                {
+                                    vc.Image = new Bitmap(loaded);
+                                }
                             }
                             catch (Exception ee)
                             {
