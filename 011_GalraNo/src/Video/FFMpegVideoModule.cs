@@ -48,10 +48,10 @@ namespace GalraNo.Video
                           tmpAvi = tmpFolder + @"\" + iTmp + ".avi";
                     }
                     File.Move(videoIn, tmpOpv);
-                    OpvFileConverter.OpvFileConverter.OpvToAvi(tmpOpv);
 
                     try
                     {
+                        OpvFileConverter.OpvFileConverter.OpvToAvi(tmpOpv);
                         retVal =  getInfoFromAvi(tmpAvi);
                         if (retVal != null)
                         {
@@ -65,8 +65,14 @@ namespace GalraNo.Video
                     {
                         EventLogManager.AddNewLog(new EventLogItem(ex.Message, EventLogItem.LogType.Error, ex.StackTrace, ex.Source));
                     }
-                    OpvFileConverter.OpvFileConverter.AviToOpv(tmpAvi);
-                    File.Move(tmpOpv, videoIn);
+                    try
+                    {
+                        OpvFileConverter.OpvFileConverter.AviToOpv(tmpAvi);
+                    }
+                    finally
+                    {
+                        File.Move(tmpOpv, videoIn);
+                    }
                     break;
 #endif
                 default:
