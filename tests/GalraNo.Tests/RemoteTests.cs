@@ -240,5 +240,20 @@ namespace GalraNo.Tests
                 Directory.SetCurrentDirectory(cwd);
             }
         }
+
+        [Fact]
+        public void OverlappingSlotsAddedOnDifferentDaysMerge()
+        {
+            UserControlLiveVideoSchedule c = Layout();
+            DateTimePicker start = (DateTimePicker)Field(c, "dateTimePickerStart");
+            DateTimePicker end = (DateTimePicker)Field(c, "dateTimePickerEnd");
+            start.Value = DateTime.Today.AddHours(10); end.Value = DateTime.Today.AddHours(12);
+            Click(c, "buttonXAdd_Click");
+            start.Value = DateTime.Today.AddDays(1).AddHours(9); end.Value = DateTime.Today.AddDays(1).AddHours(11);
+            Click(c, "buttonXAdd_Click");
+            ListView slots = (ListView)Field(c, "listViewSlots");
+            Assert.Equal(new[] { "09:00-12:00" },
+                slots.Items.Cast<ListViewItem>().Select(i => i.Text + "-" + i.SubItems[1].Text).ToArray());
+        }
     }
 }

@@ -55,7 +55,7 @@ namespace GalraNo.VideoOutput
                         schedule[index].StartTime.TimeOfDay < schedule[index2].EndTime.TimeOfDay)
                     {
                         schedule[index].StartTime = schedule[index2].StartTime;
-                        if (schedule[index].EndTime < schedule[index2].EndTime)
+                        if (schedule[index].EndTime.TimeOfDay < schedule[index2].EndTime.TimeOfDay)
                             schedule[index].EndTime = schedule[index2].EndTime;
                         schedule.RemoveAt(index2);
                     }
@@ -63,7 +63,7 @@ namespace GalraNo.VideoOutput
                         schedule[index].EndTime.TimeOfDay < schedule[index2].EndTime.TimeOfDay)
                     {
                         schedule[index].EndTime = schedule[index2].EndTime;
-                        if (schedule[index].StartTime > schedule[index2].StartTime)
+                        if (schedule[index].StartTime.TimeOfDay > schedule[index2].StartTime.TimeOfDay)
                             schedule[index].StartTime = schedule[index2].StartTime;
                         schedule.RemoveAt(index2);
                     }
