@@ -100,6 +100,7 @@ namespace VgaSignTransferModule
                 }
                 catch (Exception ex)
                 {
+                    if (ex is UnauthorizedAccessException) throw;
                     genBufferSuccessful = false;
                 }
                 i++;
@@ -127,7 +128,7 @@ namespace VgaSignTransferModule
             {
                 fstream.Seek(0, SeekOrigin.Begin);
                 BinaryReader reader = new BinaryReader(fstream);
-                while (fstream.Length - 1 > fstream.Position)
+                while (fstream.Length > fstream.Position)
                 {
                     byte cmd = reader.ReadByte();
                     switch (cmd)
@@ -281,8 +282,8 @@ namespace VgaSignTransferModule
                         m_rxBuffer.Seek((int)curDecodePackageSubStep, SeekOrigin.Begin);
                         if (mbuf.Length - mbuf.Position > 1)
                         {
-                            int int_read = mbuf.Read(curDecodePackageBufArray, 0, curDecodePackageLen);
-                            m_rxBuffer.Write(curDecodePackageBufArray, 0, curDecodePackageLen);
+                            int int_read = mbuf.Read(curDecodePackageBufArray, 0, curDecodePackageLen - curDecodePackageSubStep);
+                            m_rxBuffer.Write(curDecodePackageBufArray, 0, int_read);
                             curDecodePackageSubStep += int_read;
                             if (curDecodePackageSubStep < curDecodePackageLen)
                                 return 4;
@@ -322,13 +323,14 @@ namespace VgaSignTransferModule
                                     break;
                                 case 0:
                                     rxFileBuffer.SetLength(0);
+                                    expectedPackageNum = 0;
                                     break;
                             }
                             if (curDecodePackageNum >= 0 && curDecodePackageNum == expectedPackageNum)
                             {
                                 rxFileBuffer.Seek(0, SeekOrigin.End);
                                 rxFileBuffer.Write(crcBuf, 0, curDecodePackageLen);
-                                rxFileBuffer.Write(crcBuf, 0, curDecodePackageLen);
+                                expectedPackageNum++;
                             }
 
                         }
@@ -387,7 +389,7 @@ namespace VgaSignTransferModule
             if (curFilePosition < mStream.Length)
             {
                 int readLen = mStream.Read(mbuf, 0, MAX_PACKAGE_SIZE);
-                using (Stream strm = new MemoryStream(mbuf))
+                using (Stream strm = new MemoryStream(mbuf, 0, readLen))
                 {
                     constructPackageHeader((UInt16)strm.Length, curPackNum);
                     constructPackageBody(strm);
@@ -462,6 +464,7 @@ namespace VgaSignTransferModule
             m_intPackageIndex = 0;
             CRC = 0;
             m_binWriter.Seek(m_intPackageIndex, SeekOrigin.Begin);
+            m_txBuffer.SetLength(m_intPackageIndex);
             for (int i = 0; i < 5; i++)
             {
                 m_binWriter.Write((byte)SYNC);
