@@ -362,5 +362,17 @@ namespace GalraNo.Tests
                 GalraNoSettings.ControllerInfoXML = saved;
             }
         }
+
+        [Fact]
+        public void MissingFileIsNotCreatedNorSent()
+        {
+            string missing = Path.Combine(Path.GetTempPath(), "gone-" + Guid.NewGuid().ToString("N") + ".bin");
+            VgaSignTransferModule.VgaSignController ctrl = new VgaSignTransferModule.VgaSignController();
+            ctrl.hostName = "127.0.0.1";
+            ctrl.port = sign.Port;
+            Assert.Throws<FileNotFoundException>(() => ctrl.SendFile(missing));
+            Assert.False(File.Exists(missing));
+            Assert.False(File.Exists(Path.Combine(folder, Path.GetFileName(missing))));
+        }
     }
 }

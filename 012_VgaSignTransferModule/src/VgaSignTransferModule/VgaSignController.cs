@@ -131,7 +131,7 @@ namespace VgaSignTransferModule
             mod.port = port;
             if (!mod.TcpConnect())
                 return;
-            System.IO.FileStream fInStream = new System.IO.FileStream(FileName, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
+            System.IO.FileStream fInStream = new System.IO.FileStream(FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             fInStream.Seek(0, SeekOrigin.Begin);
             mod.sendFilePackages(FileName, fInStream);
 
