@@ -56,9 +56,9 @@ namespace GalraNoMessagePlayerLibrary
 	    c.FillRectangle(new SolidBrush(Color.Transparent),new Rectangle(0, 0, w, h)); 
 
 	    backgroundColor=Color.Transparent;
-	    for(int x=0;x<w;x++)
+	    for(int x=0;x<w&&x<Width;x++)
 	    {
-		for(int y=0;y<h;y++)
+		for(int y=0;y<h&&y<Height;y++)
 		{
 		    // The map is row-major with stride w: pixel (3,2) of a 10-wide glyph is byte 3+2*10 =
 		    // 23. buf must hold at least w*h bytes.
@@ -225,7 +225,7 @@ namespace GalraNoMessagePlayerLibrary
 	    if(w<SIZE_MAX&&h<SIZE_MAX)
 	    {
 		// The new area is filled black and the old image is drawn at the top-left, so it is
-		// cropped or padded with black; the char map keeps its old size.
+		// cropped or padded with black; the char map is resized to match, new cells not ink.
 		Bitmap newCanvas=new Bitmap(w,h,System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 		Graphics g=Graphics.FromImage(newCanvas);
 
@@ -238,6 +238,15 @@ namespace GalraNoMessagePlayerLibrary
 		// Draw image to the canvas
 		g.DrawImage(this.canvas, point);
 		g.Dispose();
+		if(charMap!=null)
+		{
+		    byte[] newMap=Enumerable.Repeat((byte)1,w*h).ToArray();
+		    for(int x=0;x<w&&x<canvas.Width;x++)
+			for(int y=0;y<h&&y<canvas.Height;y++)
+			    if(x+y*canvas.Width<charMap.Length)
+				newMap[x+y*w]=charMap[x+y*canvas.Width];
+		    charMap=newMap;
+		}
 		canvas.Dispose();
 		canvas=newCanvas;
 	    }
@@ -355,9 +364,9 @@ namespace GalraNoMessagePlayerLibrary
 	    c.FillRectangle(new SolidBrush(Color.Transparent),new Rectangle(0, 0, w, h)); 
 
 	    backgroundColor=Color.Transparent;
-	    for(int x=0;x<w;x++)
+	    for(int x=0;x<w&&x<canvas.Width;x++)
 	    {
-			for(int y=0;y<h;y++)
+			for(int y=0;y<h&&y<canvas.Height;y++)
 			{
 			   if(charMap[x+y*w]==0)
 			       canvas.SetPixel(x, y, Color.White);

@@ -231,5 +231,27 @@ namespace GalraNo.Tests
             }
             return player.isFinished;
         }
+
+        [Fact]
+        public void GlyphsOf128PixelsOrMoreAndEnlargedGlyphsDrawRecolourAndLoad()
+        {
+            BMPFontCharImage wide = new BMPFontCharImage(new byte[130 * 10], 130, 10);
+            Assert.Equal(Color.White.ToArgb(), ((Bitmap)wide.getBitmap()).GetPixel(127, 9).ToArgb());
+
+            // A stored 128x10 glyph, as toStream writes it: version, width, height, map.
+            MemoryStream stored = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(stored);
+            w.Write(1); w.Write(128); w.Write(10); w.Write(1280); w.Write(new byte[1280]);
+            stored.Seek(0, SeekOrigin.Begin);
+            Assert.True(new BMPFontCharImage(64, 64, Color.Transparent).fromStream(stored));
+
+            BMPFontCharImage grown = new BMPFontCharImage(new byte[4 * 7], 4, 7);
+            grown.setCanvasSize(6, 9);
+            grown.setCharColor(Color.Red);
+            MemoryStream saved = new MemoryStream();
+            Assert.True(grown.toStream(saved));
+            saved.Seek(0, SeekOrigin.Begin);
+            Assert.True(new BMPFontCharImage(64, 64, Color.Transparent).fromStream(saved));
+        }
     }
 }
