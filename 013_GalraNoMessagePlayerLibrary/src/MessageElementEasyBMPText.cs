@@ -376,8 +376,7 @@ namespace GalraNoMessagePlayerLibrary
 
 			set
 			{
-				// Only offsets with at least one positive part are stored. The shadow loop depends
-				// on non-negative offsets to keep its pixel writes inside the image.
+				// Only offsets with at least one positive part are stored.
 				if(value.X > 0 || value.Y > 0)
 					m_shadowOffset	= value;
 			}
@@ -565,9 +564,14 @@ namespace GalraNoMessagePlayerLibrary
 
 			TimeSpan ts = DateTime.Now.Subtract(this.m_oldTime);
 			// Integer division: 83 / ScrollSpeed truncates before the result becomes a double, so
-			// speed 2 gives a 41 ms step and speed 3 gives 27 ms. A speed of 0 throws
-			// DivideByZeroException here.
-			double scrolltime = 83 / ScrollSpeed;
+			// speed 2 gives a 41 ms step and speed 3 gives 27 ms. A speed of 0 or less keeps the
+			// text still, and the step is never shorter than 1 ms.
+			if (ScrollSpeed <= 0)
+			{
+				m_oldTime = DateTime.Now;
+				return;
+			}
+			double scrolltime = Math.Max(1, 83 / ScrollSpeed);
 			if ( ts.TotalMilliseconds < scrolltime)
 				return;
 			m_oldTime = DateTime.Now;
@@ -652,6 +656,7 @@ namespace GalraNoMessagePlayerLibrary
 						// In vertical scroll the buffer takes the full text height so the whole
 						// text can pass through the view. The out-of-bounds flag is then cleared
 						// because overflow along the scroll axis is expected.
+						CanvasBuf.Dispose();
 						CanvasBuf	= new Bitmap(m_W,txtheight);
 					}
 					m_blTextOutOfBoundH = false;
@@ -662,6 +667,7 @@ namespace GalraNoMessagePlayerLibrary
 					{
 						// In horizontal scroll the buffer takes the full text width, so scrolling
 						// shows the text from start to end.
+						CanvasBuf.Dispose();
 						CanvasBuf	= new Bitmap(txtwidth,m_H);
 					}
 					m_blTextOutOfBoundW = false;
@@ -680,13 +686,13 @@ namespace GalraNoMessagePlayerLibrary
 				{
 					modelg.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 					modelg.Clear(Color.Transparent);
-					// Drawing into the buffer is limited to the element rectangle (0,0,m_W,m_H),
-					// even when the buffer was made longer for scrolling.
-					modelg.FillRectangle(Brushes.Transparent,new Rectangle(0,0,m_W,m_H));
+					// Drawing into the buffer covers the whole buffer, including the part added
+					// when the buffer was made longer for scrolling.
+					modelg.FillRectangle(Brushes.Transparent,new Rectangle(0,0,CanvasBuf.Width,CanvasBuf.Height));
 					if ( OutLineEnabled )
 						this.DrawOutlineFont(modelg);
 					else
-						m_bmpTextRender.DrawString(modelg, textCollection.ToString(), new Rectangle(0, 0, m_W, m_H), m_objStringFormat, m_colorContent);
+						m_bmpTextRender.DrawString(modelg, textCollection.ToString(), new Rectangle(0, 0, CanvasBuf.Width, CanvasBuf.Height), m_objStringFormat, m_colorContent);
 				}
 				finally
 				{
@@ -902,12 +908,12 @@ namespace GalraNoMessagePlayerLibrary
 			Color	Shadow	= Color.FromArgb((int)ShadowTransparency,(int)ShadowColor.R,(int)ShadowColor.G,(int)ShadowColor.B);
 			Color	Clear		= Color.FromArgb(0,0,0,0);
 
-			// Each non-clear pixel is copied ShadowOffset pixels down and to the right. The loop
-			// bounds stop before the edge so the target pixel stays inside the image. With shadows
-			// on, an offset of (2,2) on a 100x20 buffer visits columns 0..97 and rows 0..17.
-			for(int	i	= 0;i< shadowImg.Width - ShadowOffset.X;i++)
+			// Each non-clear pixel is copied ShadowOffset pixels away. The loop bounds stop before
+			// the edge so the target pixel stays inside the image, for a negative part as well.
+			// With shadows on, an offset of (2,2) on a 100x20 buffer visits columns 0..97 and rows 0..17.
+			for(int	i	= Math.Max(0, -ShadowOffset.X);i< shadowImg.Width - Math.Max(0, ShadowOffset.X);i++)
 			{
-				for(int	j	= 0;j< shadowImg.Height - ShadowOffset.Y;j++)
+				for(int	j	= Math.Max(0, -ShadowOffset.Y);j< shadowImg.Height - Math.Max(0, ShadowOffset.Y);j++)
 				{
 					if(CanvasBuf.GetPixel(i,j).ToArgb() != Clear.ToArgb())
 						shadowImg.SetPixel(i + ShadowOffset.X,j + ShadowOffset.Y,Shadow);
@@ -946,7 +952,10 @@ namespace GalraNoMessagePlayerLibrary
 				try
 				{
 					if(bmpfont.toStream(s))
+					{
+						s.Seek(0,SeekOrigin.Begin);
 						m_bmpTextOutlineFont.fromStream(s);
+					}
 
 					m_bmpTextOutlineFont.Color = OutlineColor;
 				}
@@ -966,12 +975,12 @@ namespace GalraNoMessagePlayerLibrary
 				for ( int y = -width; y <= width; y++ )
 				{
 					m_bmpTextRender.DrawString(g, textCollection.ToString(),
-						new Rectangle(x, y, m_W, m_H), m_objStringFormat, OutlineColor);
+						new Rectangle(x, y, CanvasBuf.Width, CanvasBuf.Height), m_objStringFormat, OutlineColor);
 				}
 			// The renderer's font is put back to the normal font, because the outline loop
 			// switched it and later plain draws use whatever font is set.
 			m_bmpTextRender.Font = m_bmpTextFont;
-			m_bmpTextRender.DrawString(g, textCollection.ToString(), new Rectangle(0, 0, m_W, m_H), m_objStringFormat, m_colorContent);		
+			m_bmpTextRender.DrawString(g, textCollection.ToString(), new Rectangle(0, 0, CanvasBuf.Width, CanvasBuf.Height), m_objStringFormat, m_colorContent);		
 		}
 
 		private System.Drawing.Drawing2D.GraphicsPath GetStringPath(string s, float dpi , StringFormat format)

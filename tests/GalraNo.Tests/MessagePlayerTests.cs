@@ -253,5 +253,20 @@ namespace GalraNo.Tests
             saved.Seek(0, SeekOrigin.Begin);
             Assert.True(new BMPFontCharImage(64, 64, Color.Transparent).fromStream(saved));
         }
+
+        [Fact]
+        public void TextLayerDrawsAShadowUpAndRightAndHoldsStillAtSpeedZero()
+        {
+            MessageFrame frame = Message(300, "I").MessageList[0];
+            frame.TextLayer.ShadowEnabled = true;
+            frame.TextLayer.ShadowColor = Color.White;
+            frame.TextLayer.ShadowTransparency = 255;
+            frame.TextLayer.ShadowOffset = new Point(1, -1);
+            frame.TextLayer.DisplayOption = MessageElement.ElementDisplayOption.HScroll;
+            frame.TextLayer.ScrollSpeed = 0;
+            frame.BuildImage();
+            // "I" lights (1,2) but not (2,1), where its shadow falls.
+            Assert.True(Lit(frame.Image, 2, 1));
+        }
     }
 }
