@@ -407,6 +407,7 @@ namespace GalraNoMessagePlayerLibrary
             CanvasBufList.Clear();
             // The image is copied into a new Bitmap, and it becomes the only frame.
             CanvasBufList.Add(new Bitmap(img));
+            m_intCurrFrame = 0;
         }
         /// <summary>Constructor
         /// </summary>

@@ -268,5 +268,21 @@ namespace GalraNo.Tests
             // "I" lights (1,2) but not (2,1), where its shadow falls.
             Assert.True(Lit(frame.Image, 2, 1));
         }
+
+        [Fact]
+        public void AStillImageSetOnAnAnimatedElementIsDrawn()
+        {
+            MessageElementImage image = new MessageElementImage(0, 0, 4, 4, 0, "");
+            image.setAnimatedImages(new List<Bitmap> { new Bitmap(4, 4), new Bitmap(4, 4) });
+            image.FrameInterval = 1000;
+            Thread.Sleep(1100);
+            image.updateCanvas();
+            Bitmap white = new Bitmap(4, 4);
+            using (Graphics g = Graphics.FromImage(white))
+                g.Clear(Color.White);
+            image.setImage(white);
+            image.updateCanvas();
+            Assert.True(Lit(image.getCanvas(), 1, 1));
+        }
     }
 }
