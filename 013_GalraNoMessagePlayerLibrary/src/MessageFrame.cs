@@ -473,9 +473,8 @@ namespace GalraNoMessagePlayerLibrary
             // runs again.
             canvas = new Bitmap(m_intWidth, m_intHeight);
             canvasClone = new Bitmap(canvas);
-            // Returns false even after a complete read; a bad tag or version also returns false,
-            // so callers cannot tell success from those cases by the result alone.
-            return false;
+            // Returns true after a complete read; a bad tag or version returns false.
+            return true;
 
         }
 
