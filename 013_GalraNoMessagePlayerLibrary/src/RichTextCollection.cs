@@ -168,8 +168,7 @@ namespace GalraNoMessagePlayerLibrary
         {
             BinaryReader r = new BinaryReader(s);
             int count = r.ReadInt32();
-            // fromStream does not reindex, so ItemIndex stays stale until the next mutation or an
-            // explicit indexing call.
+            // fromStream reindexes after loading, so ItemIndex is current once it returns.
             textList.Clear();
             for (int i = 0; i < count; i++)
 			{
@@ -177,6 +176,7 @@ namespace GalraNoMessagePlayerLibrary
                 char itemChar = r.ReadChar();
                 textList.Add(new RichTextItem(itemType, itemChar));
 			}
+            indexing();
         }
     }
 

@@ -284,5 +284,21 @@ namespace GalraNo.Tests
             image.updateCanvas();
             Assert.True(Lit(image.getCanvas(), 1, 1));
         }
+
+        [Fact]
+        public void LoadedRichTextDeletesTheCharacterBeforeTheCaret()
+        {
+            RichTextCollection text = new RichTextCollection();
+            foreach (char c in "ABC")
+                text.Add(new RichTextItem(MessageElement.Message_Text, c));
+            MemoryStream ms = new MemoryStream();
+            text.toStream(ms);
+            ms.Seek(0, SeekOrigin.Begin);
+            RichTextCollection back = new RichTextCollection();
+            back.fromStream(ms);
+
+            Assert.Equal(0, back.RemoveAtTextPosition(1));
+            Assert.Equal("BC", back.ToString());
+        }
     }
 }
