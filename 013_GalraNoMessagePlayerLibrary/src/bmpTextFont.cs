@@ -43,7 +43,8 @@ namespace GalraNoMessagePlayerLibrary
 		{
 			for(int i=0; i<ascBMPSet.Length;i++)
 			{
-				this.ascBMPSet[i].setCharColor(fontColor);
+				if(this.ascBMPSet[i] != null)
+					this.ascBMPSet[i].setCharColor(fontColor);
 			}
 			m_Color = fontColor;
 		}
