@@ -207,7 +207,7 @@ namespace ezMELibrary.MEDClasses
    if (ang>=0)
     Path.AddArc((p.X+rect.Left)/2-r,rect.Y,r*2,r*2,(float)(270+ang/2),-(float)(ang));
    else
-    Path.AddArc(p.X/2-r,rect.Y+H-r*2,r*2,r*2,(float)(90+ang/2),-(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2-r,rect.Y+H-r*2,r*2,r*2,(float)(90+ang/2),-(float)(ang));
    Path.CloseFigure();
   }
 
@@ -220,9 +220,9 @@ namespace ezMELibrary.MEDClasses
    float H=(float)(r-r*Math.Cos(DegToRad(ang/2)));
    Path.Reset();
    if (ang>=0)
-    Path.AddArc(p.X/2-r,p.Y-r*2,r*2,r*2,(float)(90+ang/2),-(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2-r,p.Y-r*2,r*2,r*2,(float)(90+ang/2),-(float)(ang));
    else
-    Path.AddArc(p.X/2-r,p.Y-H,r*2,r*2,(float)(-90+ang/2),-(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2-r,p.Y-H,r*2,r*2,(float)(-90+ang/2),-(float)(ang));
 
    Path.AddLine(p.X,p.Y-H,p.X,rect.Y);
    Path.AddLine(rect.X,rect.Y,rect.X,rect.Y);
@@ -239,15 +239,15 @@ namespace ezMELibrary.MEDClasses
    Path.Reset();
    if (ang>=0)
    {
-    Path.AddArc(p.X/2-r,p.Y-r*2,r*2,r*2,(float)(90+ang/2),-(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2-r,p.Y-r*2,r*2,r*2,(float)(90+ang/2),-(float)(ang));
     Path.AddLine(p.X,p.Y-H,p.X,rect.Y+H);
-    Path.AddArc(p.X/2-r,rect.Y,r*2,r*2,(float)(270+ang/2),-(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2-r,rect.Y,r*2,r*2,(float)(270+ang/2),-(float)(ang));
    }
    else
    {
-    Path.AddArc(p.X/2-r,p.Y-H,r*2,r*2,(float)(270+ang/2),-(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2-r,p.Y-H,r*2,r*2,(float)(270+ang/2),-(float)(ang));
     Path.AddLine(p.X,p.Y-H,p.X,rect.Y+H);
-    Path.AddArc(p.X/2-r,rect.Y+H-r*2,r*2,r*2,(float)(90+ang/2),-(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2-r,rect.Y+H-r*2,r*2,r*2,(float)(90+ang/2),-(float)(ang));
    }
    Path.CloseFigure();
   }
@@ -283,13 +283,13 @@ namespace ezMELibrary.MEDClasses
    Path.Reset();
    if (ang>=0)
    {
-    Path.AddArc(p.X/2 - Ri,rect.Y+r-Ri,Math.Abs(Ri*2),Math.Abs(Ri*2),(float)(270 - ang/2),(float)(ang));
-    Path.AddArc(p.X/2 - r,rect.Y,Math.Abs(r*2),Math.Abs(r*2),(float)(270 + ang/2),-(float)ang);
+    Path.AddArc((p.X+rect.Left)/2 - Ri,rect.Y+r-Ri,Math.Abs(Ri*2),Math.Abs(Ri*2),(float)(270 - ang/2),(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2 - r,rect.Y,Math.Abs(r*2),Math.Abs(r*2),(float)(270 + ang/2),-(float)ang);
    }
    else
    {
-    Path.AddArc(p.X/2 - r,p.Y-r*2,Math.Abs(r*2),Math.Abs(r*2),(float)(90 - ang/2),(float)(ang));
-    Path.AddArc(p.X/2 - Ri,p.Y-(r-Ri)-Ri*2,Math.Abs(Ri*2),Math.Abs(Ri*2),(float)(90+ang/2),-(float)ang);
+    Path.AddArc((p.X+rect.Left)/2 - r,p.Y-r*2,Math.Abs(r*2),Math.Abs(r*2),(float)(90 - ang/2),(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2 - Ri,p.Y-(r-Ri)-Ri*2,Math.Abs(Ri*2),Math.Abs(Ri*2),(float)(90+ang/2),-(float)ang);
    }
    Path.CloseFigure();
   }
@@ -304,13 +304,13 @@ namespace ezMELibrary.MEDClasses
    Path.Reset();
    if (ang>=0)
    {
-    Path.AddArc(p.X/2 - r,p.Y - H,Math.Abs(r*2),Math.Abs(r*2),(float)(270 - ang/2),(float)(ang));
-    Path.AddArc(p.X/2 - r,rect.Y,Math.Abs(r*2),Math.Abs(r*2),(float)(270+ang/2),-(float)ang);
+    Path.AddArc((p.X+rect.Left)/2 - r,p.Y - H,Math.Abs(r*2),Math.Abs(r*2),(float)(270 - ang/2),(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2 - r,rect.Y,Math.Abs(r*2),Math.Abs(r*2),(float)(270+ang/2),-(float)ang);
    }
    else
    {
-    Path.AddArc(p.X/2 - r,p.Y-r*2,Math.Abs(r*2),Math.Abs(r*2),(float)(90 - ang/2),(float)(ang));
-    Path.AddArc(p.X/2 - r,rect.Y+H-r*2,Math.Abs(r*2),Math.Abs(r*2),(float)(90+ang/2),-(float)ang);
+    Path.AddArc((p.X+rect.Left)/2 - r,p.Y-r*2,Math.Abs(r*2),Math.Abs(r*2),(float)(90 - ang/2),(float)(ang));
+    Path.AddArc((p.X+rect.Left)/2 - r,rect.Y+H-r*2,Math.Abs(r*2),Math.Abs(r*2),(float)(90+ang/2),-(float)ang);
    }
    Path.CloseFigure();
   }
