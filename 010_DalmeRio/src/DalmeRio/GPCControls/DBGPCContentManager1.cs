@@ -132,8 +132,9 @@ namespace DalmeRio.GPCControls
                 content.Group = sqltable.Rows[0]["Group"].ToString();
                 content.Duration = Convert.ToInt32(sqltable.Rows[0]["Duration"]);
                 using (MemoryStream stream2 = new MemoryStream((byte[])(sqltable.Rows[0]["Image"])))
+                using (Bitmap decoded = new Bitmap(stream2))
                 {
-                    content.Image = new Bitmap(stream2);
+                    content.Image = new Bitmap(decoded);
                 }
                 using (MemoryStream stream1 = new MemoryStream((byte[])(sqltable.Rows[0]["Data"])))
                 {
@@ -166,8 +167,9 @@ namespace DalmeRio.GPCControls
                 content.Group = sqltable.Rows[0]["Group"].ToString();
                 content.Duration = Convert.ToInt32(sqltable.Rows[0]["Duration"]);
                 using (MemoryStream stream2 = new MemoryStream((byte[])(sqltable.Rows[0]["Image"])))
+                using (Bitmap decoded = new Bitmap(stream2))
                 {
-                    content.Image = new Bitmap(stream2);
+                    content.Image = new Bitmap(decoded);
                 }
                 using (MemoryStream stream1 = new MemoryStream((byte[])(sqltable.Rows[0]["Data"])))
                 {
