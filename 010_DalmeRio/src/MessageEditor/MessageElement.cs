@@ -823,9 +823,9 @@ namespace MessageEditor
             Color nullColor = Color.FromArgb(0, 0, 0, 0);
             // The loops stop short by the offset so that x plus the offset and y plus the offset
             // stay inside the bitmap.
-            for (int x = 0; x < buffer.Width - ShadowOffset.X; x++)
+            for (int x = Math.Max(0, -ShadowOffset.X); x < buffer.Width - Math.Max(0, ShadowOffset.X); x++)
             {
-                for (int y = 0; y < buffer.Height - ShadowOffset.Y; y++)
+                for (int y = Math.Max(0, -ShadowOffset.Y); y < buffer.Height - Math.Max(0, ShadowOffset.Y); y++)
                 {
                     
                     if (CanvasBuf.GetPixel(x,y).ToArgb() != nullColor.ToArgb() ) 
