@@ -259,11 +259,11 @@ namespace GalraNo.VgaCommincation
                     {
                         GroupNode gNode = new GroupNode(node.Attributes["GroupName"].Value);
                         //nodes belongs to this node group
-                        foreach (XmlElement ctrlNode in node.ChildNodes)
+                        foreach (XmlNode ctrlNode in node.ChildNodes)
                         {
                             if (ctrlNode.NodeType == XmlNodeType.Element && ctrlNode.Name == "Controller")
                             {
-                                ControllerInfo info = ReadCtrlInfoFromXMLNode(ctrlNode);
+                                ControllerInfo info = ReadCtrlInfoFromXMLNode((XmlElement)ctrlNode);
                                 if (info != null)
                                 {
                                     if (File.Exists(info.SchedulePath))
@@ -351,11 +351,11 @@ namespace GalraNo.VgaCommincation
                     {
                         GroupNode gNode = new GroupNode(node.Attributes["GroupName"].Value);
                         //nodes belongs to this node group
-                        foreach (XmlElement ctrlNode in node.ChildNodes)
+                        foreach (XmlNode ctrlNode in node.ChildNodes)
                         {
                             if (ctrlNode.NodeType == XmlNodeType.Element && ctrlNode.Name == "Controller")
                             {
-                                ControllerInfo info = ReadCtrlInfoFromXMLNode(ctrlNode);
+                                ControllerInfo info = ReadCtrlInfoFromXMLNode((XmlElement)ctrlNode);
                                 if (info != null)
                                 {
                                     if (File.Exists(info.SchedulePath))
@@ -444,11 +444,11 @@ namespace GalraNo.VgaCommincation
                     {
                         GroupNode gNode = new GroupNode(node.Attributes["GroupName"].Value);
                         //nodes belongs to this node group
-                        foreach (XmlElement ctrlNode in node.ChildNodes)
+                        foreach (XmlNode ctrlNode in node.ChildNodes)
                         {
                             if (ctrlNode.NodeType == XmlNodeType.Element && ctrlNode.Name == "Controller")
                             {
-                                ControllerInfo info = ReadCtrlInfoFromXMLNode(ctrlNode);
+                                ControllerInfo info = ReadCtrlInfoFromXMLNode((XmlElement)ctrlNode);
                                 if (info != null)
                                 {
                                     if (File.Exists(info.SchedulePath))
@@ -533,11 +533,11 @@ namespace GalraNo.VgaCommincation
                     {
                         GroupNode gNode = new GroupNode(node.Attributes["GroupName"].Value);
                         //nodes belongs to this node group
-                        foreach (XmlElement ctrlNode in node.ChildNodes)
+                        foreach (XmlNode ctrlNode in node.ChildNodes)
                         {
                             if (ctrlNode.NodeType == XmlNodeType.Element && ctrlNode.Name == "Controller")
                             {
-                                ControllerInfo info = ReadCtrlInfoFromXMLNode(ctrlNode);
+                                ControllerInfo info = ReadCtrlInfoFromXMLNode((XmlElement)ctrlNode);
                                 if (info != null)
                                 {
                                     if (File.Exists(info.SchedulePath))
