@@ -126,8 +126,9 @@ namespace GalraNo.GPCControls
                 GPC.Group = data.Rows[0]["Group"].ToString();
                 GPC.Duration = Convert.ToInt32(data.Rows[0]["Duration"]);
                 using (MemoryStream stream = new MemoryStream((byte[])data.Rows[0]["Image"]))
+                using (Bitmap loaded = new Bitmap(stream))
                 {
-                    GPC.Image = new Bitmap(stream);
+                    GPC.Image = new Bitmap(loaded);
                 }
                 using (MemoryStream stream = new MemoryStream((byte[])data.Rows[0]["Data"]))
                 {
@@ -154,8 +155,9 @@ namespace GalraNo.GPCControls
                 GPC.Group = data.Rows[0]["Group"].ToString();
                 GPC.Duration = Convert.ToInt32(data.Rows[0]["Duration"]);
                 using (MemoryStream stream = new MemoryStream((byte[])data.Rows[0]["Image"]))
+                using (Bitmap loaded = new Bitmap(stream))
                 {
-                    GPC.Image = new Bitmap(stream);
+                    GPC.Image = new Bitmap(loaded);
                 }
                 using (MemoryStream stream = new MemoryStream((byte[])data.Rows[0]["Data"]))
                 {
