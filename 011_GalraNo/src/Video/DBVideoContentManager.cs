@@ -151,7 +151,10 @@ namespace GalraNo.Video
                 {
                     try
                     {
-                        vc.Image = new Bitmap(stream);
+                        using (Bitmap loaded = new Bitmap(stream))
+                        {
+                            vc.Image = new Bitmap(loaded);
+                        }
                     }
                     catch (Exception ee)
                     {
@@ -188,7 +191,10 @@ namespace GalraNo.Video
                 {
                     try
                     {
-                        vc.Image = new Bitmap(stream);
+                        using (Bitmap loaded = new Bitmap(stream))
+                        {
+                            vc.Image = new Bitmap(loaded);
+                        }
                     }
                     catch (Exception ee)
                     {
@@ -225,7 +231,10 @@ namespace GalraNo.Video
                 {
                     try
                     {
-                        vc.Image = new Bitmap(stream);
+                        using (Bitmap loaded = new Bitmap(stream))
+                        {
+                            vc.Image = new Bitmap(loaded);
+                        }
                     }
                     catch (Exception ee)
                     {
