@@ -254,6 +254,10 @@ namespace GalraNo.Tests
             ListView slots = (ListView)Field(c, "listViewSlots");
             Assert.Equal(new[] { "09:00-12:00" },
                 slots.Items.Cast<ListViewItem>().Select(i => i.Text + "-" + i.SubItems[1].Text).ToArray());
+            Click(c, "buttonXSave_Click");
+            slots = (ListView)Field(Layout(), "listViewSlots");
+            Assert.Equal(new[] { "09:00-12:00" },
+                slots.Items.Cast<ListViewItem>().Select(i => i.Text + "-" + i.SubItems[1].Text).ToArray());
         }
     }
 }

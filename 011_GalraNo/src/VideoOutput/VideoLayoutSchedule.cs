@@ -219,7 +219,7 @@ namespace GalraNo.VideoOutput
                             DateTime.TryParse(node.Attributes["EndTime"].Value, out time);
                             item.EndTime = time;
                             // Slots whose start is not before their end are dropped.
-                            if (item.StartTime.Subtract(item.EndTime).TotalSeconds < 0)
+                            if (item.StartTime.TimeOfDay < item.EndTime.TimeOfDay)
                                 schedule.Add(item);
                         }
                     }
