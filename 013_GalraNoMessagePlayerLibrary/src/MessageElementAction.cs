@@ -1054,11 +1054,11 @@ namespace GalraNoMessagePlayerLibrary
             System.Drawing.Color currColor = 
                 System.Drawing.Color.FromArgb(ShadowTransparency,ShadowColor.R,ShadowColor.G,ShadowColor.B);
             System.Drawing.Color colorBk=System.Drawing.Color.FromArgb(0,0,0,0);
-            // Loop bounds stop at width/height minus the offset, so each shifted pixel stays
-            // inside the bitmap.
-            for (int j = 0; j < bufBitmap.Width - ShadowOffset.X; j++)
+            // Loop bounds stop short by the offset on the side it points to, so each shifted
+            // pixel stays inside the bitmap.
+            for (int j = System.Math.Max(0, -ShadowOffset.X); j < bufBitmap.Width - System.Math.Max(0, ShadowOffset.X); j++)
             {
-                for (int i = 0; i < bufBitmap.Height - ShadowOffset.Y; i++)
+                for (int i = System.Math.Max(0, -ShadowOffset.Y); i < bufBitmap.Height - System.Math.Max(0, ShadowOffset.Y); i++)
                 {
                     // Compares the full ARGB value against fully transparent black, so any other
                     // pixel, even a faint anti-aliased edge, throws a shadow.
