@@ -676,8 +676,8 @@ namespace MessageEditor
             // Each opaque source pixel (i,j) becomes a shadow pixel at (i+dx, j+dy), and
             // transparent pixels clear that target. The loop bounds keep targets inside the
             // bitmap. Pixel-by-pixel GetPixel/SetPixel costs time proportional to the buffer area.
-            for(int i = 0; i < bt.Width - this.ShadowOffset.X; i++) {
-                for(int j = 0;j < bt.Height - this.ShadowOffset.Y ;j++) {
+            for(int i = Math.Max(0, -this.ShadowOffset.X); i < bt.Width - Math.Max(0, this.ShadowOffset.X); i++) {
+                for(int j = Math.Max(0, -this.ShadowOffset.Y);j < bt.Height - Math.Max(0, this.ShadowOffset.Y) ;j++) {
                     if(CanvasBuf.GetPixel(i,j).ToArgb() != ctemp.ToArgb()) //不透明的部分  
                         bt.SetPixel(i + this.ShadowOffset.X,j + this.ShadowOffset.Y,shadow);
                     else {
