@@ -7,7 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
-using GalraNo.Utlilities;
+using GalraNo.Utilities;
 using GalraNo.VgaCommincation;
 using SignController;
 using Xunit;

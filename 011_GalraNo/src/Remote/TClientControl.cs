@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 
 using GalraNo.Utilities;
-using GalraNo.Utlilities;
 
 namespace GalraNo.Remote
 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace GalraNo.Utlilities
+namespace GalraNo.Utilities
 {
     /// <summary>
     /// CRC-16 with the CCITT polynomial 0x1021, MSB first, no final xor. With InitialCrcValue.Zeros

@@ -5,7 +5,7 @@ using System.IO.Ports;
 using System.IO;
 using System.Security.Cryptography;
 using GalraNo.Utilities;
-using Crc16Ccitt=GalraNo.Utlilities.Crc16Ccitt;
+using Crc16Ccitt=GalraNo.Utilities.Crc16Ccitt;
 using System.Windows.Forms;
 
 namespace GalraNo.VgaCommincation
@@ -445,7 +445,7 @@ namespace GalraNo.VgaCommincation
                         byte[] calBuff = new byte[curDecodePackageLen];
                         m_rxBuffer.Seek(0, SeekOrigin.Begin);
                         m_rxBuffer.Read(calBuff, 0, curDecodePackageLen);
-                        GalraNo.Utlilities.Crc16Ccitt Crc16Instance = new Crc16Ccitt(Crc16Ccitt.InitialCrcValue.Zeros);
+                        GalraNo.Utilities.Crc16Ccitt Crc16Instance = new Crc16Ccitt(Crc16Ccitt.InitialCrcValue.Zeros);
                         if (curDecodePackageCRC == Crc16Instance.ComputeChecksum(calBuff))
                         {
                             // Package numbers: -2 is a self-contained command, -1 ends a transfer
@@ -658,7 +658,7 @@ namespace GalraNo.VgaCommincation
                 m_binWriter.Write(mBuf, 0, (int)inStream.Length);
                 m_intPackageIndex += (int)inStream.Length;
             }
-            GalraNo.Utlilities.Crc16Ccitt Crc16Instance = new Crc16Ccitt(Crc16Ccitt.InitialCrcValue.Zeros);
+            GalraNo.Utilities.Crc16Ccitt Crc16Instance = new Crc16Ccitt(Crc16Ccitt.InitialCrcValue.Zeros);
             // The CRC is over the body alone and is computed even for an empty body, as in the
             // end-of-transfer package.
             CRC = Crc16Instance.ComputeChecksum(mBuf); 
