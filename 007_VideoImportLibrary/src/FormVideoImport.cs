@@ -439,7 +439,7 @@ namespace VideoImportLibrary
       this.firstActive = true;
       if (DsUtils.IsCorrectDirectXVersion())
         return;
-      int num = (int) MessageBox.Show((IWin32Window) this, "DirectX 8.1 NOT installed!", "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+      MessageBox.Show(this, "DirectX 8.1 NOT installed!", "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
       this.Close();
     }
 
@@ -533,27 +533,27 @@ namespace VideoImportLibrary
         // is added to bmpSet for them.
         if ((width & 3) != 0 || width < 32 || (width > 4096 || height < 32) || height > 4096)
           return;
-        int num1 = width * 3;
-        // bitmap1 reads straight from savedArray, so the array stays pinned until drawing is done
-        // and the handle is freed below. bitmap1 must not be used after that.
-        GCHandle gcHandle = GCHandle.Alloc((object) this.savedArray, GCHandleType.Pinned);
+        int stride = width * 3;
+        // frame reads straight from savedArray, so the array stays pinned until drawing is done
+        // and the handle is freed below. frame must not be used after that.
+        GCHandle gcHandle = GCHandle.Alloc(this.savedArray, GCHandleType.Pinned);
         // RGB24 frames from the grabber are stored bottom-up, so the bitmap starts at the last row
         // and steps back with a negative stride. For 320x240 the start is 239 * 960 = 229,440
         // bytes into the buffer.
-        IntPtr num2 = gcHandle.AddrOfPinnedObject() + (height - 1) * num1;
-        Bitmap bitmap1 = new Bitmap(width, height, -num1, PixelFormat.Format24bppRgb, (IntPtr) num2);
-        Bitmap bitmap2;
+        IntPtr lastRow = gcHandle.AddrOfPinnedObject() + (height - 1) * stride;
+        Bitmap frame = new Bitmap(width, height, -stride, PixelFormat.Format24bppRgb, lastRow);
+        Bitmap cropped;
         if (this.m_intH <= 0 || this.m_intW <= 0)
         {
           // With no target size the crop keeps source resolution, scaling panel pixels by width /
           // videoPanel.Width. The crop's inner edges are picCropLeft.Right, picCropRight.Left,
           // picCropTop.Bottom and picCropBottom.Top. With untouched handles on the 320x240 panel
           // that is 319x239, so a 640x480 frame gives 638x478 starting at source pixel (2, 2).
-          bitmap2 = new Bitmap((this.picCropRight.Left - this.picCropLeft.Right) * width / this.videoPanel.Width, (this.picCropBottom.Top - this.picCropTop.Bottom) * height / this.videoPanel.Height, PixelFormat.Format32bppArgb);
-          Graphics graphics = Graphics.FromImage((Image) bitmap2);
+          cropped = new Bitmap((this.picCropRight.Left - this.picCropLeft.Right) * width / this.videoPanel.Width, (this.picCropBottom.Top - this.picCropTop.Bottom) * height / this.videoPanel.Height, PixelFormat.Format32bppArgb);
+          Graphics graphics = Graphics.FromImage((Image) cropped);
           try
           {
-            graphics.DrawImage((Image) bitmap1, new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), new Rectangle((this.picCropLeft.Right - this.videoPanel.Left) * width / this.videoPanel.Width, (this.picCropTop.Bottom - this.videoPanel.Top) * height / this.videoPanel.Height, bitmap2.Width, bitmap2.Height), GraphicsUnit.Pixel);
+            graphics.DrawImage((Image) frame, new Rectangle(0, 0, cropped.Width, cropped.Height), new Rectangle((this.picCropLeft.Right - this.videoPanel.Left) * width / this.videoPanel.Width, (this.picCropTop.Bottom - this.videoPanel.Top) * height / this.videoPanel.Height, cropped.Width, cropped.Height), GraphicsUnit.Pixel);
           }
           finally
           {
@@ -564,11 +564,11 @@ namespace VideoImportLibrary
         else
         {
           // A positive target size stretches the same crop rectangle to m_intW x m_intH.
-          bitmap2 = new Bitmap(this.m_intW, this.m_intH);
-          Graphics graphics = Graphics.FromImage((Image) bitmap2);
+          cropped = new Bitmap(this.m_intW, this.m_intH);
+          Graphics graphics = Graphics.FromImage((Image) cropped);
           try
           {
-            graphics.DrawImage((Image) bitmap1, new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), new Rectangle((this.picCropLeft.Right - this.videoPanel.Left) * width / this.videoPanel.Width, (this.picCropTop.Bottom - this.videoPanel.Top) * height / this.videoPanel.Height, (this.picCropRight.Left - this.picCropLeft.Right) * width / this.videoPanel.Width, (this.picCropBottom.Top - this.picCropTop.Bottom) * height / this.videoPanel.Height), GraphicsUnit.Pixel);
+            graphics.DrawImage((Image) frame, new Rectangle(0, 0, cropped.Width, cropped.Height), new Rectangle((this.picCropLeft.Right - this.videoPanel.Left) * width / this.videoPanel.Width, (this.picCropTop.Bottom - this.videoPanel.Top) * height / this.videoPanel.Height, (this.picCropRight.Left - this.picCropLeft.Right) * width / this.videoPanel.Width, (this.picCropBottom.Top - this.picCropTop.Bottom) * height / this.videoPanel.Height), GraphicsUnit.Pixel);
           }
           finally
           {
@@ -579,13 +579,13 @@ namespace VideoImportLibrary
         gcHandle.Free();
         // Preview frames are only shown; they join bmpSet only while importing.
         if (this.bmpSet != null && !this.preview)
-          this.bmpSet.Add(bitmap2);
+          this.bmpSet.Add(cropped);
         Image image = this.pictureBox1.Image;
-        this.pictureBox1.Image = (Image) bitmap2;
+        this.pictureBox1.Image = (Image) cropped;
       }
       catch (Exception ex)
       {
-        int num = (int) MessageBox.Show((IWin32Window) this, "Could not grab picture\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, "Could not grab picture\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
       }
     }
 
@@ -596,16 +596,16 @@ namespace VideoImportLibrary
         if (!this.GetCapInterfaces() || !this.SetupCapGraph() || !this.SetupVideoWindow())
           return false;
         // The Running Object Table cookie is kept so CloseInterfaces can remove the graph.
-        DsROT.AddGraphToRot((object) this.graphBuilder, out this.rotCookie);
-        int num = this.mediaCtrl.Run();
-        if (num < 0)
-          Marshal.ThrowExceptionForHR(num);
+        DsROT.AddGraphToRot(this.graphBuilder, out this.rotCookie);
+        int hr = this.mediaCtrl.Run();
+        if (hr < 0)
+          Marshal.ThrowExceptionForHR(hr);
         DsUtils.ShowTunerPinDialog(this.capGraph, this.capFilter, this.Handle);
         return true;
       }
       catch (Exception ex)
       {
-        int num = (int) MessageBox.Show((IWin32Window) this, "Could not start video stream\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, "Could not start video stream\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         return false;
       }
     }
@@ -620,15 +620,15 @@ namespace VideoImportLibrary
       {
         if (!this.GetFileVideoInterfaces() || !this.SetupVideoFileGraph(this.textBoxFilePath.Text) || !this.SetupVideoWindow())
           return false;
-        int num = this.mediaCtrl.Run();
-        if (num < 0)
-          Marshal.ThrowExceptionForHR(num);
+        int hr = this.mediaCtrl.Run();
+        if (hr < 0)
+          Marshal.ThrowExceptionForHR(hr);
         DsUtils.ShowTunerPinDialog(this.capGraph, this.capFilter, this.Handle);
         return true;
       }
       catch (Exception ex)
       {
-        int num = (int) MessageBox.Show((IWin32Window) this, "Could not start video stream\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, "Could not start video stream\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         return false;
       }
     }
@@ -659,7 +659,7 @@ namespace VideoImportLibrary
       }
       catch (Exception ex)
       {
-        int num = (int) MessageBox.Show((IWin32Window) this, "Could not setup video window\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, "Could not setup video window\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         return false;
       }
     }
@@ -671,9 +671,9 @@ namespace VideoImportLibrary
         int graph = this.capGraph.SetFiltergraph(this.graphBuilder);
         if (graph < 0)
           Marshal.ThrowExceptionForHR(graph);
-        int num1 = this.graphBuilder.AddFilter(this.capFilter, "Ds.NET Video Capture Device");
-        if (num1 < 0)
-          Marshal.ThrowExceptionForHR(num1);
+        int hr = this.graphBuilder.AddFilter(this.capFilter, "Ds.NET Video Capture Device");
+        if (hr < 0)
+          Marshal.ThrowExceptionForHR(hr);
         DsUtils.ShowCapPinDialog(this.capGraph, this.capFilter, this.Handle);
         AMMediaType amMediaType1 = new AMMediaType();
         amMediaType1.majorType = MediaType.Video;
@@ -682,20 +682,20 @@ namespace VideoImportLibrary
         int mediaType = this.sampGrabber.SetMediaType(amMediaType1);
         if (mediaType < 0)
           Marshal.ThrowExceptionForHR(mediaType);
-        int num2 = this.graphBuilder.AddFilter(this.baseGrabFlt, "Ds.NET Grabber");
-        if (num2 < 0)
-          Marshal.ThrowExceptionForHR(num2);
+        hr = this.graphBuilder.AddFilter(this.baseGrabFlt, "Ds.NET Grabber");
+        if (hr < 0)
+          Marshal.ThrowExceptionForHR(hr);
         Guid pinCategory = PinCategory.Preview;
         Guid mediaType1 = MediaType.Video;
         // The preview pin is rendered without the grabber; the capture pin is routed through it.
-        int num3 = this.capGraph.RenderStream(ref pinCategory, ref mediaType1, (object) this.capFilter, (IBaseFilter) null, (IBaseFilter) null);
-        if (num3 < 0)
-          Marshal.ThrowExceptionForHR(num3);
+        hr = this.capGraph.RenderStream(ref pinCategory, ref mediaType1, this.capFilter, null, null);
+        if (hr < 0)
+          Marshal.ThrowExceptionForHR(hr);
         pinCategory = PinCategory.Capture;
         mediaType1 = MediaType.Video;
-        int num4 = this.capGraph.RenderStream(ref pinCategory, ref mediaType1, (object) this.capFilter, (IBaseFilter) null, this.baseGrabFlt);
-        if (num4 < 0)
-          Marshal.ThrowExceptionForHR(num4);
+        hr = this.capGraph.RenderStream(ref pinCategory, ref mediaType1, this.capFilter, null, this.baseGrabFlt);
+        if (hr < 0)
+          Marshal.ThrowExceptionForHR(hr);
         AMMediaType amMediaType2 = new AMMediaType();
         int connectedMediaType = this.sampGrabber.GetConnectedMediaType(amMediaType2);
         if (connectedMediaType < 0)
@@ -708,18 +708,18 @@ namespace VideoImportLibrary
         Marshal.FreeCoTaskMem(amMediaType2.formatPtr);
         amMediaType2.formatPtr = IntPtr.Zero;
         // Same chain as in SetupVideoFileGraph.
-        int num5 = this.sampGrabber.SetBufferSamples(false);
-        if (num5 == 0)
-          num5 = this.sampGrabber.SetOneShot(false);
-        if (num5 == 0)
-          num5 = this.sampGrabber.SetCallback((ISampleGrabberCB) null, 0);
-        if (num5 < 0)
-          Marshal.ThrowExceptionForHR(num5);
+        hr = this.sampGrabber.SetBufferSamples(false);
+        if (hr == 0)
+          hr = this.sampGrabber.SetOneShot(false);
+        if (hr == 0)
+          hr = this.sampGrabber.SetCallback(null, 0);
+        if (hr < 0)
+          Marshal.ThrowExceptionForHR(hr);
         return true;
       }
       catch (Exception ex)
       {
-        int num1 = (int) MessageBox.Show((IWin32Window) this, "Could not initialize video capture component, possibly a system issue.\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, "Could not initialize video capture component, possibly a system issue.\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         return false;
       }
     }
@@ -730,7 +730,7 @@ namespace VideoImportLibrary
       {
         if (!File.Exists(file))
         {
-          int num = (int) MessageBox.Show((IWin32Window) this, "No Such File : " + file, "File Path Error!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+          MessageBox.Show(this, "No Such File : " + file, "File Path Error!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
           return false;
         }
         AMMediaType amMediaType1 = new AMMediaType();
@@ -742,14 +742,14 @@ namespace VideoImportLibrary
         int mediaType = this.sampGrabber.SetMediaType(amMediaType1);
         if (mediaType < 0)
           Marshal.ThrowExceptionForHR(mediaType);
-        int num1 = this.graphBuilder.AddFilter(this.baseGrabFlt, "Ds.NET Grabber");
-        if (num1 < 0)
-          Marshal.ThrowExceptionForHR(num1);
+        int hr = this.graphBuilder.AddFilter(this.baseGrabFlt, "Ds.NET Grabber");
+        if (hr < 0)
+          Marshal.ThrowExceptionForHR(hr);
         // The grabber is already in the graph, so RenderFile can route the decoded video through
         // it.
-        int num2 = this.graphBuilder.RenderFile(file, (string) null);
-        if (num2 < 0)
-          Marshal.ThrowExceptionForHR(num2);
+        hr = this.graphBuilder.RenderFile(file, null);
+        if (hr < 0)
+          Marshal.ThrowExceptionForHR(hr);
         AMMediaType amMediaType2 = new AMMediaType();
         int connectedMediaType = this.sampGrabber.GetConnectedMediaType(amMediaType2);
         if (connectedMediaType < 0)
@@ -761,18 +761,18 @@ namespace VideoImportLibrary
         amMediaType2.formatPtr = IntPtr.Zero;
         // Each setting runs only while the previous call returned 0, and the first failure is
         // thrown. The callback is cleared here; btnImport_Click installs it.
-        int num3 = this.sampGrabber.SetBufferSamples(false);
-        if (num3 == 0)
-          num3 = this.sampGrabber.SetOneShot(false);
-        if (num3 == 0)
-          num3 = this.sampGrabber.SetCallback((ISampleGrabberCB) null, 0);
-        if (num3 < 0)
-          Marshal.ThrowExceptionForHR(num3);
+        hr = this.sampGrabber.SetBufferSamples(false);
+        if (hr == 0)
+          hr = this.sampGrabber.SetOneShot(false);
+        if (hr == 0)
+          hr = this.sampGrabber.SetCallback(null, 0);
+        if (hr < 0)
+          Marshal.ThrowExceptionForHR(hr);
         return true;
       }
       catch (Exception ex)
       {
-        int num1 = (int) MessageBox.Show((IWin32Window) this, "Could not initialize video capture component, possibly a system issue.\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, "Could not initialize video capture component, possibly a system issue.\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         return false;
       }
     }
@@ -780,7 +780,7 @@ namespace VideoImportLibrary
     private bool GetCapInterfaces()
     {
       Type type = (Type) null;
-      object comObject = (object) null;
+      object comObject = null;
       try
       {
         type = Type.GetTypeFromCLSID(Clsid.FilterGraph);
@@ -790,18 +790,18 @@ namespace VideoImportLibrary
         this.graphBuilder = (IGraphBuilder) comObject;
         // Each object moves into its field and comObject is cleared, so finally releases only an
         // object that was created but not yet stored.
-        comObject = (object) null;
+        comObject = null;
         Guid graphBuilder2 = Clsid.CaptureGraphBuilder2;
         Guid guid = typeof (ICaptureGraphBuilder2).GUID;
         comObject = DsBugWO.CreateDsInstance(ref graphBuilder2, ref guid);
         this.capGraph = (ICaptureGraphBuilder2) comObject;
-        comObject = (object) null;
+        comObject = null;
         type = Type.GetTypeFromCLSID(Clsid.SampleGrabber);
         if (type == null)
           throw new NotImplementedException("DirectShow SampleGrabber not installed/registered!");
         comObject = Activator.CreateInstance(type);
         this.sampGrabber = (ISampleGrabber) comObject;
-        comObject = (object) null;
+        comObject = null;
         // These are interfaces on the same graph object, not separate COM objects; CloseInterfaces
         // only nulls them.
         this.mediaCtrl = (IMediaControl) this.graphBuilder;
@@ -812,21 +812,21 @@ namespace VideoImportLibrary
       }
       catch (Exception ex)
       {
-        int num = (int) MessageBox.Show((IWin32Window) this, "Could not get interfaces\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, "Could not get interfaces\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         return false;
       }
       finally
       {
         if (comObject != null)
           Marshal.ReleaseComObject(comObject);
-        comObject = (object) null;
+        comObject = null;
       }
     }
 
     private bool GetFileVideoInterfaces()
     {
       Type type = (Type) null;
-      object comObject = (object) null;
+      object comObject = null;
       try
       {
         type = Type.GetTypeFromCLSID(Clsid.FilterGraph);
@@ -834,13 +834,13 @@ namespace VideoImportLibrary
           throw new NotImplementedException("DirectShow FilterGraph not installed/registered!");
         comObject = Activator.CreateInstance(type);
         this.graphBuilder = (IGraphBuilder) comObject;
-        comObject = (object) null;
+        comObject = null;
         type = Type.GetTypeFromCLSID(Clsid.SampleGrabber);
         if (type == null)
           throw new NotImplementedException("DirectShow SampleGrabber not installed/registered!");
         comObject = Activator.CreateInstance(type);
         this.sampGrabber = (ISampleGrabber) comObject;
-        comObject = (object) null;
+        comObject = null;
         this.mediaCtrl = (IMediaControl) this.graphBuilder;
         this.videoWin = (IVideoWindow) this.graphBuilder;
         this.mediaSeek = (IMediaSeeking) this.graphBuilder;
@@ -850,38 +850,38 @@ namespace VideoImportLibrary
       }
       catch (Exception ex)
       {
-        int num = (int) MessageBox.Show((IWin32Window) this, "Could not get interfaces\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, "Could not get interfaces\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         return false;
       }
       finally
       {
         if (comObject != null)
           Marshal.ReleaseComObject(comObject);
-        comObject = (object) null;
+        comObject = null;
       }
     }
 
     private bool CreateCaptureDevice(UCOMIMoniker mon)
     {
-      object ppvResult = (object) null;
+      object ppvResult = null;
       try
       {
         Guid gHandle = typeof (IBaseFilter).GUID;
         mon.BindToObject((UCOMIBindCtx) null, (UCOMIMoniker) null, ref gHandle, out ppvResult);
         this.capFilter = (IBaseFilter) ppvResult;
-        ppvResult = (object) null;
+        ppvResult = null;
         return true;
       }
       catch (Exception ex)
       {
-        int num = (int) MessageBox.Show((IWin32Window) this, "Could not create capture device\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, "Could not create capture device\r\n" + ex.Message, "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         return false;
       }
       finally
       {
         if (ppvResult != null)
           Marshal.ReleaseComObject(ppvResult);
-        ppvResult = (object) null;
+        ppvResult = null;
       }
     }
 
@@ -896,40 +896,40 @@ namespace VideoImportLibrary
       {
         if (this.rotCookie != 0)
           DsROT.RemoveGraphFromRot(ref this.rotCookie);
-        int num;
+        int hr;
         if (this.mediaCtrl != null)
         {
-          num = this.mediaCtrl.Stop();
+          hr = this.mediaCtrl.Stop();
           this.mediaCtrl = (IMediaControl) null;
         }
         if (this.mediaEvt != null)
         {
-          num = this.mediaEvt.SetNotifyWindow(IntPtr.Zero, 32769, IntPtr.Zero);
+          hr = this.mediaEvt.SetNotifyWindow(IntPtr.Zero, 32769, IntPtr.Zero);
           this.mediaEvt = (IMediaEventEx) null;
         }
         if (this.videoWin != null)
         {
-          num = this.videoWin.put_Visible(0);
-          num = this.videoWin.put_Owner(IntPtr.Zero);
+          hr = this.videoWin.put_Visible(0);
+          hr = this.videoWin.put_Owner(IntPtr.Zero);
           this.videoWin = (IVideoWindow) null;
         }
         if (this.mediaSeek != null)
           this.mediaSeek = (IMediaSeeking) null;
         // baseGrabFlt is the same object as sampGrabber, so it is only nulled here and released
         // once through sampGrabber.
-        this.baseGrabFlt = (IBaseFilter) null;
+        this.baseGrabFlt = null;
         if (this.sampGrabber != null)
-          Marshal.ReleaseComObject((object) this.sampGrabber);
+          Marshal.ReleaseComObject(this.sampGrabber);
         this.sampGrabber = (ISampleGrabber) null;
         if (this.capGraph != null)
-          Marshal.ReleaseComObject((object) this.capGraph);
+          Marshal.ReleaseComObject(this.capGraph);
         this.capGraph = (ICaptureGraphBuilder2) null;
         if (this.graphBuilder != null)
-          Marshal.ReleaseComObject((object) this.graphBuilder);
+          Marshal.ReleaseComObject(this.graphBuilder);
         this.graphBuilder = (IGraphBuilder) null;
         if (this.capFilter != null)
-          Marshal.ReleaseComObject((object) this.capFilter);
-        this.capFilter = (IBaseFilter) null;
+          Marshal.ReleaseComObject(this.capFilter);
+        this.capFilter = null;
         if (this.capDevices == null)
           return;
         IEnumerator enumerator = this.capDevices.GetEnumerator();

@@ -26,7 +26,7 @@ namespace VideoImportLibrary
       // it is shown, so the check comes first here.
       if (!DsUtils.IsCorrectDirectXVersion())
       {
-        int num = (int) MessageBox.Show("DirectX 8.1 NOT installed!", "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show("DirectX 8.1 NOT installed!", "DirectShow.NET", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         return;
       }
       this.VideoImported = this.OpenFileVideo(filename, width, height);
