@@ -562,7 +562,7 @@ namespace ezMELibrary
             }
 
             InitFramesTab();
-            timeLine1.SelectedItem = 0;
+            timeLine1.SelectedItem = TimeLine.Rows.Movie;
         }
 
         private void linkCutFrame_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -591,7 +591,7 @@ namespace ezMELibrary
                 FrameClicked(selectedFrame + 1);
             else
             {
-                timeLine1.SelectedItem = 0;
+                timeLine1.SelectedItem = TimeLine.Rows.Movie;
                 SelectedFrame = null;
                 spritesView.SetFrame(null);
                 frameWindow.frame = null;

@@ -71,7 +71,7 @@ namespace ezMELibrary
                 this.spritesView.SetFrame(this.frameWindow.frame);
                 this.timeLine1.Frame = this.SelectedFrame;
                 //
-                this.timeLine1.SelectedItem = 1;
+                this.timeLine1.SelectedItem = TimeLine.Rows.Frames;
                 //
                 this.timeLine1.InitializeView();
                 this.timeLine1.ShowSelection();
@@ -116,9 +116,9 @@ namespace ezMELibrary
             }
             //
             if (this.frameWindow.FocusSprite != null)
-                this.timeLine1.SelectedItem = 2;
+                this.timeLine1.SelectedItem = TimeLine.Rows.Objects;
             else
-                this.timeLine1.SelectedItem = 1;
+                this.timeLine1.SelectedItem = TimeLine.Rows.Frames;
         }
         //
         private void DeleteSelectedObjects()
@@ -204,7 +204,7 @@ namespace ezMELibrary
         {
             this.InsertFrame(this.medFile.movie, this.selectedFrame); // insert current to selected
             this.RepaintMovieFrame(selectedFrame);
-            this.timeLine1.SelectedItem = 1;
+            this.timeLine1.SelectedItem = TimeLine.Rows.Frames;
             //
             this.SelectFrame(this.selectedFrame);
         }
@@ -219,7 +219,7 @@ namespace ezMELibrary
                         this.RepaintMovieFrame(this.selectedFrame);
                     }
                     //
-                    this.timeLine1.SelectedItem = 1;
+                    this.timeLine1.SelectedItem = TimeLine.Rows.Frames;
                     break;
                 case 1:
                     //
@@ -250,10 +250,10 @@ namespace ezMELibrary
                         this.frameWindow.FrameChanged = true;
                         this.frameWindow.UpdateImage(false);
                     }
-                    this.timeLine1.SelectedItem = 1;
+                    this.timeLine1.SelectedItem = TimeLine.Rows.Frames;
                     break;
                 default:
-                    this.timeLine1.SelectedItem = 0;
+                    this.timeLine1.SelectedItem = TimeLine.Rows.Movie;
                     break;
             }
         }
@@ -269,7 +269,7 @@ namespace ezMELibrary
                 this.AddFrame(medFile.movie);
             }
             //
-            this.timeLine1.SelectedItem = 1;
+            this.timeLine1.SelectedItem = TimeLine.Rows.Frames;
         }
         //
         private bool CopySelectedFrame()
@@ -301,7 +301,7 @@ namespace ezMELibrary
             //
             this.InsertFrame(medFile.movie, selectedFrame, newFrame);
             this.RepaintMovieFrame(selectedFrame);
-            this.timeLine1.SelectedItem = 1;
+            this.timeLine1.SelectedItem = TimeLine.Rows.Frames;
             //
             this.SelectFrame(selectedFrame);
         }
@@ -322,7 +322,7 @@ namespace ezMELibrary
         private void linkPasteFrame_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             if (this.PasteCopiedFrame())
-                this.timeLine1.SelectedItem = 1;
+                this.timeLine1.SelectedItem = TimeLine.Rows.Frames;
         }
         //
         private void frameWindow_DragDrop(object sender, DragEventArgs e)
@@ -353,9 +353,9 @@ namespace ezMELibrary
             this.framesSelect.Movie = medFile.movie;
             //
             if (this.frameWindow.FocusSprite != null)
-                this.timeLine1.SelectedItem = 2;
+                this.timeLine1.SelectedItem = TimeLine.Rows.Objects;
             else
-                this.timeLine1.SelectedItem = 1;
+                this.timeLine1.SelectedItem = TimeLine.Rows.Frames;
         }
         //
         private void pnlFrames_DragDrop(object sender, DragEventArgs e)
@@ -386,9 +386,9 @@ namespace ezMELibrary
             }
             //
             if (this.frameWindow.FocusSprite != null)
-                this.timeLine1.SelectedItem = 2;
+                this.timeLine1.SelectedItem = TimeLine.Rows.Objects;
             else
-                this.timeLine1.SelectedItem = 1;
+                this.timeLine1.SelectedItem = TimeLine.Rows.Frames;
         }
         //
         private MEDClasses.JBitmap ResizeImportedBitmap(MEDClasses.JBitmap org, int maxw, int maxh, MEDClasses.ResizeOption opt)

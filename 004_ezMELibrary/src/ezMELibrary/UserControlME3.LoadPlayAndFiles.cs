@@ -168,7 +168,7 @@ namespace ezMELibrary
                 mouseButton = e.Button;
             }
 
-            timeLine1.SelectedItem = 1;
+            timeLine1.SelectedItem = TimeLine.Rows.Frames;
 
         }
 
@@ -409,7 +409,7 @@ namespace ezMELibrary
                 frameWindow.UpdateImage(true);
                 spritesView.SetFrame(frameWindow.frame);
                 timeLine1.Frame = this.SelectedFrame;
-                timeLine1.SelectedItem = 1;
+                timeLine1.SelectedItem = TimeLine.Rows.Frames;
                 timeLine1.InitializeView();
                 timeLine1.ShowSelection();
                 
@@ -564,9 +564,9 @@ namespace ezMELibrary
             }
 
             if (frameWindow.FocusSprite != null)
-                timeLine1.SelectedItem = 2;
+                timeLine1.SelectedItem = TimeLine.Rows.Objects;
             else
-                timeLine1.SelectedItem = 1;
+                timeLine1.SelectedItem = TimeLine.Rows.Frames;
         }
 
         private string FrameSaveAs(ezMELibrary.MEDClasses.FrameObject frame, string FileName, int zoom, bool pixelated)
@@ -735,9 +735,9 @@ namespace ezMELibrary
 
             if (frameWindow.FocusSprite != null)
                 frameWindow.ProcessSpriteResize((int)frameWindow.FocusSprite.X, (int)frameWindow.FocusSprite.Y, ResizeType.Normal);
-            // Item 3 on the timeline is an effect; a scroll effect has its duration recalculated
+            // TimeLine.Rows.Effects is an effect; a scroll effect has its duration recalculated
             // for the frame rate, and the timeline is rebuilt with the selection restored.
-            if (timeLine1.SelectedItem == 3)
+            if (timeLine1.SelectedItem == TimeLine.Rows.Effects)
             {
                 ezMELibrary.MEDClasses.SpriteObject spriteObj;
                 ezMELibrary.MEDClasses.FXObject fxObj;
@@ -776,7 +776,7 @@ namespace ezMELibrary
                 return;
 
             timeLine1.RemoveFocusEffect();
-            timeLine1.SelectedItem = 0;
+            timeLine1.SelectedItem = TimeLine.Rows.Movie;
             timeLine1.InitializeView();
         }
 

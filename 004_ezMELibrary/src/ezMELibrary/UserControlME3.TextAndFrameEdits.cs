@@ -212,8 +212,8 @@ namespace ezMELibrary
             if (success)
             {
                 frameWindow.UpdateImage(true);
-                // Switches the timeline to its item 2 after a successful outline change.
-                timeLine1.SelectedItem = 2;
+                // Switches the timeline to TimeLine.Rows.Objects after a successful outline change.
+                timeLine1.SelectedItem = TimeLine.Rows.Objects;
             }
             UpdateControls();
         }

@@ -133,7 +133,7 @@ namespace ezMELibrary
         {
             InsertFrame(medFile.movie, selectedFrame);
             RepaintMovieFrame(selectedFrame);
-            timeLine1.SelectedItem = 1;
+            timeLine1.SelectedItem = TimeLine.Rows.Frames;
             SelectFrame(selectedFrame);
 
         }
@@ -437,7 +437,7 @@ namespace ezMELibrary
                     RepaintMovieFrames();
                     framesSelect.InitializePanel();
                     SelectFrame(FrameX);
-                    timeLine1.SelectedItem = 1;
+                    timeLine1.SelectedItem = TimeLine.Rows.Frames;
                     // FrameClicked takes the frame index plus one, while SelectFrame takes the
                     // index as it stands.
                     FrameClicked(FrameX + 1);
@@ -626,7 +626,7 @@ namespace ezMELibrary
                         {
                             System.Drawing.Image Image = new System.Drawing.Bitmap(imgFileName);
                             AddImageFrame(medFile.movie, Image);
-                            timeLine1.SelectedItem = 1;
+                            timeLine1.SelectedItem = TimeLine.Rows.Frames;
                             imageCount++;
                         }
                     }
