@@ -759,62 +759,62 @@ namespace GalraNoMessagePlayerLibrary
 
                 switch (type)
                 {
-                    case 1:
+                    case MessageElement.Message_DateMDYYYY:
                         str = DateTime.Now.ToString("M/d/yyyy");
                         break;
-                    case 2:
+                    case MessageElement.Message_DateMD:
                         str = DateTime.Now.ToString("M/d");
                         break;
-                    case 3:
+                    case MessageElement.Message_DateNameAbr:
                         str = DateTime.Now.ToString("ddd");
                         break;
-                    case 4:
+                    case MessageElement.Message_DateNameFull:
                         str = DateTime.Now.ToString("dddd");
                         break;
-                    case 5:
+                    case MessageElement.Message_MonthNameAbr:
                         str = DateTime.Now.ToString("MMM");
                         break;
-                    case 6:
+                    case MessageElement.Message_MonthNameFull:
                         str = DateTime.Now.ToString("MMMM");
                         break;
-                    case 7:
+                    case MessageElement.Message_DateMonDYYYY:
                         str = DateTime.Now.ToString("MMM d,yyyy");
                         break;
-                    case 8:
+                    case MessageElement.Message_TempCC_C:
                         str = "CC.C";
                         break;
-                    case 9:
+                    case MessageElement.Message_TempCC:
                         str = "CC";
                         break;
 
-                    case 10:
+                    case MessageElement.Message_TempFF_F:
                         str = "FF.F";
                         break;
-                    case 11:
+                    case MessageElement.Message_TempFF:
                         str = "FF";
                         break;
-                    case 12:
+                    case MessageElement.Message_Text:
                         str = ItemChar.ToString();
                         break;
-                    case 13:
+                    case MessageElement.Message_Time24HMMSS:
                         str = DateTime.Now.ToString("H:mm:ss");
                         break;
-                    case 14:
+                    case MessageElement.Message_Time12HMMSSAPM:
                         str = DateTime.Now.ToString("h:mm:ss tt");
                         break;
-                    case 15:
+                    case MessageElement.Message_Time24HHMM:
                         str = DateTime.Now.ToString("HH:mm");
                         break;
-                    case 16:
+                    case MessageElement.Message_Time12HMMAPM:
                         str = DateTime.Now.ToString("h:mm tt");
                         break;
-                    case 17:
+                    case MessageElement.Message_Time12HMM:
                         str = DateTime.Now.ToString("h:mm");
                         break;
-                    case 18:
+                    case MessageElement.Message_Variable:
                         str = "{$Empty}";
                         break;
-                    case 30:
+                    case MessageElement.Message_Image:
                         str = "";
                         break;
                 }

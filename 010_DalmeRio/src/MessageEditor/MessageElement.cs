@@ -499,43 +499,43 @@ namespace MessageEditor
         {
             switch(m_intType)
             {
-                case 1:
+                case Message_DateMDYYYY:
                     m_strContent = DateTime.Now.ToString("M/d/yyyy");//Current Date | m/d/yyyy
                     break;
-                case 2:
+                case Message_DateMD:
                     m_strContent = DateTime.Now.ToString("M/d"); //Current Date | m/d
                     break;
-                case 3:
+                case Message_DateNameAbr:
                     m_strContent = DateTime.Now.ToString("ddd"); //Current Day | ddd
                     break;
-                case 4:
+                case Message_DateNameFull:
                     m_strContent = DateTime.Now.ToString("dddd"); //Current Day | dddd
                     break;
-                case 5:
+                case Message_MonthNameAbr:
                     m_strContent = DateTime.Now.ToString("MMM"); //Current Month | MMM
                     break;
-                case 6:
+                case Message_MonthNameFull:
                     m_strContent = DateTime.Now.ToString("MMMM"); //Current Month | MMMM
                     break;
-                case 7:
+                case Message_DateMonDYYYY:
                     m_strContent = DateTime.Now.ToString("MMM d,yyyy"); //Current Date | MMM d, yyyy
                     break;
-                case 8:
+                case Message_TempCC_C:
                     m_strContent = "25.0" + '°' + "C";
                     break;
-                case 9:
+                case Message_TempCC:
                     m_strContent = "25" + '°' + "C";
                     break;
-                case 10:
+                case Message_TempFF_F:
                     m_strContent = "77.0" + '°' + "F";
                     break;
-                case 11:
+                case Message_TempFF:
                     m_strContent = "77" + '°' + "F";
                     break;
-                case 12:
+                case Message_Text:
                     //Don't Need to Update
                     break;
-                case 13:
+                case Message_Time24HMMSS:
                     //Time 1
                     if (DateTime.Now.Second % 2 == 0)
                     {
@@ -546,7 +546,7 @@ namespace MessageEditor
                         m_strContent = DateTime.Now.ToString("H:mm ss");
                     }
                     break;
-                case 14:
+                case Message_Time12HMMSSAPM:
                     //Time 2
                     if (DateTime.Now.Second % 2 == 0)
                     {
@@ -557,7 +557,7 @@ namespace MessageEditor
                         m_strContent = DateTime.Now.ToString("h:mm ss tt");
                     }
                     break;
-                case 15:
+                case Message_Time24HHMM:
                     //Time 3
                     if (DateTime.Now.Second % 2 == 0)
                     {
@@ -568,7 +568,7 @@ namespace MessageEditor
                         m_strContent = DateTime.Now.ToString("HH mm");
                     }
                     break;
-                case 16:
+                case Message_Time12HMMAPM:
                     //Time 4
                     if (DateTime.Now.Second % 2 == 0)
                     {
@@ -579,7 +579,7 @@ namespace MessageEditor
                         m_strContent = DateTime.Now.ToString("h mm tt");
                     }
                 break;
-                case 17:
+                case Message_Time12HMM:
                     //Time 5
                     if (DateTime.Now.Second % 2 == 0)
                     {
@@ -590,11 +590,11 @@ namespace MessageEditor
                         m_strContent = DateTime.Now.ToString("h mm");
                     }
                 break;
-                case 18:
+                case Message_Variable:
                 //Variable
                 m_strContent = "{$Empty}";
                 break;
-                case 30:
+                case Message_Image:
                 //Image Shapes
                 m_strContent = "";
                 break;

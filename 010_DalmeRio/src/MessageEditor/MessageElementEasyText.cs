@@ -544,67 +544,67 @@ namespace MessageEditor
         {
             switch (m_intType)
             {
-                case 1:
+                case Message_DateMDYYYY:
                     {
                         m_strContent = DateTime.Now.ToString("M/d/yyyy");
                         break;
                     }
-                case 2:
+                case Message_DateMD:
                     {
                         m_strContent = DateTime.Now.ToString("M/d");
                         break;
                     }
-                case 3:
+                case Message_DateNameAbr:
                     {
                         m_strContent = DateTime.Now.ToString("ddd");
                         break;
                     }
-                case 4:
+                case Message_DateNameFull:
                     {
                         m_strContent = DateTime.Now.ToString("dddd");
                         break;
                     }
-                case 5:
+                case Message_MonthNameAbr:
                     {
                         m_strContent = DateTime.Now.ToString("MMM");
                         break;
                     }
-                case 6:
+                case Message_MonthNameFull:
                     {
                         m_strContent = DateTime.Now.ToString("MMMM");
                         break;
                     }
-                case 7:
+                case Message_DateMonDYYYY:
                     {
                         m_strContent = DateTime.Now.ToString("MMM d,yyyy");
                         break;
                     }
-                case 8:
+                case Message_TempCC_C:
                     {
                         m_strContent = "CC.C";
                         break;
                     }
-                case 9:
+                case Message_TempCC:
                     {
                         m_strContent = "CC";
                         break;
                     }
-                case 10:
+                case Message_TempFF_F:
                     {
                         m_strContent = "FF.F";
                         break;
                     }
-                case 11:
+                case Message_TempFF:
                     {
                         m_strContent = "FF";
                         break;
                     }
-                case 12:
+                case Message_Text:
                     {
                         //reserved for time
                         break;
                     }
-                case 13:
+                case Message_Time24HMMSS:
                     {
                         bool p = (DateTime.Now.Second % 2 == 0) ? true : false;
                         if (p)
@@ -613,7 +613,7 @@ namespace MessageEditor
                             m_strContent = DateTime.Now.ToString("H:mm ss");
                         break;
                     }
-                case 14:
+                case Message_Time12HMMSSAPM:
                     {
                         bool p = (DateTime.Now.Second % 2 == 0) ? true : false;
                         if (p)
@@ -622,7 +622,7 @@ namespace MessageEditor
                             m_strContent = DateTime.Now.ToString("h:mm ss tt");
                         break;
                     }
-                case 15:
+                case Message_Time24HHMM:
                     {
                         bool p = (DateTime.Now.Second % 2 == 0) ? true : false;
                         if (p)
@@ -631,7 +631,7 @@ namespace MessageEditor
                             m_strContent = DateTime.Now.ToString("HH mm");
                         break;
                     }
-                case 16:
+                case Message_Time12HMMAPM:
                     {
                         bool p = (DateTime.Now.Second % 2 == 0) ? true : false;
                         if (p)
@@ -640,7 +640,7 @@ namespace MessageEditor
                             m_strContent = DateTime.Now.ToString("h mm tt");
                         break;
                     }
-                case 17:
+                case Message_Time12HMM:
                     {
                         bool p = (DateTime.Now.Second % 2 == 0) ? true : false;
                         if (p)
@@ -649,12 +649,12 @@ namespace MessageEditor
                             m_strContent = DateTime.Now.ToString("h mm");
                         break;
                     }
-                case 18:
+                case Message_Variable:
                     {
                         m_strContent = "{$Empty}";
                         break;
                     }
-                case 30:
+                case Message_Image:
                     {
                         m_strContent = "";
                         break;
