@@ -849,9 +849,9 @@ namespace GalraNo.VgaCommincation
 
             // The ints 35, temp and 100 go out as 4 bytes each. brSchedule must hold at least 12
             // bytes, or Write throws.
-            outparam.Write((int)35);
+            outparam.Write(35);
             outparam.Write(temp);
-            outparam.Write((int)100);
+            outparam.Write(100);
             outparam.Write(brSchedule, 0, 12);
             outparam.Write(Convert.ToByte(FILECMD_SAVE_SCHE));
 

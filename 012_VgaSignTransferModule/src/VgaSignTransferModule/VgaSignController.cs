@@ -300,7 +300,7 @@ namespace VgaSignTransferModule
                 fBufWriter.Write((int)0x55);
             fBufWriter.Write((int)0x23);
             fBufWriter.Write((int)temp);
-            fBufWriter.Write((int)100);
+            fBufWriter.Write(100);
             fBufWriter.Write(brSchedule, 0, 12);
 
             fOutStream.Seek(0, SeekOrigin.Begin);

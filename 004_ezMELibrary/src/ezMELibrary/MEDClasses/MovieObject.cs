@@ -372,7 +372,7 @@ namespace ezMELibrary.MEDClasses
 				w.Write(major);			//(1 bytes, 3)          6
 				
 					//fill dummy
-				int id = (int)1;
+				int id = 1;
 				w.Write(id);
 				switch(sprite.DrawObj.GetDrawObjectType())
 				{
