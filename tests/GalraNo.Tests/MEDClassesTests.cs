@@ -321,6 +321,23 @@ namespace GalraNo.Tests
         }
 
         [Fact]
+        public void CreateMyBitmapsStoresTheBitmapsPixels()
+        {
+            JBitmap frame = new JBitmap();
+            frame.SetWidthHeight(3, 2);
+            frame.Clear(Color.Red);
+            MemoryStream ms = new MemoryStream();
+            CreateMyBitmaps writer = new CreateMyBitmaps(ms, 32, 3, 2);
+            writer.AddBitmap(frame);
+            writer.Done();
+            BinaryReader r = new BinaryReader(new MemoryStream(ms.ToArray()));
+            Assert.Equal(new[] { 3, 2, 1 }, new[] { r.ReadInt32(), r.ReadInt32(), r.ReadInt32() });
+            r.ReadInt32(); r.ReadByte();
+            byte[] pixels = ZLibCompressor.Decompress(r.ReadBytes(r.ReadInt32()));
+            Assert.Equal(Color.Red.ToArgb(), BitConverter.ToInt32(pixels, 20));
+        }
+
+        [Fact]
         public void PivotTransitionTurnsTheNewPictureIn()
         {
             Transitions tr = new Transitions();

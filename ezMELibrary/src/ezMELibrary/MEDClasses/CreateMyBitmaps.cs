@@ -57,6 +57,10 @@ namespace ezMELibrary.MEDClasses
 			BinaryWriter bw = new BinaryWriter(m_Stream);
 
             byte[] bmBits = new byte[this.m_Width*m_Height*4];
+			bm.Lock();
+			for (int y=0;y<m_Height;y++)
+				System.Runtime.InteropServices.Marshal.Copy(new System.IntPtr(bm._bitmapData.Scan0.ToInt64() + (long)y * bm._bitmapData.Stride), bmBits, y*m_Width*4, m_Width*4);
+			bm.Unlock();
 			byte[] zipBits = ZLibCompressor.Compress(bmBits);
 			// Record length counts the type byte and the 4-byte size field, e.g. 1000 compressed
 			// bytes gives 1005.
