@@ -51,6 +51,11 @@ namespace GalraNo
 				Directory.CreateDirectory(MediaDirectory);
 			MediaDirectory += "\\";
 
+			LogDirectory = Path.Combine(strCommDataPath, "Log");
+			if(!Directory.Exists(LogDirectory))
+				Directory.CreateDirectory(LogDirectory);
+			LogDirectory += "\\";
+
 			TemplateDirectory = Path.Combine(strCommDataPath, "Template");
 			if(!Directory.Exists(TemplateDirectory))
 				Directory.CreateDirectory(TemplateDirectory);
@@ -69,11 +74,6 @@ namespace GalraNo
 													ex.StackTrace,
 													ex.Source));
 			}
-
-			LogDirectory = Path.Combine(strCommDataPath, "Log");
-			if(!Directory.Exists(LogDirectory))
-				Directory.CreateDirectory(LogDirectory);
-			LogDirectory += "\\";
 
 			SettingsDirectory = Path.Combine(strCommDataPath, "Settings");
 			if(!Directory.Exists(SettingsDirectory))
