@@ -388,6 +388,12 @@ namespace GalraNo.Tests
         }
 
         [Fact]
+        public void LineSpacingIsReadFromRtfWithAThreeDigitValue()
+        {
+            Assert.Equal(18, new MEUtils().GetLineSpacingFromRtf(@"{\rtf1\pard\sl360\slmult1 Text\par}"));
+        }
+
+        [Fact]
         public void BmpTextTakesTheFallbackFontWhenTheFontFolderIsMissing()
         {
             string old = ezME::GalraNo.GalraNoSettings.FontDirectory;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Management;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.IO;
@@ -593,14 +594,14 @@ namespace ezMELibrary.MEDClasses
 
 		public int GetLineSpacingFromRtf(string srtf)
 		{
-			int a = srtf.IndexOf("\\sl");
-			if  (a < 0)
+			Match m = Regex.Match(srtf, @"\\sl(-?\d+)");
+			if  (!m.Success)
 				return 0;
 
-			string srtf1 = srtf.Substring(a+3, 4);
+			string srtf1 = m.Groups[1].Value;
 
 
-			a = Convert.ToInt32(srtf1); 
+			int a = Convert.ToInt32(srtf1); 
 			a = a / 20;
 
 			return a;
