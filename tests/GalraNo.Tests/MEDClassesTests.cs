@@ -338,6 +338,18 @@ namespace GalraNo.Tests
         }
 
         [Fact]
+        public void CompressedVideoFrameShowsItsPixels()
+        {
+            JBitmap frame = new JBitmap();
+            frame.SetWidthHeight(6, 4);
+            frame.Clear(Color.Blue);
+            MyBitmaps frames = new MyBitmaps(6, 4);
+            frames.AddBitmapCompressed(frame);
+            frames.SetFrameIndex(0);
+            Assert.Equal(Color.Blue.ToArgb(), frames.GetBitmap().GetBitmap().GetPixel(2, 2).ToArgb());
+        }
+
+        [Fact]
         public void PivotTransitionTurnsTheNewPictureIn()
         {
             Transitions tr = new Transitions();

@@ -16,6 +16,7 @@ namespace ezMELibrary.MEDClasses
   {
   	private ArrayList ImageData = new ArrayList();
   	private ArrayList ImageSize = new ArrayList();
+  	private ArrayList ImageCompressed = new ArrayList();
 	private JBitmap bitmap;
 	private int Width;
 	private int Height;
@@ -48,6 +49,7 @@ namespace ezMELibrary.MEDClasses
     {
       	ImageData.Clear();
       	ImageSize.Clear();
+      	ImageCompressed.Clear();
     }
   
     private void Init()
@@ -88,6 +90,7 @@ namespace ezMELibrary.MEDClasses
       	// The whole record, header included, is what WriteToStream writes and LoadFromStream reads
       	// back as one frame.
       	ImageSize.Add(tempbuf.Length);      
+      	ImageCompressed.Add(false);
       	FrameCount = ImageData.Count;
       	
       	buf = null;
@@ -103,8 +106,8 @@ namespace ezMELibrary.MEDClasses
       	byte*  pC = (byte*) (void*) bmp._bitmapData.Scan0;
       	Marshal.Copy((IntPtr) (void *)pC, buf, 0, stride);
       	bmp.Unlock();
-      	// Frames from this method hold zlib data, but SetFrameIndex always calls PrepareBitmap,
-      	// which reads the payload as raw pixels.
+      	// Frames from this method hold zlib data, so SetFrameIndex prepares them with
+      	// PrepareBitmapCompressed.
       	byte[] zlibbuf = ZLibCompressor.Compress(buf);
       	byte[] tempbuf = new byte[zlibbuf.Length+8];
       	int zs = zlibbuf.Length;
@@ -117,6 +120,7 @@ namespace ezMELibrary.MEDClasses
       	TempMemStream.Close();
       	ImageData.Add(tempbuf);
       	ImageSize.Add(tempbuf.Length);      
+      	ImageCompressed.Add(true);
       	FrameCount = ImageData.Count;
       	
       	zlibbuf = null;
@@ -163,6 +167,7 @@ namespace ezMELibrary.MEDClasses
           throw new EndOfStreamException();
         ImageData.Add(buf);
         ImageSize.Add(LenSize);
+        ImageCompressed.Add(false);
       }
       bitmap.SetWidthHeight(Width, Height);
     }
@@ -209,7 +214,10 @@ namespace ezMELibrary.MEDClasses
       	if (!(index < FrameCount))
         index = FrameCount - 1;
       	FrameIndex = index;
-      	PrepareBitmap();
+      	if ((bool) ImageCompressed[FrameIndex])
+      		PrepareBitmapCompressed();
+      	else
+      		PrepareBitmap();
 	}
   
   	public JBitmap GetBitmap()
