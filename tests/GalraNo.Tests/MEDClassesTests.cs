@@ -456,6 +456,17 @@ namespace GalraNo.Tests
         }
 
         [Fact]
+        public void CrawlDoesNotReportItsEndWhileTheImageIsInTheWindow()
+        {
+            SpriteObject sprite = (SpriteObject)BuildMovie().movie.GetFrame(2).Sprites[0];
+            sprite.exWidth = 30;
+            CrollFX crawl = new CrollFX(sprite);
+            crawl.CrollWidth = 10; crawl.CrollHeight = 10; crawl.Step = 10;
+            for (int i = 0; i < 3; i++)
+                Assert.False(crawl.ContinueFX(0));
+        }
+
+        [Fact]
         public void ShapeWithAShadowUpAndLeftReloadsAtItsSize()
         {
             ShapeObject shape = Shape(SimpleShape.ShapeType.Rectangle, FillEffect.FillEffectType.SolidColor, 20, 10);

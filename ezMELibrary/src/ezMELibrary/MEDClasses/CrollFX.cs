@@ -96,9 +96,9 @@ namespace ezMELibrary.MEDClasses
 			Owner.WorkBitmap.SetWidthHeight(CrollWidth,CrollHeight);
 			Owner.WorkBitmap.Clear(Color.Transparent);
 
+			EndX = Owner.exWidth + CrollWidth;
 			Owner.exWidth = CrollWidth;
 			Owner.exHeight = crollHeight;
-			EndX = Owner.exWidth + CrollWidth;
 
 			Started = true;
 		}
