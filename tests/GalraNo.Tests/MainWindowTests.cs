@@ -183,6 +183,18 @@ namespace GalraNo.Tests
         }
 
         [Fact]
+        public void AnEditAfterARemovedRowIsSavedToItsOwnSchedule()
+        {
+            SaveSchedules(("first", DateTime.Today, 1), ("second", DateTime.Today, 1), ("third", DateTime.Today, 1));
+            MainForm main = Main();
+            ((TabControl)Field(main, "tabControlMain")).SelectedIndex = 1;
+            ((ColumnPanel)Field(main, "columnPanel1")).removeRow(0);
+            EditWith(f => Rename(f, "second edit"));
+            Click(Row(main, 0), "pictureBox1_DoubleClick");
+            Assert.Equal(new[] { "second edit", "third" }, SignSchedules().Schedule.ListSchedule.Select(s => s.scheName).ToArray());
+        }
+
+        [Fact]
         public void AFailedReceiveLeavesTheSchedules()
         {
             SaveSchedules(("kept", DateTime.Today, 1));

@@ -124,10 +124,11 @@ namespace GalraNo.Scheduler
 
         public void removeRow(int rowNum)
         {
-            // Removes from both lists by the same index to keep them aligned; rowNum must be valid
-            // in both.
+            // Removes from both lists and the schedules by the same index to keep them aligned;
+            // rowNum must be valid in all three.
             Controls.RemoveAt(rowNum);
             subItemList.RemoveAt(rowNum);
+            m_scheCollection.ListSchedule.RemoveAt(rowNum);
         }
 
         public Control getControlAtRow(int row)
