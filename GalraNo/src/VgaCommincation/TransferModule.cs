@@ -502,6 +502,7 @@ namespace GalraNo.VgaCommincation {
                                     
                                     pkg = pkgMgr.createFilePackageByNum(new FileInfo(Filename), mStream, resendPackageNum);
                                     i = resendPackageNum;
+                                    currPackageNum = i;
                                     Thread.Sleep(100);
                                 }
                                 else
