@@ -82,6 +82,28 @@ namespace GalraNo.Tests
         }
 
         [Fact]
+        public void VideoOver2GBKeepsItsSize()
+        {
+            string video = TestPatternVideo();
+            using (FileStream s = new FileStream(video, FileMode.Open))
+                s.SetLength(3L << 30);
+            UserControlVideoList list = new UserControlVideoList();
+            Assert.True(list.ImportVideo(video));
+
+            VideoContent vc = new DBVideoContentManager().FindVideoByName(Path.GetFileName(video));
+            try
+            {
+                Assert.Equal(3L << 30, vc.VideoSize);
+                DataGridViewRow row = Grid(list).Rows.Cast<DataGridViewRow>().Single(r => ((VideoContent)r.Tag).ID == vc.ID);
+                Assert.Equal("3145728 KB", row.Cells[4].Value);
+            }
+            finally
+            {
+                new DBVideoContentManager().deleteVideoContentByID(vc.ID);
+            }
+        }
+
+        [Fact]
         public void FileThatIsNotAVideoIsRefused()
         {
             string text = Path.Combine(folder, "notes-" + tag + ".avi");

@@ -75,7 +75,7 @@ namespace GalraNo.Video
         public List<VideoContent> getAllVideoContents()
         {
             Utilities.DBMgrSQLite mgr = new DBMgrSQLite(GalraNoSettings.SettingsDirectory + "test.db3");
-            DataTable dtb = DBMgrSQLite.GetDataTable("Select * from VideoContent");
+            DataTable dtb = DBMgrSQLite.GetDataTable("Select *, CAST(Size AS INTEGER) AS FileSize from VideoContent");
             if (dtb.Rows.Count > 0)
             {
                 List<VideoContent> res = new List<VideoContent>();
@@ -112,7 +112,7 @@ namespace GalraNo.Video
                             }
                         }
                         vc.VideoPath = dtb.Rows[i]["Path"].ToString();
-                        vc.VideoSize = Convert.ToInt32(dtb.Rows[i]["Size"]);
+                        vc.VideoSize = Convert.ToInt64(dtb.Rows[i]["FileSize"]);
                         res.Add(vc);
                     }
                     catch (Exception ex)
@@ -134,7 +134,7 @@ namespace GalraNo.Video
         public VideoContent getVideoContentAt(int index)
         {
             Utilities.DBMgrSQLite mgr = new DBMgrSQLite(GalraNoSettings.SettingsDirectory + "test.db3");
-            DataTable dtb = DBMgrSQLite.GetDataTable("Select * from VideoContent Where rowid =\"" + index + "\"");
+            DataTable dtb = DBMgrSQLite.GetDataTable("Select *, CAST(Size AS INTEGER) AS FileSize from VideoContent Where rowid =\"" + index + "\"");
             if (dtb.Rows.Count > 0)
             {
                 VideoContent vc = new VideoContent();
@@ -162,7 +162,7 @@ namespace GalraNo.Video
                     }
                 }
                 vc.VideoPath = dtb.Rows[0]["Path"].ToString();
-                vc.VideoSize = Convert.ToInt32(dtb.Rows[0]["Size"]);
+                vc.VideoSize = Convert.ToInt64(dtb.Rows[0]["FileSize"]);
                 return vc;
             }
             return null;
@@ -174,7 +174,7 @@ namespace GalraNo.Video
         public VideoContent getVideoByID(int ID)
         {
             Utilities.DBMgrSQLite mgr = new DBMgrSQLite(GalraNoSettings.SettingsDirectory + "test.db3");
-            DataTable dtb = DBMgrSQLite.GetDataTable("Select * from VideoContent Where ID =\"" + ID + "\"");
+            DataTable dtb = DBMgrSQLite.GetDataTable("Select *, CAST(Size AS INTEGER) AS FileSize from VideoContent Where ID =\"" + ID + "\"");
             if (dtb.Rows.Count > 0)
             {
                 VideoContent vc = new VideoContent();
@@ -202,7 +202,7 @@ namespace GalraNo.Video
                     }
                 }
                 vc.VideoPath = dtb.Rows[0]["Path"].ToString();
-                vc.VideoSize = Convert.ToInt32(dtb.Rows[0]["Size"]);
+                vc.VideoSize = Convert.ToInt64(dtb.Rows[0]["FileSize"]);
                 return vc;
             }
             return null;
@@ -214,7 +214,7 @@ namespace GalraNo.Video
             // Single quotes are doubled so a name containing ' stays inside the SQL literal. A
             // null name is searched as an empty string. Only the first matching row is returned
             // when several rows share a name.
-            DataTable dtb = DBMgrSQLite.GetDataTable("Select * from VideoContent Where Name ='" + (Name ?? "").Replace("'", "''") + "'");
+            DataTable dtb = DBMgrSQLite.GetDataTable("Select *, CAST(Size AS INTEGER) AS FileSize from VideoContent Where Name ='" + (Name ?? "").Replace("'", "''") + "'");
             if (dtb.Rows.Count > 0)
             {
                 VideoContent vc = new VideoContent();
@@ -242,7 +242,7 @@ namespace GalraNo.Video
                     }
                 }
                 vc.VideoPath = dtb.Rows[0]["Path"].ToString();
-                vc.VideoSize = Convert.ToInt32(dtb.Rows[0]["Size"]);
+                vc.VideoSize = Convert.ToInt64(dtb.Rows[0]["FileSize"]);
                 return vc;
             }
             return null;

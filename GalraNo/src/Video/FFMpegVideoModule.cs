@@ -126,7 +126,7 @@ namespace GalraNo.Video
                 videoContent.LastModified = File.GetLastWriteTime(videoIn).ToShortDateString();
 
                 FileInfo fileInfo = new FileInfo(videoIn);
-                videoContent.VideoSize = (int)fileInfo.Length;
+                videoContent.VideoSize = fileInfo.Length;
                 
                 if (rxStream.Contains("Duration:"))
                 {

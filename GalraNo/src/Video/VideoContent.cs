@@ -15,7 +15,7 @@ namespace GalraNo.Video
         public string VideoPath;
         public Size DisplaySize;
         public int Duration;
-        public int VideoSize;
+        public long VideoSize;
         public Image Image;
     }
 }
