@@ -178,6 +178,17 @@ namespace GalraNo.Tests
         }
 
         [Fact]
+        public void SentPositionTakesLeftAsXAndTopAsY()
+        {
+            UserControlSignCommView view = View();
+            ((NumericUpDown)Field(view, "numericUpDownLeft")).Value = 16;
+            ((NumericUpDown)Field(view, "numericUpDownTop")).Value = 8;
+            Click(view, "buttonXSendPosSize_Click");
+            Assert.Equal(new[] { 16, 8 }, new[] { sign.State.X, sign.State.Y });
+            Assert.Contains("X=\"16\" Y=\"8\"", File.ReadAllText(GalraNoSettings.ControllerInfoXML));
+        }
+
+        [Fact]
         public void DateTimeRebootAndCleanUpReachTheSign()
         {
             sign.State.ClockOffset = TimeSpan.FromHours(-5);

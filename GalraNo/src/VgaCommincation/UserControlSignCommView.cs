@@ -186,14 +186,14 @@ namespace GalraNo.VgaCommincation
         {
             // The local record is saved before the command is sent, so it is kept even when the
             // sign does not answer.
-            CurrSelectedNode.Info.Position = new Point((int)numericUpDownTop.Value, (int)numericUpDownLeft.Value);
+            CurrSelectedNode.Info.Position = new Point((int)numericUpDownLeft.Value, (int)numericUpDownTop.Value);
             CurrSelectedNode.Info.Size = new Point((int)numericUpDownWidth.Value, (int)numericUpDownHeight.Value);
             ControllerManager.SaveControllerList();
 
             FormCommand formCommand = new FormCommand(MainForm.CurrControllerInfo.IPAddr, MainForm.CurrControllerInfo.Port);
 
             formCommand.SendSignPosAndSize(
-                new Point((int)numericUpDownTop.Value, (int)numericUpDownLeft.Value),
+                new Point((int)numericUpDownLeft.Value, (int)numericUpDownTop.Value),
                 new Point((int)numericUpDownWidth.Value, (int)numericUpDownHeight.Value));
             formCommand.ShowDialog();
         }
