@@ -1014,7 +1014,7 @@ namespace VideoImportLibrary
         Marshal.Copy(pBuffer, this.savedArray, 0, BufferLen);
       else
         Trace.WriteLine("    !!!GRAB! failed ");
-      this.OnCaptureDone();
+      this.BeginInvoke(new CaptureDone(this.OnCaptureDone));
       return 0;
     }
 
