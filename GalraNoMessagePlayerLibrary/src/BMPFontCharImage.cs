@@ -135,8 +135,7 @@ namespace GalraNoMessagePlayerLibrary
 	//generate a new background for the image,
 	public BMPFontCharImage(int w,int h,Color backColor)
 	{
-	    // This constructor has no char map, so the colour setters that index charMap cannot be
-	    // used on an object built here.
+	    // The char map holds no ink, so the colour setters repaint only the background.
 	    if(w>=SIZE_MAX||h>=SIZE_MAX)
 	    {
 		canvas=new Bitmap(SIZE_MAX,SIZE_MAX,System.Drawing.Imaging.PixelFormat.Format32bppArgb);
@@ -154,6 +153,7 @@ namespace GalraNoMessagePlayerLibrary
 	    c.FillRectangle(new System.Drawing.SolidBrush(backColor),new Rectangle(0, 0, w, h)); 
 	    // Copying through ToArgb keeps only the ARGB value and drops any named-colour identity.
 	    this.backgroundColor=(Color.FromArgb(backColor.ToArgb()));
+	    this.charMap=Enumerable.Repeat((byte)1,Width*Height).ToArray();
 	}
 
 	/*  Sets the background color for this object*/

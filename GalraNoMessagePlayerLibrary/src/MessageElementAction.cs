@@ -844,9 +844,8 @@ namespace GalraNoMessagePlayerLibrary
             // to 44.
             int w=(int)System.Math.Round(stringSize.Width + OutlineSize * 2 + ShadowOffset.X);
             int h=(int)System.Math.Round(stringSize.Height + OutlineSize * 2 + ShadowOffset.Y);
-            // The buffer is replaced only when it is too small, never when it is too big. Later
-            // code that reads CanvasBuf.Width or Height can therefore see a size larger than w or
-            // h.
+            // The buffer is replaced only when it is too small, never when it is too big, so it
+            // can be larger than w by h; the text is therefore placed by w and h.
             if (CanvasBuf.Size.Height < h ||
                 CanvasBuf.Size.Width < w)
                 CanvasBuf=new System.Drawing.Bitmap(w,h);
@@ -885,9 +884,9 @@ namespace GalraNoMessagePlayerLibrary
                 if (MessageFormat.LineAlignment == System.Drawing.StringAlignment.Near)
                     y = 0;
                 else if (MessageFormat.LineAlignment == System.Drawing.StringAlignment.Center)
-                    y = MessageCanvas.Height / 2 - (int)(CanvasBuf.Height / 2);
+                    y = MessageCanvas.Height / 2 - (int)(h / 2);
                 else if (MessageFormat.LineAlignment == System.Drawing.StringAlignment.Far)
-                    y = MessageCanvas.Height - CanvasBuf.Height;
+                    y = MessageCanvas.Height - h;
                 // Drawn at the alignment position plus the scroll offset. Parts outside the canvas
                 // are clipped.
                 g.DrawImageUnscaled(CanvasBuf, m_intTranX + x, m_intTranY + y);

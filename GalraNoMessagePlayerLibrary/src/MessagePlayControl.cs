@@ -311,8 +311,8 @@ namespace GalraNoMessagePlayerLibrary
                 // uses the Hold span.
                 double currFrameHoldActionTimeSpan = currFrameHoldAction * frameInterval;
                 // Enter progress is always relative to FrameInAction's duration, even when the
-                // action passed in is the hold or leave action.
-                double FrameActionDuration = m_objCurFrame.FrameInAction.Duration;
+                // action passed in is the hold or leave action; a frame without one has none.
+                double FrameActionDuration = m_objCurFrame.FrameInAction != null ? m_objCurFrame.FrameInAction.Duration : 0;
 
                 // draw elements
                 using (Bitmap bmpElements = new Bitmap(bmpCanvas.Width, bmpCanvas.Height))

@@ -34,7 +34,11 @@ namespace GalraNoMessagePlayerLibrary
     /* 重置显示内容*/
     public bool LoadFile(string file)
     {
-		// Controls from an earlier load are dropped, so the new file's frames are played.
+		// A running play thread is ended first, then the controls from an earlier load are
+		// dropped, so the new file's frames are played.
+		Stop();
+		if(playthread != null)
+		    playthread.Join();
 		m_objMessagePlayControlList.Clear();
 		threadContent=new MessageCollection();
 		try{
@@ -189,6 +193,12 @@ namespace GalraNoMessagePlayerLibrary
 	/// </summary>
 	protected override void Dispose(bool disposing)
 	{
+		// The play thread draws on pictureBox1, so it ends before the box is disposed.
+		if (disposing && playthread != null)
+		{
+			Stop();
+			playthread.Join();
+		}
 		if (disposing && (components != null))
 		{
 			components.Dispose();

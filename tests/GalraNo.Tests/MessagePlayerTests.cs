@@ -222,6 +222,28 @@ namespace GalraNo.Tests
             Assert.InRange(int.Parse(played.Groups[1].Value) + int.Parse(played.Groups[2].Value), 18, 32);
         }
 
+        [Fact]
+        public void DisposingThePlayerEndsItsPlayThread()
+        {
+            string file = Save(Message(60000, "L"));
+            try
+            {
+                Form form = new Form();
+                UserControlPlayer player = new UserControlPlayer();
+                form.Controls.Add(player);
+                form.Show();
+                Assert.True(player.LoadFile(file));
+                player.Play();
+                Thread.Sleep(800);
+                form.Dispose();
+                Assert.True(player.isFinished);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         static bool WaitFinished(UserControlPlayer player)
         {
             for (int i = 0; i < 100 && !player.isFinished; i++)
@@ -252,6 +274,39 @@ namespace GalraNo.Tests
             Assert.True(grown.toStream(saved));
             saved.Seek(0, SeekOrigin.Begin);
             Assert.True(new BMPFontCharImage(64, 64, Color.Transparent).fromStream(saved));
+        }
+
+        [Fact]
+        public void GlyphBuiltOnABackgroundTakesAColourAndSaves()
+        {
+            BMPFontCharImage blank = new BMPFontCharImage(4, 7, Color.Black);
+            blank.setCharColor(Color.Red);
+            Assert.True(blank.toStream(new MemoryStream()));
+        }
+
+        [Fact]
+        public void TextAlignedToTheBottomIsDrawnAtTheBottomOfTheElement()
+        {
+            MessageElementText text = new MessageElementText(0, 0, 40, 40, "I");
+            text.DisplayOption = MessageElement.ElementDisplayOption.Fixed;
+            text.MessageFormat.LineAlignment = StringAlignment.Far;
+            text.updateCanvas();
+            Bitmap canvas = text.getCanvas();
+            int lowest = -1;
+            for (int y = 0; y < 40; y++)
+                for (int x = 0; x < 40; x++)
+                    if (canvas.GetPixel(x, y).A > 0)
+                        lowest = y;
+            Assert.InRange(lowest, 30, 39);
+        }
+
+        [Fact]
+        public void FrameWithoutAnEnterActionDrawsItsHoldStage()
+        {
+            MessageFrame frame = Message(300, "I").MessageList[0];
+            frame.FrameInAction = null;
+            frame.BuildImage();
+            Assert.True(Lit(new MessagePlayControl(frame, 16, 7, 30, null).getNextFrame(), 1, 1));
         }
 
         [Fact]
