@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
 using GalraNo.Utilities;
 using GalraNo.VgaCommincation;
 using SignController;
@@ -221,6 +222,98 @@ namespace GalraNo.Tests
                 Assert.Equal(TransferModule.CommunicationResult.cSuccess, transfer.sendFilePackages(file, s));
             transfer.TcpClose();
             fake.Stop();
+        }
+
+        /// <summary>
+        /// A TransferModule connected to a controller on a free port that serve plays; it ends when
+        /// the connection closes.
+        /// </summary>
+        static TransferModule Fake(Action<TcpClient, BinaryReader> serve)
+        {
+            TcpListener fake = new TcpListener(IPAddress.Loopback, 0);
+            fake.Start();
+            new Thread(() =>
+            {
+                using (TcpClient pc = fake.AcceptTcpClient())
+                    try { serve(pc, new BinaryReader(pc.GetStream())); }
+                    catch (IOException) { }
+                fake.Stop();
+            }) { IsBackground = true }.Start();
+            TransferModule transfer = new TransferModule(new TransferStatus());
+            transfer.hostName = "127.0.0.1";
+            transfer.port = ((IPEndPoint)fake.LocalEndpoint).Port;
+            Assert.True(transfer.TcpConnect());
+            return transfer;
+        }
+
+        // Reads one package and gives its number (-1 for the end marker).
+        static int ReadPackage(BinaryReader r)
+        {
+            r.ReadBytes(6);
+            int length = r.ReadUInt16();
+            r.ReadUInt16();
+            int num = r.ReadInt32();
+            r.ReadBytes(length + 2);
+            return num;
+        }
+
+        static void Answer(TcpClient pc, byte[] body)
+        {
+            byte[] reply = Packet(-2, body);
+            pc.GetStream().Write(reply, 0, reply.Length);
+        }
+
+        [Fact]
+        public void EndMarkerAnsweredWhilePolledEndsInSuccess()
+        {
+            // Package 0 is accepted; the first end marker gets no answer, every later one an ACK.
+            TransferModule transfer = Fake((pc, r) =>
+            {
+                for (int ends = 0; ; )
+                {
+                    int num = ReadPackage(r);
+                    if (num != -1 || ends++ > 0)
+                        Answer(pc, num == -1 ? new byte[] { 0xFE } : Join(new byte[] { 0x04 }, BitConverter.GetBytes(num)));
+                }
+            });
+            string file = Path.Combine(folder, "clip.avi");
+            File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+            Task<TransferModule.CommunicationResult> send = Task.Run(() =>
+            {
+                using (FileStream s = File.OpenRead(file))
+                    return transfer.sendFilePackages(file, s);
+            });
+            Assert.True(send.Wait(15000), "the first answer to a poll ends the wait");
+            Assert.Equal(TransferModule.CommunicationResult.cSuccess, send.Result);
+            transfer.TcpClose();
+        }
+
+        [Fact]
+        public void ConnectionDroppedWhileAPackageIsResentEndsInFailure()
+        {
+            // The controller asks for package 7 again and resets the connection.
+            TransferModule transfer = Fake((pc, r) =>
+            {
+                ReadPackage(r);
+                Answer(pc, Join(new byte[] { 0x04 }, BitConverter.GetBytes(7)));
+                pc.Client.LingerState = new LingerOption(true, 0);
+                pc.Client.Close();
+            });
+            Task<TransferModule.CommunicationResult> send = Task.Run(() => transfer.sendMultiPackages(new MemoryStream(new byte[] { 1, 2, 3 })));
+            Assert.True(send.Wait(10000), "a failed resend ends the transfer");
+            Assert.NotEqual(TransferModule.CommunicationResult.cSuccess, send.Result);
+            Assert.Equal("Failed...", transfer.Status.Status);
+        }
+
+        [Fact]
+        public void AckAndFinishAreSentAndAnUnansweredPackageFails()
+        {
+            TransferModule transfer = Fake((pc, r) => { while (true) ReadPackage(r); });
+            Assert.Equal(TransferModule.CommunicationResult.cSuccess, transfer.sendACKPackage());
+            Assert.Equal(TransferModule.CommunicationResult.cSuccess, transfer.sendCommandFinishedCommand());
+            Assert.Equal(TransferModule.CommunicationResult.cTimeOut, transfer.sendMultiPackages(new MemoryStream(new byte[] { 1, 2, 3 })));
+            Assert.Equal("Failed...", transfer.Status.Status);
+            transfer.TcpClose();
         }
 
         [Fact]

@@ -189,6 +189,17 @@ namespace GalraNo.Tests
         }
 
         [Fact]
+        public void WithNoSignTheSignTabsAreDisabledAndPositionIsNotSent()
+        {
+            File.WriteAllText(GalraNoSettings.ControllerInfoXML, "<ControllerList />");
+            using (UserControlSignCommView view = new UserControlSignCommView())
+            {
+                Assert.False(((Control)Field(view, "tabControl1")).Enabled);
+                Click(view, "buttonXSendPosSize_Click");
+            }
+        }
+
+        [Fact]
         public void DateTimeRebootAndCleanUpReachTheSign()
         {
             sign.State.ClockOffset = TimeSpan.FromHours(-5);

@@ -122,14 +122,14 @@ namespace GalraNo.VgaCommincation
                         }
                     }
                     // FileShare.None keeps the buffer exclusive to this instance. If the open
-                    // throws, the next index is tried, unless the folder is not writable.
+                    // throws, the next index is tried, unless the folder is missing or not writable.
                     mFileStream = new FileStream(GalraNoSettings.TemplateDirectory + "SendBuffer" + ixInt.ToString() + ".buf", FileMode.Create, FileAccess.ReadWrite, FileShare.None);
                     if (mFileStream != null)
                         success = true;
                 }
                 catch (Exception e)
                 {
-                    if (e is UnauthorizedAccessException) throw;
+                    if (e is UnauthorizedAccessException || e is DirectoryNotFoundException) throw;
                     System.Console.WriteLine(e.Message);
                     success = false;
                 }

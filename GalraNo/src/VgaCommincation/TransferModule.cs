@@ -174,6 +174,7 @@ namespace GalraNo.VgaCommincation {
                     MemoryStream pkg = pkgMgr.constructSinglePackage(ack);
                     tmpStream.Write(pkg.ToArray(), 0, (int)pkg.Length);
                     byte[] bt = pkg.ToArray();
+                    result = CommunicationResult.cSuccess;
                 }
             } catch (Exception ex) {
                 Console.WriteLine("Error When Sending ACK:");
@@ -197,6 +198,7 @@ namespace GalraNo.VgaCommincation {
                     byte[] bt = pkg.ToArray();
                     pkg = pkgMgr.constructEndOfMultiPackages();
                     tmpStream.Write(pkg.ToArray(), 0, (int)pkg.Length);
+                    result = CommunicationResult.cSuccess;
                 }
             } catch (Exception ex) {
                 Console.WriteLine("Error When Sending ACK:");
@@ -227,8 +229,8 @@ namespace GalraNo.VgaCommincation {
                         tmpStream.Write(pkg.ToArray(), 0, (int)pkg.Length);
                         result = receiveStream(tmpStream, pkgMgr);
                         // This loop has no attempt cap and keeps resending while the controller
-                        // asks for a resend. Only Cancel breaks it. Any other result, including a
-                        // timeout, moves on to the next package.
+                        // asks for a resend. Only Cancel or a failed write breaks it. Any other
+                        // result than success, including a timeout, ends the transfer.
                         while (result == CommunicationResult.cPkgReSend) {
                             m_trStatus.Status = "Receving Data ...";
                             if (Cancelled) {
@@ -241,7 +243,12 @@ namespace GalraNo.VgaCommincation {
                                 Console.WriteLine("Error Sending Package #" + i + ":");
                                 Console.WriteLine(ex.Message);
                                 Console.WriteLine(ex.StackTrace);
+                                throw;
                             }
+                        }
+                        if (result != CommunicationResult.cSuccess) {
+                            m_trStatus.Status = "Failed...";
+                            return result;
                         }
                     }
                     MemoryStream pcg = pkgMgr.constructEndOfMultiPackages();
@@ -257,7 +264,7 @@ namespace GalraNo.VgaCommincation {
                     // Controller info is taken from the package manager only after the end marker
                     // is answered.
                     VgaInfo = pkgMgr.VgaInfo;
-                    m_trStatus.Status = "Successful.";
+                    m_trStatus.Status = result == CommunicationResult.cSuccess ? "Successful." : "Failed...";
                 }
             } catch (Exception ex) {
                 m_trStatus.Status = "Failed...";
@@ -539,10 +546,10 @@ namespace GalraNo.VgaCommincation {
                         }
                         pkg = pkgMgr.constructEndOfMultiPackages();
                         tmpStream.Write(pkg.ToArray(), 0, (int)pkg.Length);
-                        // Each end-marker retry polls 30 times and keeps only the last result.
+                        // Each end-marker retry polls up to 30 times, until the controller answers.
                         // Each poll sleeps 50 ms and can wait up to timeOut in receiveStream.
                         int output_wait_90 = 30;
-                        while (output_wait_90 > 0) {
+                        while (output_wait_90 > 0 && result != CommunicationResult.cSuccess) {
                             Thread.Sleep(50);
                             result = receiveStream(tmpStream, pkgMgr);
                             output_wait_90--;

@@ -184,6 +184,8 @@ namespace GalraNo.VgaCommincation
         /// <param name="e"></param>
         private void buttonXSendPosSize_Click(object sender, EventArgs e)
         {
+            if (CurrSelectedNode == null)
+                return;
             // The local record is saved before the command is sent, so it is kept even when the
             // sign does not answer.
             CurrSelectedNode.Info.Position = new Point((int)numericUpDownLeft.Value, (int)numericUpDownTop.Value);
@@ -665,7 +667,11 @@ namespace GalraNo.VgaCommincation
         private void advTree2_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (advTreeCtrlList.SelectedNode == null)
+            {
+                // The tabs act on the selected sign, so they stay disabled while none is selected.
                 CurrSelectedNode = null;
+                tabControl1.Enabled = false;
+            }
             else if (advTreeCtrlList.SelectedNode is GroupNode)
             {
                 // A group selection only disables the tabs. CurrSelectedNode keeps the last
