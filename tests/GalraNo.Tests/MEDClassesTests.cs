@@ -406,6 +406,15 @@ namespace GalraNo.Tests
         }
 
         [Fact]
+        public void ColourPacksToFiveBitChannelsAndUpperCaseImageNamesAreImages()
+        {
+            MEUtils utils = new MEUtils();
+            // Orange packs to 31, 16, 0, which read back as 255, 131, 0 (0x00BBGGRR).
+            Assert.Equal(0x0083FFu, utils.Color16ToUInt32(utils.Color32ToColor16(Color.FromArgb(255, 128, 0))));
+            Assert.True(utils.IsImage("LOGO.PNG"));
+        }
+
+        [Fact]
         public void BmpTextTakesTheFallbackFontWhenTheFontFolderIsMissing()
         {
             string old = ezME::GalraNo.GalraNoSettings.FontDirectory;

@@ -60,10 +60,10 @@ namespace ezMELibrary.MEDClasses
 		public ushort Color32ToColor16(Color color)
 		{
 			ushort c16;
-			c16 = (ushort) (color.R << 5);
-			c16 += color.G;
+			c16 = (ushort) ((color.R >> 3) << 5);
+			c16 += (ushort) (color.G >> 3);
 			c16 <<= 5;
-			c16 += color.B;
+			c16 += (ushort) (color.B >> 3);
 
 			return c16;
 		}
@@ -271,7 +271,7 @@ namespace ezMELibrary.MEDClasses
 		{
 			bool b = false;
 
-			fn = Path.GetExtension(fn);
+			fn = Path.GetExtension(fn).ToLower();
 			switch (fn)
 			{
 				case ".bmp":
