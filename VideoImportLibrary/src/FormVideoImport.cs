@@ -450,11 +450,15 @@ namespace VideoImportLibrary
 
     private void button1_Click(object sender, EventArgs e)
     {
-      this.mediaCtrl.Stop();
+      if (this.mediaCtrl != null)
+        this.mediaCtrl.Stop();
     }
 
     private void btnRun_Click(object sender, EventArgs e)
     {
+      // Stop, Pause, Run and Import do nothing until a file is open.
+      if (this.mediaCtrl == null)
+        return;
       this.updateVideoTimeCrop();
       this.mediaCtrl.Run();
     }
@@ -466,7 +470,8 @@ namespace VideoImportLibrary
 
     private void btnPause_Click(object sender, EventArgs e)
     {
-      this.mediaCtrl.Pause();
+      if (this.mediaCtrl != null)
+        this.mediaCtrl.Pause();
     }
 
     private void picBoxVideoTimeBar_Paint(object sender, PaintEventArgs e)
@@ -510,7 +515,7 @@ namespace VideoImportLibrary
       // timer1_Tick skips its update while this flag is set.
       this.videoSeeking = true;
       if (this.mediaSeek != null)
-        this.mediaSeek.SetPositions(new DsOptInt64((long) (this.trackBarVideoTime.Value * 10000)), SeekingFlags.AbsolutePositioning, new DsOptInt64((long) (this.trackBarVideoTime.Maximum * 10000)), SeekingFlags.AbsolutePositioning);
+        this.mediaSeek.SetPositions(new DsOptInt64((long) this.trackBarVideoTime.Value * 10000L), SeekingFlags.AbsolutePositioning, new DsOptInt64((long) this.trackBarVideoTime.Maximum * 10000L), SeekingFlags.AbsolutePositioning);
       this.videoSeeking = false;
     }
 
@@ -1162,6 +1167,8 @@ namespace VideoImportLibrary
       // preview stays true while the graph runs and the callback is hooked, so BufferCB drops
       // frames until the buffer exists and the seek to the chosen span is done. Clearing it last
       // starts collection.
+      if (this.mediaCtrl == null)
+        return;
       this.preview = true;
       this.Importing = true;
       this.mediaCtrl.Run();

@@ -5,13 +5,14 @@ using System.IO;
 using System.Windows.Forms;
 using VideoImportLibrary;
 using Xunit;
+using static GalraNo.Tests.FormDriver;
 
 namespace GalraNo.Tests
 {
     /// <summary>
     /// The picture import dialog (FormImageImport): frames of a GIF or a still picture, cropped by
     /// the crop lines and, with a target size, stretched to it. The DirectShow video dialog needs COM
-    /// and is not run here.
+    /// and is run here only before a file is open.
     /// </summary>
     public class VideoImportTests
     {
@@ -94,6 +95,14 @@ namespace GalraNo.Tests
             while (form.bmpSet.Count < frames && DateTime.Now < end)
                 Application.DoEvents();
             Assert.Equal(frames, form.bmpSet.Count);
+        }
+
+        [Fact]
+        public void PlayerButtonsDoNothingBeforeAFileIsOpen()
+        {
+            using (FormVideoImport form = new FormVideoImport())
+                foreach (string handler in new[] { "button1_Click", "btnPause_Click", "btnRun_Click", "btnImport_Click" })
+                    Click(form, handler);
         }
     }
 }
