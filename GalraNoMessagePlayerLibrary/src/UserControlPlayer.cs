@@ -36,9 +36,7 @@ namespace GalraNoMessagePlayerLibrary
     {
 		// A running play thread is ended first, then the controls from an earlier load are
 		// dropped, so the new file's frames are played.
-		Stop();
-		if(playthread != null)
-		    playthread.Join();
+		StopAndWait();
 		m_objMessagePlayControlList.Clear();
 		threadContent=new MessageCollection();
 		try{
@@ -90,6 +88,14 @@ namespace GalraNoMessagePlayerLibrary
     {
 	// Let Thread exit itself
 		m_blPreviewFlag=false;
+    }
+
+    /* Stops playing and waits until the play thread has ended */
+    private void StopAndWait()
+    {
+		Stop();
+		if(playthread != null)
+		    playthread.Join();
     }
 
     /* 查看是否播放完毕，成功或者失败
@@ -194,11 +200,8 @@ namespace GalraNoMessagePlayerLibrary
 	protected override void Dispose(bool disposing)
 	{
 		// The play thread draws on pictureBox1, so it ends before the box is disposed.
-		if (disposing && playthread != null)
-		{
-			Stop();
-			playthread.Join();
-		}
+		if (disposing)
+			StopAndWait();
 		if (disposing && (components != null))
 		{
 			components.Dispose();
