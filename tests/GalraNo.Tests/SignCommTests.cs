@@ -190,38 +190,22 @@ namespace GalraNo.Tests
         {
             // A controller that names each file package in its NACK (accepted), but asks once, at
             // package 1, for a resend from package 0; it gives at most 10 answers.
-            TcpListener fake = new TcpListener(IPAddress.Loopback, 0);
-            fake.Start();
-            new Thread(() =>
+            TransferModule transfer = Fake((pc, r) =>
             {
-                using (TcpClient pc = fake.AcceptTcpClient())
+                bool asked = false;
+                for (int num = 0, answers = 0; num != -1 && answers < 10; answers++)
                 {
-                    BinaryReader r = new BinaryReader(pc.GetStream());
-                    bool asked = false;
-                    for (int num = 0, answers = 0; num != -1 && answers < 10; answers++)
-                    {
-                        r.ReadBytes(6);
-                        int length = r.ReadUInt16();
-                        r.ReadUInt16();
-                        num = r.ReadInt32();
-                        r.ReadBytes(length + 2);
-                        bool resend = num == 1 && !asked;
-                        asked |= resend;
-                        byte[] reply = Packet(-2, num == -1 ? new byte[] { 0xFE } : Join(new byte[] { (byte)(resend ? 0x05 : 0x04) }, BitConverter.GetBytes(resend ? 0 : num)));
-                        pc.GetStream().Write(reply, 0, reply.Length);
-                    }
+                    num = ReadPackage(r);
+                    bool resend = num == 1 && !asked;
+                    asked |= resend;
+                    Answer(pc, num == -1 ? new byte[] { 0xFE } : Join(new byte[] { (byte)(resend ? 0x05 : 0x04) }, BitConverter.GetBytes(resend ? 0 : num)));
                 }
-            }) { IsBackground = true }.Start();
+            });
             string file = Path.Combine(folder, "clip.avi");
             File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
-            TransferModule transfer = new TransferModule(new TransferStatus());
-            transfer.hostName = "127.0.0.1";
-            transfer.port = ((IPEndPoint)fake.LocalEndpoint).Port;
-            Assert.True(transfer.TcpConnect());
             using (FileStream s = File.OpenRead(file))
                 Assert.Equal(TransferModule.CommunicationResult.cSuccess, transfer.sendFilePackages(file, s));
             transfer.TcpClose();
-            fake.Stop();
         }
 
         /// <summary>
